@@ -5,6 +5,7 @@ using Mimenia.SDK.Items;
 using Mimenia.SDK.Road;
 using UnityEngine;
 using UnityEngine.UI;
+using Mimenia.SDK;
 
 public class UIMoveBuildingsInStorage : WindowBase
 {

@@ -7,6 +7,7 @@ using Mimenia.SDK.Tools;
 using Mimenia.SDK.Items;
 
 using Mimenia.SDK.Plugins;
+using Mimenia.SDK;
 
 /// <summary>
 /// Countdown bar for an order still waiting; questInfo.time is treated as an absolute end time

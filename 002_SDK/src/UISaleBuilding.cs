@@ -6,6 +6,7 @@ using Mimenia.SDK.Road;
 using Mimenia.SDK.Statistics;
 using UnityEngine;
 using UnityEngine.UI;
+using Mimenia.SDK;
 
 public class UISaleBuilding : UIMoveBuildingsInStorage
 {

@@ -4,6 +4,7 @@ using Mimenia.SDK.GUI;
 using Mimenia.SDK.Items;
 using UnityEngine;
 using UnityEngine.UI;
+using Mimenia.SDK.Plugins;
 
 /// <summary>
 /// Sell window for either a stack of stored items or animals from storage; only one of selectedItem

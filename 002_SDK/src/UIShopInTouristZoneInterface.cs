@@ -9,6 +9,7 @@ using Mimenia.SDK.Tools;
 using Mimenia.SDK.Quests;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.Plugins;
+using Mimenia.SDK;
 
 
 /// <summary>

@@ -55,7 +55,7 @@ public class offerType
 	
 	public string sku {
 		get {
-			var bund = BankAssets.getBundle (name);
+			var bund = BankBundles.getByTag (name);
 			if (bund != null) {
 				return bund.tag;
 			} else {

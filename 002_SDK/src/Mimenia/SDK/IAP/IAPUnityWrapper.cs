@@ -25,7 +25,7 @@ namespace Mimenia.SDK.IAP
 
             foreach (var product in controller.products.all)
             {
-                var bundle = BankAssets.getBundle(product.definition.id);
+                var bundle = BankBundles.getBySKU(product.definition.id);
                 if (product.availableToPurchase && bundle != null) {
                     if (product.metadata.localizedPrice > 0.1m && !string.IsNullOrEmpty(product.metadata.localizedPriceString)) {
                         bundle.price = product.metadata.localizedPriceString;
@@ -150,7 +150,7 @@ namespace Mimenia.SDK.IAP
 
             builder.Configure<IGooglePlayConfiguration>().SetPublicKey(BundleManager.publicMarketKey);
 
-            var bundles = BankAssets.assets();
+            var bundles = BankBundles.assets();
             foreach (var b in bundles) {
 
                 switch (BundleManager.platform) {

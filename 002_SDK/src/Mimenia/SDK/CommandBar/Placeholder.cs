@@ -1,0 +1,5 @@
+namespace Mimenia.SDK.CommandBar
+{
+    // TODO placeholder
+    internal static class Placeholder { }
+}

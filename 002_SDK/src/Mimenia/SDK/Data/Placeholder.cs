@@ -1,0 +1,5 @@
+namespace Mimenia.SDK.Data
+{
+    // TODO placeholder
+    internal static class Placeholder { }
+}

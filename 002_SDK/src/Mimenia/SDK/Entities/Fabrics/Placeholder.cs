@@ -1,0 +1,5 @@
+namespace Mimenia.SDK.Entities.Fabrics
+{
+    // TODO placeholder
+    internal static class Placeholder { }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Mimenia.SDK;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.Quests;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Plugins;
+using Mimenia.SDK.IAP;
+using Mimenia.SDK.Tools;
+using Mimenia.SDK.Config;
+using Mimenia.SDK.Networking;
+using Mimenia.SDK.Road;
+using Mimenia.SDK.SocialPlatforms;
+using Mimenia.SDK.BannerRouter;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+using EventHandler = Mimenia.SDK.EventHandler;
+
+namespace Mimenia.SDK.GUI
+{
+    public class GUIManager : MonoBehaviour
+    {
+        public static GUIManager Instance { get { throw null; } }
+        public T GetWindow<T>() where T : WindowBase { throw null; }
+        public void OpenWindow<T>() where T : WindowBase { throw null; }
+        public void CallInQueue(Action action) { throw null; }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Mimenia.SDK;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.Quests;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Plugins;
+using Mimenia.SDK.IAP;
+using Mimenia.SDK.Tools;
+using Mimenia.SDK.Config;
+using Mimenia.SDK.Networking;
+using Mimenia.SDK.Road;
+using Mimenia.SDK.SocialPlatforms;
+using Mimenia.SDK.BannerRouter;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+using EventHandler = Mimenia.SDK.EventHandler;
+
+namespace Mimenia.SDK.Items
+{
+    [System.Serializable] public class Item
+    {
+        public Item(int id, int count) { }
+        public Item(ItemData data, int count) { }
+        public int id { get { throw null; } }
+        public int Count { get { throw null; } set { } }
+        public string name { get { throw null; } }
+        public ItemData Data { get { throw null; } set { } }
+        public ItemCategory Category { get { throw null; } }
+        public static Item operator +(Item a, Item b) { throw null; }
+    }
+}

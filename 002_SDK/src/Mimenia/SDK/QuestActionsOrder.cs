@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Mimenia.SDK;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.Quests;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Plugins;
+using Mimenia.SDK.IAP;
+using Mimenia.SDK.Tools;
+using Mimenia.SDK.Config;
+using Mimenia.SDK.Networking;
+using Mimenia.SDK.Road;
+using Mimenia.SDK.SocialPlatforms;
+using Mimenia.SDK.BannerRouter;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+using EventHandler = Mimenia.SDK.EventHandler;
+
+namespace Mimenia.SDK
+{
+    public class QuestActionsOrder : MonoBehaviour
+    {
+        public QuestActions Active { get { throw null; } }
+        public bool IsComplete { get { throw null; } set { } }
+        public QuestData OwnerQuest { get { throw null; } }
+        public QuestActions[] Acts { get { throw null; } }
+        public event Action<QuestActions> OnStartEvent;
+        public event Action OnStopEvent;
+        public void Begin() { throw null; }
+        public void Destroy() { throw null; }
+        public JsonObject Serialize() { throw null; }
+        public void Deserialize(JsonObject _data) { throw null; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Mimenia.SDK.Statistics
+{
+    // TODO placeholder
+    internal static class Placeholder { }
+}

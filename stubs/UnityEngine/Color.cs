@@ -1,0 +1,26 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Security;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float a;
+        public Color(float r, float g, float b, float a) { }
+        public Color(float r, float g, float b) { }
+        public static Color white { get { throw null; } }
+        public static Color black { get { throw null; } }
+        public static Color green { get { throw null; } }
+        public static Color Lerp(Color a, Color b, float t) { throw null; }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Security;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        public GameObject(string name) { }
+        public Transform transform { get { throw null; } }
+        public int layer { get { throw null; } set { } }
+        public bool activeSelf { get { throw null; } }
+        public void SetActive(bool value) { throw null; }
+        public T AddComponent<T>() where T : Component { throw null; }
+        public T GetComponent<T>() { throw null; }
+        public T GetComponentInChildren<T>() { throw null; }
+        public T[] GetComponentsInChildren<T>() { throw null; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Security;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace UnityEngine.Purchasing
+{
+    public class ProductMetadata
+    {
+        public string localizedPriceString { get { throw null; } }
+        public string localizedTitle { get { throw null; } }
+        public string localizedDescription { get { throw null; } }
+        public string isoCurrencyCode { get { throw null; } }
+        public decimal localizedPrice { get { throw null; } }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Security;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace UnityEngine.Purchasing.Security
+{
+    public class CrossPlatformValidator
+    {
+        public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId) { }
+        public IPurchaseReceipt[] Validate(string unityIAPReceipt) { throw null; }
+    }
+}

@@ -1,15 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Threading.Tasks;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public class TweenScaleMulti : UITweener
 {

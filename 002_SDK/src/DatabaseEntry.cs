@@ -1,12 +1,19 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// An entry of a Database; its name is the asset name.
+/// </summary>
 public abstract class DatabaseEntry : ScriptableObject
 {
     public int id;
     public Sprite icon;
-    public virtual List<ScriptableObject> ComponentList() { throw null; }
-    public virtual string GetCategoryKey() { throw null; }
-    public virtual byte GetCategoryID() { throw null; }
-    public virtual void SetCategory(byte _categoryID) { throw null; }
+
+    public abstract List<ScriptableObject> ComponentList();
+
+    public abstract string GetCategoryKey();
+
+    public abstract byte GetCategoryID();
+
+    public abstract void SetCategory(byte _categoryID);
 }

@@ -1,6 +1,14 @@
 using UnityEngine;
 
+/// <summary>
+/// The inspector's entry picker shows only entries of that category.
+/// </summary>
 public class DatabaseEntryFilterAttribute : PropertyAttribute
 {
-    public DatabaseEntryFilterAttribute(string category) { }
+    public readonly string category;
+
+    public DatabaseEntryFilterAttribute(string _category)
+    {
+        category = _category;
+    }
 }

@@ -1,8 +1,20 @@
+using System;
 using UnityEngine;
 
-using System;
-
-[System.AttributeUsage(System.AttributeTargets.Field, AllowMultiple = true)] public class ExpressionArgumentAttribute : PropertyAttribute
+/// <summary>
+/// Declares a variable of the field's Expression, with a test value and a description for the inspector.
+/// </summary>
+[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+public class ExpressionArgumentAttribute : PropertyAttribute
 {
-    public ExpressionArgumentAttribute(string name, float defaultValue, string description) { }
+    public readonly string name;
+    public readonly float defaultValue;
+    public readonly string description;
+
+    public ExpressionArgumentAttribute(string _name, float _defaultValue, string _description)
+    {
+        name = _name;
+        defaultValue = _defaultValue;
+        description = _description;
+    }
 }

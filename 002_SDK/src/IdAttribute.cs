@@ -1,8 +1,15 @@
+using System;
 using UnityEngine;
 
-using System;
-
+/// <summary>
+/// The int field is an entry id of that Database (inspector picker).
+/// </summary>
 public class IdAttribute : PropertyAttribute
 {
-    public IdAttribute(Type databaseType) { }
+    public readonly Type databaseType;
+
+    public IdAttribute(Type _databaseType)
+    {
+        databaseType = _databaseType;
+    }
 }

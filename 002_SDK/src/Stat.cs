@@ -1,5 +1,6 @@
 using System;
 
-[System.Serializable] public class Stat
+[Serializable]
+public class Stat
 {
 }

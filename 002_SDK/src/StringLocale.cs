@@ -1,7 +1,12 @@
-using System;
-
+/// <summary>
+/// A text key kept in the inspector; its text is Language.Get(Tag).
+/// </summary>
 [System.Serializable] public class StringLocale
 {
-    public string Tag { get { throw null; } }
-    public static implicit operator StringLocale(string tag) { throw null; }
+    public string Tag;
+
+    public static implicit operator StringLocale(string _tag)
+    {
+        return new StringLocale { Tag = _tag };
+    }
 }

@@ -1,6 +1,17 @@
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
+/// <summary>
+/// The item types a task can reward.
+/// </summary>
+[Serializable]
 public class TaskRewardList
 {
-    public List<ItemData> GetItems() { throw null; }
+    [SerializeField] List<ItemData> items = new List<ItemData>();
+
+    public List<ItemData> GetItems()
+    {
+        return items;
+    }
 }

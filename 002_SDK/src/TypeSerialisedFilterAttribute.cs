@@ -1,8 +1,15 @@
+using System;
 using UnityEngine;
 
-using System;
-
+/// <summary>
+/// The inspector's TypeSerialized picker offers only that type and its subclasses.
+/// </summary>
 public class TypeSerialisedFilterAttribute : PropertyAttribute
 {
-    public TypeSerialisedFilterAttribute(Type baseType) { }
+    public readonly Type baseType;
+
+    public TypeSerialisedFilterAttribute(Type _baseType)
+    {
+        baseType = _baseType;
+    }
 }

@@ -1,6 +1,16 @@
 using System;
+using UnityEngine;
 
-[System.Serializable] public class TypeSerialized
+/// <summary>
+/// Serializable reference to a System.Type, kept as its assembly-qualified name.
+/// </summary>
+[Serializable]
+public class TypeSerialized
 {
-    public static implicit operator Type(TypeSerialized t) { throw null; }
+    [SerializeField] string typeName;
+
+    public static implicit operator Type(TypeSerialized _type)
+    {
+        return Type.GetType(_type.typeName);
+    }
 }

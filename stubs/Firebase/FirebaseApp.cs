@@ -1,7 +1,11 @@
+// Stands in for the Firebase Unity SDK: the app object.
 namespace Firebase
 {
     public sealed class FirebaseApp
     {
-        public static FirebaseApp Create() { throw null; }
+        public static FirebaseApp Create()
+        {
+            return new FirebaseApp();
+        }
     }
 }

@@ -1,13 +1,34 @@
+// Stands in for UnityEngine.Color.
+using System;
+
 namespace UnityEngine
 {
+    [Serializable]
     public struct Color
     {
+        public float r;
+        public float g;
+        public float b;
         public float a;
-        public Color(float r, float g, float b, float a) { }
-        public Color(float r, float g, float b) { }
-        public static Color white { get { throw null; } }
-        public static Color black { get { throw null; } }
-        public static Color green { get { throw null; } }
-        public static Color Lerp(Color a, Color b, float t) { throw null; }
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public Color(float r, float g, float b) : this(r, g, b, 1) { }
+
+        public static Color white { get { return new Color(1, 1, 1); } }
+        public static Color black { get { return new Color(0, 0, 0); } }
+        public static Color green { get { return new Color(0, 1, 0); } }
+
+        public static Color Lerp(Color a, Color b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+        }
     }
 }

@@ -1,14 +1,24 @@
+// Stands in for UnityEngine.Component: something attached to a GameObject.
 using System;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine
 {
     public class Component : Object
     {
-        public GameObject gameObject { get { throw null; } }
-        public Transform transform { get { throw null; } }
-        public T GetComponent<T>() { throw null; }
-        public Component GetComponent(Type type) { throw null; }
-        public T GetComponentInChildren<T>() { throw null; }
+        internal GameObject go;
+
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go.transform; } }
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+
+        internal override void DestroyNow()
+        {
+            destroyed = true;
+            go.components.Remove(this);
+        }
     }
 }

@@ -1,7 +1,8 @@
+// Stands in for UnityEngine.Input: the pointer is where the host put it (Host.MousePosition).
 namespace UnityEngine
 {
     public sealed class Input
     {
-        public static Vector3 mousePosition { get { throw null; } }
+        public static Vector3 mousePosition { get { return Host.MousePosition; } }
     }
 }

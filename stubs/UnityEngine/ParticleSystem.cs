@@ -1,8 +1,11 @@
+// Stands in for UnityEngine.ParticleSystem: no particles; a play lasts one second of game time.
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get { throw null; } }
-        public void Play() { throw null; }
+        float stopsAt = -1;
+
+        public bool isPlaying { get { return Time.time < stopsAt; } }
+        public void Play() { stopsAt = Time.time + 1; }
     }
 }

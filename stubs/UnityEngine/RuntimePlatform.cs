@@ -1,4 +1,5 @@
+// Stands in for UnityEngine.RuntimePlatform (the values in use).
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
 }

@@ -1,3 +1,4 @@
+// Stands in for UnityEngine.Space.
 namespace UnityEngine
 {
     public enum Space { World, Self }

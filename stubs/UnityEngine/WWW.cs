@@ -1,10 +1,64 @@
+// Stands in for UnityEngine.WWW: a real HTTP GET, or POST of a form, through HttpClient (and Host.Proxy when set).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+
 namespace UnityEngine
 {
+    /// <summary>
+    /// The request runs in the background. It is never done in the frame that made it; from the next frame on, isDone
+    /// waits for the answer (at most the 10 s timeout), as a fast network would have brought it by then.
+    /// </summary>
     public class WWW
     {
-        public WWW(string url, WWWForm form) { }
-        public bool isDone { get { throw null; } }
-        public string error { get { throw null; } }
-        public string text { get { throw null; } }
+        static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
+        readonly int frame;
+        readonly Task task;
+        string m_Text = string.Empty;
+        string m_Error;
+
+        public WWW(string url) : this(url, null) { }
+
+        public WWW(string url, WWWForm form)
+        {
+            frame = Time.frameCount;
+            HttpClient client = Client(Host.Proxy);
+            task = Task.Run(() =>
+            {
+                try
+                {
+                    HttpResponseMessage r = form == null ? client.GetAsync(url).Result : client.PostAsync(url, new FormUrlEncodedContent(form.fields)).Result;
+                    m_Text = r.Content.ReadAsStringAsync().Result;
+                    if (!r.IsSuccessStatusCode)
+                        m_Error = (int)r.StatusCode + " " + r.ReasonPhrase;
+                }
+                catch (Exception e)
+                {
+                    m_Error = e.GetBaseException().Message;
+                }
+            });
+        }
+
+        public bool isDone { get { return Time.frameCount > frame && task.Wait(TimeSpan.FromSeconds(15)); } }
+        /// <summary>Null unless the request failed (no answer, or an HTTP error status such as "404 Not Found").</summary>
+        public string error { get { return isDone ? m_Error : null; } }
+        public string text { get { return isDone ? m_Text : string.Empty; } }
+
+        static HttpClient Client(string _proxy)
+        {
+            HttpClient c;
+            if (clients.TryGetValue(_proxy ?? string.Empty, out c))
+                return c;
+            HttpClientHandler h = new HttpClientHandler();
+            h.UseProxy = _proxy != null;
+            if (_proxy != null)
+                h.Proxy = new WebProxy(_proxy);
+            c = new HttpClient(h);
+            c.Timeout = TimeSpan.FromSeconds(10);
+            clients[_proxy ?? string.Empty] = c;
+            return c;
+        }
     }
 }

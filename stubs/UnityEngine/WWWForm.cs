@@ -1,9 +1,13 @@
+// Stands in for UnityEngine.WWWForm: fields posted as application/x-www-form-urlencoded.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public sealed class WWWForm
     {
-        public WWWForm() { }
-        public void AddField(string fieldName, string value) { throw null; }
-        public void AddField(string fieldName, int i) { throw null; }
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 }

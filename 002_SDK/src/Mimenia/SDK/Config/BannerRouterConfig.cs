@@ -2,6 +2,9 @@ namespace Mimenia.SDK.Config
 {
     public static class BannerRouterConfig
     {
-        public static string serverURL;
+        /// <summary>
+        /// Base address of the banner server and its files, ending in "/".
+        /// </summary>
+        public static string serverURL = "http://router.example/";
     }
 }

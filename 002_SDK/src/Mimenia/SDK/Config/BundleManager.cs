@@ -1,9 +1,29 @@
 namespace Mimenia.SDK.Config
 {
+    /// <summary>
+    /// Settings of this build.
+    /// </summary>
     public static class BundleManager
     {
-        public static PlatformTypes platform { get { throw null; } }
-        public static string publicMarketKey { get { throw null; } }
-        public static string forumLink { get { throw null; } }
+        /// <summary>
+        /// The store the build is made for.
+        /// </summary>
+        public static PlatformTypes platform
+        {
+            get { return PlatformTypes.ANDROID; }
+        }
+
+        /// <summary>
+        /// Google Play licence key of the app (none in this build).
+        /// </summary>
+        public static string publicMarketKey
+        {
+            get { return string.Empty; }
+        }
+
+        public static string forumLink
+        {
+            get { return "http://forum.example/"; }
+        }
     }
 }

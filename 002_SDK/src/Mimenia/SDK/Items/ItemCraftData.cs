@@ -2,9 +2,13 @@ using System;
 
 namespace Mimenia.SDK.Items
 {
-    [System.Serializable] public class ItemCraftData
+    /// <summary>
+    /// A production recipe: the item made and the level it needs.
+    /// </summary>
+    [Serializable]
+    public class ItemCraftData
     {
-        public Item Item { get { throw null; } set { } }
-        public int Level { get { throw null; } set { } }
+        public Item Item;
+        public int Level;
     }
 }

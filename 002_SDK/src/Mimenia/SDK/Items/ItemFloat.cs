@@ -2,7 +2,13 @@ using System;
 
 namespace Mimenia.SDK.Items
 {
-    [System.Serializable] public class ItemFloat
+    /// <summary>
+    /// An item with a fractional amount (an amount per unit).
+    /// </summary>
+    [Serializable]
+    public class ItemFloat
     {
+        public int id;
+        public float amount;
     }
 }

@@ -12,5 +12,7 @@ namespace Mimenia.SDK.Quests
         public event Action OnUpdate;
         public List<QuestInfo> ActiveQuests { get { throw null; } }
         public EntityBase GetTarget() { throw null; }
+        public override JsonObject Serialize() { throw null; }
+        public override void Deserialize(JsonObject _data) { throw null; }
     }
 }

@@ -1,5 +1,0 @@
-namespace Mimenia.SDK.Data
-{
-    // TODO placeholder
-    internal static class Placeholder { }
-}

@@ -1,7 +1,0 @@
-namespace Firebase.Messaging
-{
-    public sealed class FirebaseNotification
-    {
-        public string Body { get { throw null; } }
-    }
-}

@@ -1,0 +1,20 @@
+// Host side of the plug-in stand-ins: puts them back as at start-up for a fresh world.
+using Firebase.Analytics;
+using Firebase.Invites;
+using Firebase.Messaging;
+using TapjoyUnity;
+using UnityEngine.Purchasing;
+
+public static class StandIns
+{
+    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, and the old world's subscribers are dropped.</summary>
+    public static void Reset()
+    {
+        UnityPurchasing.PayForTests = false;
+        FirebaseAnalytics.Reset();
+        FirebaseMessaging.Reset();
+        FirebaseInvites.Reset();
+        Tapjoy.Reset();
+        AudioController.Played.Clear();
+    }
+}

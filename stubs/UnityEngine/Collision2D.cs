@@ -1,6 +1,0 @@
-namespace UnityEngine
-{
-    public class Collision2D
-    {
-    }
-}

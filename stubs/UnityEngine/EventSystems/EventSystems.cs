@@ -1,0 +1,16 @@
+// Stands in for UnityEngine.EventSystems (UIBehaviour, event data and handler interfaces).
+namespace UnityEngine.EventSystems
+{
+    public class UIBehaviour : MonoBehaviour { }
+
+    public class BaseEventData { }
+
+    public class PointerEventData : BaseEventData { }
+
+    public interface IEventSystemHandler { }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}

@@ -1,9 +1,0 @@
-using UnityEngine.EventSystems;
-
-namespace UnityEngine.EventSystems
-{
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-}

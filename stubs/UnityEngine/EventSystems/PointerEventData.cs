@@ -1,8 +1,0 @@
-using UnityEngine.EventSystems;
-
-namespace UnityEngine.EventSystems
-{
-    public class PointerEventData : BaseEventData
-    {
-    }
-}

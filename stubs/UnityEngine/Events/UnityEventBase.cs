@@ -1,9 +1,0 @@
-using UnityEngine.Events;
-
-namespace UnityEngine.Events
-{
-    public abstract class UnityEventBase
-    {
-        public void RemoveAllListeners() { throw null; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class HeaderAttribute : PropertyAttribute
-    {
-        public HeaderAttribute(string header) { }
-    }
-}

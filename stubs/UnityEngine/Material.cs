@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class Material : Object
-    {
-        public Color color { get { throw null; } set { } }
-    }
-}

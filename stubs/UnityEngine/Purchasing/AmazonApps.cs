@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class AmazonApps
-    {
-        public const string Name = "AmazonAppStore";
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class AppleAppStore
-    {
-        public const string Name = "AppleAppStore";
-    }
-}

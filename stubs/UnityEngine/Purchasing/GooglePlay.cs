@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class GooglePlay
-    {
-        public const string Name = "GooglePlay";
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public interface IExtensionProvider
-    {
-        T GetExtension<T>() where T : IStoreExtension;
-    }
-}

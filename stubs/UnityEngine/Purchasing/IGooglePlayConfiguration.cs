@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public interface IGooglePlayConfiguration : IStoreConfiguration
-    {
-        void SetPublicKey(string key);
-    }
-}

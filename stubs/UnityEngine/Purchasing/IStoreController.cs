@@ -1,8 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public interface IStoreController
-    {
-        ProductCollection products { get; }
-        void InitiatePurchase(Product product);
-    }
-}

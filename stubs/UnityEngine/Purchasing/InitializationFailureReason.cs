@@ -1,4 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class ProductCollection
-    {
-        public Product[] all { get { throw null; } }
-    }
-}

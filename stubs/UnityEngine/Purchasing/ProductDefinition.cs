@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class ProductDefinition
-    {
-        public string id { get { throw null; } }
-    }
-}

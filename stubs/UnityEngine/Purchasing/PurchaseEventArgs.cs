@@ -1,7 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public class PurchaseEventArgs
-    {
-        public Product purchasedProduct { get { throw null; } }
-    }
-}

@@ -1,4 +1,0 @@
-namespace UnityEngine.Purchasing
-{
-    public enum PurchaseProcessingResult { Complete }
-}

@@ -1,8 +1,0 @@
-using System;
-
-namespace UnityEngine.Purchasing.Security
-{
-    public class IAPSecurityException : System.Exception
-    {
-    }
-}

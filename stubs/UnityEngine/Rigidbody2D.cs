@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public sealed class Rigidbody2D : Component
-    {
-        public float angularVelocity { get { throw null; } set { } }
-    }
-}

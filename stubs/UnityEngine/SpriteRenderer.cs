@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public sealed class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get { throw null; } set { } }
-        public Color color { get { throw null; } set { } }
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public sealed class TooltipAttribute : PropertyAttribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-}

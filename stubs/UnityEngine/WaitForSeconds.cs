@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        public WaitForSeconds(float seconds) { }
-    }
-}

@@ -1,0 +1,81 @@
+using System.IO;
+using Mimenia.SDK;
+using Mimenia.SDK.Tools;
+using UnityEngine;
+using Xunit;
+
+public class ToolsTests
+{
+    class Owner : MonoBehaviour { }
+
+    static readonly string prefs = Path.Combine(Path.GetTempPath(), "tools-tests-prefs.json");
+
+    static void Fresh()
+    {
+        Host.PlayerPrefsPath = prefs;
+        File.Delete(prefs);
+        Host.Reset();
+    }
+
+    [Fact]
+    public void TextsFollowTheChosenLanguage()
+    {
+        Fresh();
+        Assert.Equal(LanguageCode.EN, Language.CurrentLanguage);
+        Assert.Equal("Level 5 needed", Language.Get("Level_needed", "5"));
+        Assert.Equal("Capacity: {0}", Language.Get("current_boat_capacity"));
+        Assert.Equal("no_such_key", "no_such_key".Localize());
+
+        Language.SwitchLanguage(LanguageCode.RU);
+        Host.Quit();
+        Host.Reset();
+        Assert.Equal(LanguageCode.RU, Language.CurrentLanguage);
+        Assert.Equal("Нужен уровень 5", Language.Get("Level_needed", "5"));
+
+        Language.SwitchLanguage(LanguageCode.TH);
+        Assert.Equal("train", Language.Get("train"));
+    }
+
+    [Fact]
+    public void SoundSwitchesAreKept()
+    {
+        Fresh();
+        Assert.True(SoundManager.sfx && SoundManager.music);
+        SoundManager.ToggleSound(false);
+        SoundManager.ToggleMusic(false);
+        Host.Quit();
+        Host.Reset();
+        Assert.False(SoundManager.sfx || SoundManager.music);
+    }
+
+    [Fact]
+    public void ClockRunsWithFramesAndCallsBack()
+    {
+        Fresh();
+        var owner = new GameObject("owner").AddComponent<Owner>();
+        long start = Clocks.time;
+        int byClock = 0, byDelay = 0;
+        owner.CallTimeoutByClock(() => byClock++, 3);
+        owner.CallTimeout(() => byDelay++, 1.5f);
+
+        Host.Run(1.4f);
+        Assert.Equal(start + 1, Clocks.time);
+        Assert.Equal(0, byDelay);
+        Host.Run(1.5f);
+        Assert.Equal(1, byDelay);
+        Assert.Equal(0, byClock);
+        Host.Run(2f);
+        Assert.Equal(start + 4, Clocks.time);
+        Assert.Equal(1, byClock);
+        Assert.Equal(1, byDelay);
+    }
+
+    [Theory]
+    [InlineData(3909, "1:05:09")]
+    [InlineData(309, "05:09")]
+    [InlineData(-5, "00:00")]
+    public void SecToTimeShowsHoursOnlyWhenThereAreAny(long _seconds, string _text)
+    {
+        Assert.Equal(_text, Clocks.SecToTime(_seconds));
+    }
+}

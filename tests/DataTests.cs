@@ -13,8 +13,7 @@ public class DataTests
 {
     public DataTests()
     {
-        Host.Reset();
-        DataManager.Load();
+        World.New();
     }
 
     static ItemData Item(int _id)
@@ -48,9 +47,8 @@ public class DataTests
         ItemDatabase.instance.categorySettings.RemoveAll(s => s.category == ItemCategory.Tool);
         Assert.False(saw.craftable);
 
-        Player player = new GameObject("Player").AddComponent<Player>();
-        Assert.True(wood.CanBeProduced(player));
-        Assert.False(saw.CanBeProduced(player));
+        Assert.True(wood.CanBeProduced(Player.Current));
+        Assert.False(saw.CanBeProduced(Player.Current));
     }
 
     [Fact]
@@ -64,19 +62,19 @@ public class DataTests
         Assert.Null(tasks[99]);
         Assert.Null(UnitDatabase.instance[99]);
 
+        // The scene's example prints its unit's name when it starts.
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
         try
         {
-            new GameObject("Example").AddComponent<IdPropertyExample>().id = 2;
-            Host.Frame(0.1f);
+            World.New();
         }
         finally
         {
             Console.SetOut(console);
         }
-        Assert.Equal("Car", output.ToString().Trim());
+        Assert.Equal("Citizen", output.ToString().Trim());
     }
 
     [Theory]

@@ -40,30 +40,6 @@ public class PlayerTests
         }
     }
 
-    static readonly string prefs = Path.Combine(Path.GetTempPath(), "items-tests-" + Guid.NewGuid() + ".prefs");
-
-    /// <summary>
-    /// A fresh world on the same PlayerPrefs file: the data, the GUI with the need-item window, the player.
-    /// </summary>
-    static Player World(bool _clearPrefs)
-    {
-        if (_clearPrefs)
-            File.Delete(prefs);
-        Host.PlayerPrefsPath = prefs;
-        Host.Reset();
-        DataManager.Load();
-        GameObject gui = new GameObject("GUI");
-        gui.AddComponent<GUIManager>();
-        GameObject window = new GameObject("UIDefaultNeedItem");
-        window.transform.SetParent(gui.transform);
-        window.AddComponent<UIDefaultNeedItem>();
-        window.SetActive(false);
-        GameObject go = new GameObject("Player");
-        Player player = go.AddComponent<Player>();
-        go.AddComponent<Stored>();
-        return player;
-    }
-
     static void Give(Player _player, int _id, int _count)
     {
         _player.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
@@ -80,32 +56,26 @@ public class PlayerTests
         Player.OnLoaded += loaded;
         Player.OnAfterLoaded += after;
         int section = 0;
-        PlayerData.SerializationSubscribe<JsonObject>("test", p => new JsonObject { { "s", 7 } },
-            (p, data) => { section = data.Get("s", -1); log.Add("section"); });
         try
         {
-            Player player = World(true);
-            Assert.False(Player.HaveSaves);
-            player.Load();
-            Stored stored = player.GetComponent<Stored>();
-            Assert.Equal(new[] { "beforeLoad True", "section", "loaded True", "after" }, log);
-            Assert.Equal(new[] { "before", "null" }, stored.log);
+            World.New();
+            // a section subscribed after the load is loaded at once
+            PlayerData.SerializationSubscribe<JsonObject>("test", p => new JsonObject { { "s", 7 } },
+                (p, data) => { section = data.Get("s", -1); log.Add("section"); });
             Assert.Equal(-1, section);
+            // a new player's stock
+            Player player = Player.Current;
+            Assert.Equal(new[] { 100, 10, 5 }, new[] { player.Items.Coins.Count, player.Items.Gems.Count, player.Items.ItemCount(Wood) });
 
-            Give(player, Coins, 100);
-            Give(player, Wood, 5);
+            Give(player, Wood, 2);
             Give(player, Xp, 12);
-            stored.value = 3;
-            Host.Quit();
-
             log.Clear();
-            player = World(false);
-            Assert.True(Player.HaveSaves);
-            player.Load();
-            Assert.Equal(100, player.Items.Coins.Count);
-            Assert.Equal(5, player.Items.ItemCount(Wood));
+            World.Restart();
+
+            Assert.Equal(new[] { "beforeLoad True", "section", "loaded True", "after" }, log);
+            player = Player.Current;
+            Assert.Equal(new[] { 100, 10, 7 }, new[] { player.Items.Coins.Count, player.Items.Gems.Count, player.Items.ItemCount(Wood) });
             Assert.Equal(2, player.level);
-            Assert.Equal(new[] { "before", "v3" }, player.GetComponent<Stored>().log);
             Assert.Equal(7, section);
         }
         finally
@@ -118,32 +88,42 @@ public class PlayerTests
     }
 
     [Fact]
+    public void StoredComponentsAreLoadedAfterBeforeDeserialize()
+    {
+        World.New();
+        Player player = Player.Current;
+        Stored stored = player.gameObject.AddComponent<Stored>();
+        player.Load();
+        stored.value = 3;
+        player.Save();
+        player.Load();
+        Assert.Equal(new[] { "before", "null", "before", "v3" }, stored.log);
+    }
+
+    [Fact]
     public void PaymentTakesStockOrOffersGems()
     {
-        Player player = World(true);
-        player.Load();
+        World.New();
+        Player player = Player.Current;
         UIDefaultNeedItem window = GUIManager.Instance.GetWindow<UIDefaultNeedItem>();
-        Button confirm = window.transform.Find("confirmButton").GetComponent<Button>();
-        Give(player, Gems, 10);
-        Give(player, Wood, 2);
         string paid = "";
 
         // from stock
-        Payment.Pay(new Item(Wood, 2), StatisticTag.LoadItem, () => paid += "stock ", () => paid += "fail ");
+        Payment.Pay(new Item(Wood, 5), StatisticTag.LoadItem, () => paid += "stock ", () => paid += "fail ");
         Assert.Equal(0, player.Items.ItemCount(Wood));
 
         // 3 wood and 1 plank missing: 3 * 1 + 1 * 1 gems (hard price: 0.01 of 10 and 30, rounded up)
         Give(player, Wood, 1);
         Payment.Pay(new List<Item> { new Item(Wood, 4), new Item(Plank, 1) }, StatisticTag.COMPLETEORDER, () => paid += "gems ", () => paid += "fail ");
         Assert.True(window.IsOpened);
-        confirm.onClick.Invoke();
+        World.Type("tap UIDefaultNeedItem.confirmButton");
         Assert.False(window.IsOpened);
         Assert.Equal(6, player.Items.Gems.Count);
         Assert.Equal(0, player.Items.ItemCount(Wood));
 
         // a saw costs 2 gems, 6 saws 12 > 6
         Payment.Pay(new Item(Saw, 6), StatisticTag.REPAIR, () => paid += "saw ", () => paid += "fail ");
-        confirm.onClick.Invoke();
+        World.Type("tap UIDefaultNeedItem.confirmButton");
         Assert.Equal(6, player.Items.Gems.Count);
 
         // missing gems are not offered
@@ -155,16 +135,15 @@ public class PlayerTests
     [Fact]
     public void StorageLimitAndProcessMethods()
     {
-        Player player = World(true);
-        player.Load();
-        PlayerItems items = player.Items;
+        World.New();
+        PlayerItems items = Player.Current.Items;
         List<string> changes = new List<string>();
         Action<int, int, GameObject, StatisticTag> onGlobal = (id, change, source, tag) => changes.Add(id + ":" + change + ":" + (source == null ? "" : source.name) + ":" + tag);
         PlayerItems.OnGlobalItemsUpdate += onGlobal;
         try
         {
-            // capacity 50 at storage level 0; currencies are weightless
-            Assert.True(items.AddItems(new List<Item> { new Item(Wood, 40), new Item(Coins, 500) }, null, StatisticTag.QUEST));
+            // capacity 50 at storage level 0, 5 wood in it; currencies are weightless
+            Assert.True(items.AddItems(new List<Item> { new Item(Wood, 35), new Item(Coins, 500) }, null, StatisticTag.QUEST));
             Assert.False(items.CanAddItems(new List<Item> { new Item(Plank, 11) }));
             Assert.False(items.AddItem(new Item(Plank, 11), null, StatisticTag.QUEST));
             Assert.Equal(0, items.ItemCount(Plank));
@@ -179,7 +158,7 @@ public class PlayerTests
             Assert.False(items.RemoveItems(new[] { new Item(Wood, 10), new Item(Saw, 1) }, source, StatisticTag.REPAIR));
             Assert.Equal(40, items.ItemCount(Wood));
             Assert.True(items.RemoveItem(new Item(Wood, 10), source, StatisticTag.SalesExperience));
-            Assert.Equal(new[] { "10:40::QUEST", "1:500::QUEST", "11:10::QUEST", "11:5::QUEST", "11:5::QUEST", "10:-10:Shop:SalesExperience" }, changes);
+            Assert.Equal(new[] { "10:35::QUEST", "1:500::QUEST", "11:10::QUEST", "11:5::QUEST", "11:5::QUEST", "10:-10:Shop:SalesExperience" }, changes);
         }
         finally
         {
@@ -190,8 +169,8 @@ public class PlayerTests
     [Fact]
     public void ExperienceRaisesLevels()
     {
-        Player player = World(true);
-        player.Load();
+        World.New();
+        Player player = Player.Current;
         List<string> log = new List<string>();
         Action<Player> up = p => log.Add("up" + p.level);
         Action<Player> animation = p => log.Add("anim" + p.level);

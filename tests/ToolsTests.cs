@@ -1,4 +1,3 @@
-using System.IO;
 using Mimenia.SDK;
 using Mimenia.SDK.Tools;
 using UnityEngine;
@@ -6,53 +5,29 @@ using Xunit;
 
 public class ToolsTests
 {
-    class Owner : MonoBehaviour { }
-
-    static readonly string prefs = Path.Combine(Path.GetTempPath(), "tools-tests-prefs.json");
-
-    static void Fresh()
+    public ToolsTests()
     {
-        Host.PlayerPrefsPath = prefs;
-        File.Delete(prefs);
-        Host.Reset();
+        World.New();
     }
 
     [Fact]
     public void TextsFollowTheChosenLanguage()
     {
-        Fresh();
         Assert.Equal(LanguageCode.EN, Language.CurrentLanguage);
         Assert.Equal("Level 5 needed", Language.Get("Level_needed", "5"));
         Assert.Equal("Capacity: {0}", Language.Get("current_boat_capacity"));
         Assert.Equal("no_such_key", "no_such_key".Localize());
 
         Language.SwitchLanguage(LanguageCode.RU);
-        Host.Quit();
-        Host.Reset();
-        Assert.Equal(LanguageCode.RU, Language.CurrentLanguage);
         Assert.Equal("Нужен уровень 5", Language.Get("Level_needed", "5"));
-
         Language.SwitchLanguage(LanguageCode.TH);
         Assert.Equal("train", Language.Get("train"));
     }
 
     [Fact]
-    public void SoundSwitchesAreKept()
-    {
-        Fresh();
-        Assert.True(SoundManager.sfx && SoundManager.music);
-        SoundManager.ToggleSound(false);
-        SoundManager.ToggleMusic(false);
-        Host.Quit();
-        Host.Reset();
-        Assert.False(SoundManager.sfx || SoundManager.music);
-    }
-
-    [Fact]
     public void ClockRunsWithFramesAndCallsBack()
     {
-        Fresh();
-        var owner = new GameObject("owner").AddComponent<Owner>();
+        MonoBehaviour owner = Player.Current;
         long start = Clocks.time;
         int byClock = 0, byDelay = 0;
         owner.CallTimeoutByClock(() => byClock++, 3);

@@ -1,6 +1,7 @@
+using System;
 using UnityEngine.UI;
 
 public class EnhancedButton : UnityEngine.UI.Button
 {
-    public void Pump() { throw null; }
+    public void Pump() { throw new NotImplementedException(); }
 }

@@ -1,7 +1,8 @@
+using System;
 using Mimenia.SDK.Entities;
 
 public class EntityCustomer : EntityCitizen
 {
-    public bool TryRejectQuest() { throw null; }
-    public bool TryCompleteQuest() { throw null; }
+    public bool TryRejectQuest() { throw new NotImplementedException(); }
+    public bool TryCompleteQuest() { throw new NotImplementedException(); }
 }

@@ -1,7 +1,8 @@
+using System;
 using UnityEngine;
 using Mimenia.SDK.Entities;
 
 public class EntityView : MonoBehaviour
 {
-    public EntityBase Entity { get { throw null; } }
+    public EntityBase Entity { get { throw new NotImplementedException(); } }
 }

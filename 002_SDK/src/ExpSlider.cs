@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public class ExpSlider : MonoBehaviour
 {
-    public float value { get { throw null; } set { } }
+    public float value { get { throw new NotImplementedException(); } set { } }
 }

@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public class GUIItem : MonoBehaviour
 {
-    public int index { get { throw null; } }
+    public int index { get { throw new NotImplementedException(); } }
 }

@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public static class Materials
 {
-    public static Material Get(MaterialType type) { throw null; }
+    public static Material Get(MaterialType type) { throw new NotImplementedException(); }
 }

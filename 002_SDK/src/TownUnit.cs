@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public abstract class TownUnit : MonoBehaviour
 {
-    protected virtual float GetHalfSize() { throw null; }
+    protected virtual float GetHalfSize() { throw new NotImplementedException(); }
 }

@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public class ZoneBorder : MonoBehaviour
 {
-    public Vector3 GetRandomPoint(bool flag) { throw null; }
+    public Vector3 GetRandomPoint(bool flag) { throw new NotImplementedException(); }
 }

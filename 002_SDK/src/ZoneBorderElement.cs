@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Mimenia.SDK;
 
@@ -5,5 +6,5 @@ public abstract class ZoneBorderElement : MonoBehaviour
 {
     protected SpriteRenderer Renderer;
     protected Transform Trans;
-    public virtual float Init(Side _side) { throw null; }
+    public virtual float Init(Side _side) { throw new NotImplementedException(); }
 }

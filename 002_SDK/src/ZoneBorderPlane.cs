@@ -1,6 +1,7 @@
+using System;
 using UnityEngine;
 
 public abstract class ZoneBorderPlane : MonoBehaviour
 {
-    public virtual void SetSize(Vector3 _min, Vector3 _max) { throw null; }
+    public virtual void SetSize(Vector3 _min, Vector3 _max) { throw new NotImplementedException(); }
 }

@@ -1,4 +1,5 @@
 // Host side of the plug-in stand-ins: puts them back as at start-up for a fresh world.
+using Facebook.Unity;
 using Firebase.Analytics;
 using Firebase.Invites;
 using Firebase.Messaging;
@@ -7,7 +8,7 @@ using UnityEngine.Purchasing;
 
 public static class StandIns
 {
-    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, and the old world's subscribers are dropped.</summary>
+    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, Facebook is logged out, and the old world's subscribers are dropped.</summary>
     public static void Reset()
     {
         UnityPurchasing.PayForTests = false;
@@ -16,5 +17,6 @@ public static class StandIns
         FirebaseInvites.Reset();
         Tapjoy.Reset();
         AudioController.Played.Clear();
+        FB.LogOut();
     }
 }

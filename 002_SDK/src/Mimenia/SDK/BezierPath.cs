@@ -1,12 +1,13 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK
 {
     public class BezierPath : MonoBehaviour
     {
-        public Vector3 this[int index] { get { throw null; } }
-        public int count { get { throw null; } }
+        public Vector3 this[int index] { get { throw new NotImplementedException(); } }
+        public int count { get { throw new NotImplementedException(); } }
         public Transform[] nodes;
-        public Transform[] reverseNodes { get { throw null; } }
+        public Transform[] reverseNodes { get { throw new NotImplementedException(); } }
     }
 }

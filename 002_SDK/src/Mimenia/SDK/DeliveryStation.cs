@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK
@@ -5,7 +6,7 @@ namespace Mimenia.SDK
     public class DeliveryStation : MonoBehaviour
     {
         public static DeliveryStation Instance;
-        public void Init(bool repaired) { throw null; }
-        public void CheckQuestReady() { throw null; }
+        public void Init(bool repaired) { throw new NotImplementedException(); }
+        public void CheckQuestReady() { throw new NotImplementedException(); }
     }
 }

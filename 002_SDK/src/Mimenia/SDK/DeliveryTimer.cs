@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Mimenia.SDK.Quests;
 
@@ -5,6 +6,6 @@ namespace Mimenia.SDK
 {
     public class DeliveryTimer : MonoBehaviour
     {
-        public void UpdateTimer(CarQuestInfo quest, long secondsLeft) { throw null; }
+        public void UpdateTimer(CarQuestInfo quest, long secondsLeft) { throw new NotImplementedException(); }
     }
 }

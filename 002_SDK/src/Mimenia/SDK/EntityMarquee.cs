@@ -7,7 +7,7 @@ namespace Mimenia.SDK
     public class EntityMarquee : EntityRepairable
     {
         public event Action OnRepaired;
-        public Transform Chest { get { throw null; } }
-        public bool TryRepair(bool forced) { throw null; }
+        public Transform Chest { get { throw new NotImplementedException(); } }
+        public bool TryRepair(bool forced) { throw new NotImplementedException(); }
     }
 }

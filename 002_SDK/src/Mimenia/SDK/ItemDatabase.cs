@@ -40,6 +40,10 @@ namespace Mimenia.SDK
         /// Items the storage takes at storage level n (currencies and weightless items aside).
         /// </summary>
         public int[] storageCapacity;
+        /// <summary>
+        /// A new player's stock.
+        /// </summary>
+        public List<Item> startItems;
 
         public ItemData bankCurrency { get { return (ItemData)this[bankCurrencyId]; } }
 

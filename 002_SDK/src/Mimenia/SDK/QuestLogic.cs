@@ -9,20 +9,20 @@ namespace Mimenia.SDK
     public abstract class QuestLogic : MonoBehaviour
     {
         public static event Action<QuestLogic> OnGlobalProgressUpdate;
-        public MonoBehaviour Root { get { throw null; } }
+        public MonoBehaviour Root { get { throw new NotImplementedException(); } }
         protected Action onProgressUpdate;
-        protected virtual void OnQuestBegin() { throw null; }
-        protected virtual void OnStart() { throw null; }
-        protected virtual void OnEnd() { throw null; }
-        public virtual QuestActions.Objective GetObjectivesInfo() { throw null; }
-        public virtual void Show() { throw null; }
-        public virtual bool ShouldAbandon() { throw null; }
-        public virtual int GetCost() { throw null; }
-        public virtual Item[] GetBonusReward() { throw null; }
-        public void InitObjectives(bool value) { throw null; }
-        protected void Complete() { throw null; }
-        protected void ShowObject(EntityBase target, bool flag) { throw null; }
-        protected void ShowObject(List<EntityBase> targets, bool flag) { throw null; }
+        protected virtual void OnQuestBegin() { throw new NotImplementedException(); }
+        protected virtual void OnStart() { throw new NotImplementedException(); }
+        protected virtual void OnEnd() { throw new NotImplementedException(); }
+        public virtual QuestActions.Objective GetObjectivesInfo() { throw new NotImplementedException(); }
+        public virtual void Show() { throw new NotImplementedException(); }
+        public virtual bool ShouldAbandon() { throw new NotImplementedException(); }
+        public virtual int GetCost() { throw new NotImplementedException(); }
+        public virtual Item[] GetBonusReward() { throw new NotImplementedException(); }
+        public void InitObjectives(bool value) { throw new NotImplementedException(); }
+        protected void Complete() { throw new NotImplementedException(); }
+        protected void ShowObject(EntityBase target, bool flag) { throw new NotImplementedException(); }
+        protected void ShowObject(List<EntityBase> targets, bool flag) { throw new NotImplementedException(); }
     }
 }
 
@@ -30,6 +30,6 @@ namespace Mimenia.SDK
 {
     public abstract class QuestLogic<T> : QuestLogic
     {
-        protected T Obj { get { throw null; } }
+        protected T Obj { get { throw new NotImplementedException(); } }
     }
 }

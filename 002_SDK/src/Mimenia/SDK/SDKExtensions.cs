@@ -72,6 +72,6 @@ namespace Mimenia.SDK
             return (_value & _flag) != 0;
         }
 
-        public static Sprite GetSprite(this Icons icon) { throw null; }
+        public static Sprite GetSprite(this Icons icon) { throw new NotImplementedException(); }
     }
 }

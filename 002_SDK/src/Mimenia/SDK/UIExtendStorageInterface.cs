@@ -1,9 +1,10 @@
+using System;
 using Mimenia.SDK.GUI;
 
 namespace Mimenia.SDK
 {
     public class UIExtendStorageInterface : WindowBase
     {
-        public static void Show() { throw null; }
+        public static void Show() { throw new NotImplementedException(); }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK
@@ -5,6 +6,6 @@ namespace Mimenia.SDK
     public class UIQuestNotification : MonoBehaviour
     {
         public static UIQuestNotification Instance;
-        public QuestData Quest { get { throw null; } }
+        public QuestData Quest { get { throw new NotImplementedException(); } }
     }
 }

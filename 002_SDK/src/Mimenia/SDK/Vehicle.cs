@@ -1,28 +1,29 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK
 {
     public abstract class Vehicle : MonoBehaviour
     {
-        public virtual bool unlocked { get { throw null; } }
-        public bool available { get { throw null; } protected set { } }
+        public virtual bool unlocked { get { throw new NotImplementedException(); } }
+        public bool available { get { throw new NotImplementedException(); } protected set { } }
         protected float speed;
         protected BezierPath path;
         public event EventHandler onReturn;
         protected EventHandler onReturnOnce;
-        public long ReturnTime { get { throw null; } protected set { } }
-        protected bool IsGoingBack { get { throw null; } set { } }
-        protected bool IsPathReversed { get { throw null; } set { } }
+        public long ReturnTime { get { throw new NotImplementedException(); } protected set { } }
+        protected bool IsGoingBack { get { throw new NotImplementedException(); } set { } }
+        protected bool IsPathReversed { get { throw new NotImplementedException(); } set { } }
         protected new Collider collider;
-        protected virtual void Awake() { throw null; }
-        protected virtual void Start() { throw null; }
-        protected virtual void Set(Transform[] currentPath) { throw null; }
-        protected virtual void PathBegin() { throw null; }
-        protected virtual void PathDone() { throw null; }
-        protected void OnReturn() { throw null; }
-        protected void ToggleWiggle(bool on) { throw null; }
-        public void Send(EventHandler onReturn = null) { throw null; }
-        protected void Summon(EventHandler onReturn, float x) { throw null; }
-        public void ResetStatus() { throw null; }
+        protected virtual void Awake() { throw new NotImplementedException(); }
+        protected virtual void Start() { throw new NotImplementedException(); }
+        protected virtual void Set(Transform[] currentPath) { throw new NotImplementedException(); }
+        protected virtual void PathBegin() { throw new NotImplementedException(); }
+        protected virtual void PathDone() { throw new NotImplementedException(); }
+        protected void OnReturn() { throw new NotImplementedException(); }
+        protected void ToggleWiggle(bool on) { throw new NotImplementedException(); }
+        public void Send(EventHandler onReturn = null) { throw new NotImplementedException(); }
+        protected void Summon(EventHandler onReturn, float x) { throw new NotImplementedException(); }
+        public void ResetStatus() { throw new NotImplementedException(); }
     }
 }

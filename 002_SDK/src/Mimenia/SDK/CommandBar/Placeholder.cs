@@ -1,5 +1,9 @@
 namespace Mimenia.SDK.CommandBar
 {
-    // TODO placeholder
-    internal static class Placeholder { }
+    /// <summary>
+    /// UISuperOfferInterface imports this namespace but uses none of its types; this one only lets the namespace exist.
+    /// </summary>
+    internal static class Placeholder
+    {
+    }
 }

@@ -1,8 +1,10 @@
+using System;
+
 namespace Mimenia.SDK.Entities
 {
     public class ComponentMapObjectData
     {
-        public MapObjectSettings Settings { get { throw null; } }
-        public bool IsClickable { get { throw null; } }
+        public MapObjectSettings Settings { get { throw new NotImplementedException(); } }
+        public bool IsClickable { get { throw new NotImplementedException(); } }
     }
 }

@@ -6,14 +6,14 @@ namespace Mimenia.SDK.Entities
 {
     public class PlayerEntities
     {
-        public T GetEntity<T>() where T : EntityBase { throw null; }
-        public EntityBase GetEntity(string name) { throw null; }
-        public List<T> GetEntities<T>() where T : EntityBase { throw null; }
-        public List<EntityBase> GetEntities() { throw null; }
-        public List<EntityBase> GetEntities(Func<EntityBase, bool> filter) { throw null; }
-        public void AddEntityInStorage(EntityBase entity, bool flag = false) { throw null; }
-        public void SaleEntity(EntityBase entity, Item price) { throw null; }
-        public List<EntityBase> GetEntitiesInStorage(int entityDataId) { throw null; }
-        public void RemoveEntityFromStorage(EntityData data) { throw null; }
+        public T GetEntity<T>() where T : EntityBase { throw new NotImplementedException(); }
+        public EntityBase GetEntity(string name) { throw new NotImplementedException(); }
+        public List<T> GetEntities<T>() where T : EntityBase { throw new NotImplementedException(); }
+        public List<EntityBase> GetEntities() { throw new NotImplementedException(); }
+        public List<EntityBase> GetEntities(Func<EntityBase, bool> filter) { throw new NotImplementedException(); }
+        public void AddEntityInStorage(EntityBase entity, bool flag = false) { throw new NotImplementedException(); }
+        public void SaleEntity(EntityBase entity, Item price) { throw new NotImplementedException(); }
+        public List<EntityBase> GetEntitiesInStorage(int entityDataId) { throw new NotImplementedException(); }
+        public void RemoveEntityFromStorage(EntityData data) { throw new NotImplementedException(); }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Mimenia.SDK.Items;
 
@@ -6,9 +7,9 @@ namespace Mimenia.SDK.Fences
     public class HouseFenceBuilder : MonoBehaviour
     {
         public static HouseFenceBuilder Instance;
-        public bool FenceExists(ushort entityId, int x) { throw null; }
-        public void ReBuild(ushort entityId) { throw null; }
-        public Item GetFencePrice(ushort entityId) { throw null; }
-        public void DeleteFence(ushort entityId) { throw null; }
+        public bool FenceExists(ushort entityId, int x) { throw new NotImplementedException(); }
+        public void ReBuild(ushort entityId) { throw new NotImplementedException(); }
+        public Item GetFencePrice(ushort entityId) { throw new NotImplementedException(); }
+        public void DeleteFence(ushort entityId) { throw new NotImplementedException(); }
     }
 }

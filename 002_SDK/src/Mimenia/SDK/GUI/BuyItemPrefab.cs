@@ -7,6 +7,6 @@ namespace Mimenia.SDK.GUI
 {
     public class BuyItemPrefab : GUIItem
     {
-        public void Init(Item item, Action onChanged, StatisticTag tag, GameObject source) { throw null; }
+        public void Init(Item item, Action onChanged, StatisticTag tag, GameObject source) { throw new NotImplementedException(); }
     }
 }

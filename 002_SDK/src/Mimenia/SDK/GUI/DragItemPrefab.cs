@@ -1,9 +1,10 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK.GUI
 {
     public class DragItemPrefab : MonoBehaviour
     {
-        public void Init(int itemId, int haveCount, int needCount) { throw null; }
+        public void Init(int itemId, int haveCount, int needCount) { throw new NotImplementedException(); }
     }
 }

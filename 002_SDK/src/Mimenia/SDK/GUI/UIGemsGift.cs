@@ -4,6 +4,6 @@ namespace Mimenia.SDK.GUI
 {
     public class UIGemsGift : WindowBase
     {
-        public void Init(Action onTake, int itemId, int count, string reasonKey) { throw null; }
+        public void Init(Action onTake, int itemId, int count, string reasonKey) { throw new NotImplementedException(); }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,10 +9,10 @@ namespace Mimenia.SDK.GUI
     {
         public static UIMainInterface MainInterface;
         public Button SpecialOfferButton;
-        public int FBLevelRequired { get { throw null; } }
-        public IEnumerator ResetObject(bool flag) { throw null; }
-        public void ShowFBButton(bool show, bool done) { throw null; }
-        public void UpdateOfferTime(long secondsLeft) { throw null; }
-        public void RefreshOfferButton(bool active) { throw null; }
+        public int FBLevelRequired { get { throw new NotImplementedException(); } }
+        public IEnumerator ResetObject(bool flag) { throw new NotImplementedException(); }
+        public void ShowFBButton(bool show, bool done) { throw new NotImplementedException(); }
+        public void UpdateOfferTime(long secondsLeft) { throw new NotImplementedException(); }
+        public void RefreshOfferButton(bool active) { throw new NotImplementedException(); }
     }
 }

@@ -7,6 +7,6 @@ namespace Mimenia.SDK.GUI
 {
     public class UIRepairShip : WindowBase
     {
-        public static void Show(Item[] items, Action onRepair, StatisticTag tag, GameObject source) { throw null; }
+        public static void Show(Item[] items, Action onRepair, StatisticTag tag, GameObject source) { throw new NotImplementedException(); }
     }
 }

@@ -1,7 +1,9 @@
+using System;
+
 namespace Mimenia.SDK.GUI
 {
     public class UITapJoy : WindowBase
     {
-        public void Show(int amount) { throw null; }
+        public void Show(int amount) { throw new NotImplementedException(); }
     }
 }

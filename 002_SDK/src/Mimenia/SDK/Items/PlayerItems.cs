@@ -19,7 +19,7 @@ namespace Mimenia.SDK.Items
         /// </summary>
         public static event Action<int, int, GameObject, StatisticTag> OnGlobalItemsUpdate;
         public static event Action<VirtualGood> OnGlobalPurchased;
-        public static void purchase(string sku) { throw null; }
+        public static void purchase(string sku) { throw new NotImplementedException(); }
 
         /// <summary>
         /// An item of this player changed: id, signed change, reason.
@@ -142,13 +142,21 @@ namespace Mimenia.SDK.Items
         }
 
         /// <summary>
-        /// Takes the stock from Serialize's data; null gives an empty stock.
+        /// Takes the stock from Serialize's data; null gives a new player's stock.
         /// </summary>
         public void Deserialize(JsonObject _data)
         {
             foreach (Item item in stock.Values)
             {
                 item.Count = 0;
+            }
+            if (_data == null)
+            {
+                foreach (Item item in ItemDatabase.instance.startItems)
+                {
+                    Get(item.id).Count = item.Count;
+                }
+                return;
             }
             storageLevel = JSONHelper.Get<int>(_data, "storage");
             JsonObject counts = JSONHelper.Get<JsonObject>(_data, "items");

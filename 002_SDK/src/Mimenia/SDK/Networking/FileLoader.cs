@@ -8,11 +8,11 @@ namespace Mimenia.SDK.Networking
     {
         public FileLoader(string name, MonoBehaviour owner, string baseUrl) { }
         public List<LoadedFile> files;
-        public LoadedFile getFile(string name, FileType type) { throw null; }
-        public void Actualize() { throw null; }
-        public void DelNonActual() { throw null; }
-        public void UpdateFiles(Action<bool> onUpdated) { throw null; }
-        public string Serialize() { throw null; }
-        public void Deserialize(string data) { throw null; }
+        public LoadedFile getFile(string name, FileType type) { throw new NotImplementedException(); }
+        public void Actualize() { throw new NotImplementedException(); }
+        public void DelNonActual() { throw new NotImplementedException(); }
+        public void UpdateFiles(Action<bool> onUpdated) { throw new NotImplementedException(); }
+        public string Serialize() { throw new NotImplementedException(); }
+        public void Deserialize(string data) { throw new NotImplementedException(); }
     }
 }

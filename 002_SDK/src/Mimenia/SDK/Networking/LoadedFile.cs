@@ -1,3 +1,5 @@
+using System;
+
 namespace Mimenia.SDK.Networking
 {
     public class LoadedFile
@@ -10,7 +12,7 @@ namespace Mimenia.SDK.Networking
         public bool fileActual;
         public FileType type;
         public bool loaded;
-        public void Clear() { throw null; }
-        public void SetValue(FileParam param, string value) { throw null; }
+        public void Clear() { throw new NotImplementedException(); }
+        public void SetValue(FileParam param, string value) { throw new NotImplementedException(); }
     }
 }

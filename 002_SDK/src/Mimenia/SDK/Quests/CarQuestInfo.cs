@@ -1,3 +1,5 @@
+using System;
+
 namespace Mimenia.SDK.Quests
 {
     public class CarQuestInfo
@@ -8,7 +10,7 @@ namespace Mimenia.SDK.Quests
         public bool IsPremade;
         public bool IsSpecialQuest;
         public string Name;
-        public JsonObject Serialize() { throw null; }
-        public void Deserialize(JsonObject data) { throw null; }
+        public JsonObject Serialize() { throw new NotImplementedException(); }
+        public void Deserialize(JsonObject data) { throw new NotImplementedException(); }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Mimenia.SDK.Items;
 
@@ -9,9 +10,9 @@ namespace Mimenia.SDK.Quests
         public OtherQuestInfo(OtherQuestTask[] tasks) { }
         public OtherQuestTask[] tasks;
         public List<Item[]> rewards;
-        public bool CheckTasksDone() { throw null; }
-        public void SetTaskDone(OtherQuestTask task) { throw null; }
-        public JsonObject Serialize() { throw null; }
-        public void Deserialize(JsonObject data) { throw null; }
+        public bool CheckTasksDone() { throw new NotImplementedException(); }
+        public void SetTaskDone(OtherQuestTask task) { throw new NotImplementedException(); }
+        public JsonObject Serialize() { throw new NotImplementedException(); }
+        public void Deserialize(JsonObject data) { throw new NotImplementedException(); }
     }
 }

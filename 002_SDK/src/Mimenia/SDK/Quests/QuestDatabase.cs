@@ -1,8 +1,10 @@
+using System;
+
 namespace Mimenia.SDK.Quests
 {
     public class QuestDatabase : Database
     {
-        public static QuestDatabase Instance { get { throw null; } }
-        public QuestData this[int id] { get { throw null; } }
+        public static QuestDatabase Instance { get { throw new NotImplementedException(); } }
+        public QuestData this[int id] { get { throw new NotImplementedException(); } }
     }
 }

@@ -6,13 +6,13 @@ namespace Mimenia.SDK.Quests
 {
     public class QuestManagerBasic : PlayerStored
     {
-        public static void OnCompleteQuestType(QuestType type) { throw null; }
+        public static void OnCompleteQuestType(QuestType type) { throw new NotImplementedException(); }
         public int appearLevel;
         public bool hideQuests;
         public event Action OnUpdate;
-        public List<QuestInfo> ActiveQuests { get { throw null; } }
-        public EntityBase GetTarget() { throw null; }
-        public override JsonObject Serialize() { throw null; }
-        public override void Deserialize(JsonObject _data) { throw null; }
+        public List<QuestInfo> ActiveQuests { get { throw new NotImplementedException(); } }
+        public EntityBase GetTarget() { throw new NotImplementedException(); }
+        public override JsonObject Serialize() { throw new NotImplementedException(); }
+        public override void Deserialize(JsonObject _data) { throw new NotImplementedException(); }
     }
 }

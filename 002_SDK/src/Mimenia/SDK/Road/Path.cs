@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -5,9 +6,9 @@ namespace Mimenia.SDK.Road
 {
     public class Path : MonoBehaviour
     {
-        public static Path Instance { get { throw null; } }
-        public Dictionary<int, RoadPoint> Points { get { throw null; } }
-        public void Delete(List<RoadPoint> points, bool flag) { throw null; }
-        public void CancelChanges() { throw null; }
+        public static Path Instance { get { throw new NotImplementedException(); } }
+        public Dictionary<int, RoadPoint> Points { get { throw new NotImplementedException(); } }
+        public void Delete(List<RoadPoint> points, bool flag) { throw new NotImplementedException(); }
+        public void CancelChanges() { throw new NotImplementedException(); }
     }
 }

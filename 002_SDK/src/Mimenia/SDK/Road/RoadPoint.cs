@@ -1,9 +1,10 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK.Road
 {
     public class RoadPoint
     {
-        public Vector3 PointToWorld3D { get { throw null; } }
+        public Vector3 PointToWorld3D { get { throw new NotImplementedException(); } }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -5,8 +6,8 @@ namespace Mimenia.SDK.Road
 {
     public class TheRoad : MonoBehaviour
     {
-        public static TheRoad Instance { get { throw null; } }
-        public Dictionary<int, RoadPoint> Points { get { throw null; } }
-        public void Delete(List<RoadPoint> points) { throw null; }
+        public static TheRoad Instance { get { throw new NotImplementedException(); } }
+        public Dictionary<int, RoadPoint> Points { get { throw new NotImplementedException(); } }
+        public void Delete(List<RoadPoint> points) { throw new NotImplementedException(); }
     }
 }

@@ -1,20 +1,55 @@
 using System;
 using System.Collections.Generic;
+using Facebook.Unity;
 
 namespace Mimenia.SDK.SocialPlatforms
 {
+    /// <summary>
+    /// The player's Facebook account: sign-in, id and profile.
+    /// </summary>
     public class SocialManager
     {
-        public static string id { get { throw null; } }
-        public static SocialManager.SocialUser player { get { throw null; } }
-        public static bool facebookLoggedIn { get { throw null; } }
-        public static List<SocialManager.SocialData> friends { get { throw null; } }
-        public static void FacebookLogin(Action onDone) { throw null; }
-        public static void FacebookLogout() { throw null; }
-        public static void AppRequest() { throw null; }
+        static SocialUser user;
+
+        /// <summary>
+        /// Facebook user id, null when not logged in.
+        /// </summary>
+        public static string id { get { return FB.IsLoggedIn ? FB.UserId : null; } }
+
+        /// <summary>
+        /// Profile of the logged-in user (its fields empty when not shared), null when not logged in.
+        /// </summary>
+        public static SocialManager.SocialUser player { get { return FB.IsLoggedIn ? user : null; } }
+
+        public static bool facebookLoggedIn { get { return FB.IsLoggedIn; } }
+
+        public static List<SocialManager.SocialData> friends { get { throw new NotImplementedException(); } }
+
+        /// <summary>
+        /// Signs in; onDone runs once logged in.
+        /// </summary>
+        public static void FacebookLogin(Action onDone)
+        {
+            FB.LogIn(_success =>
+            {
+                if (!_success)
+                    return;
+                user = new SocialUser();
+                onDone.Execute();
+            });
+        }
+
+        public static void FacebookLogout()
+        {
+            FB.LogOut();
+        }
+
+        public static void AppRequest() { throw new NotImplementedException(); }
+
         public class SocialData
         {
         }
+
         public class SocialUser
         {
             public string gender;

@@ -1,5 +1,9 @@
 namespace Mimenia.SDK.Statistics
 {
-    // TODO placeholder
-    internal static class Placeholder { }
+    /// <summary>
+    /// UISaleBuilding imports this namespace but uses none of its types; this one only lets the namespace exist.
+    /// </summary>
+    internal static class Placeholder
+    {
+    }
 }

@@ -1,10 +1,11 @@
+using System;
 using UnityEngine;
 
 namespace Mimenia.SDK.Tutorial
 {
     public abstract class TutorialAction : MonoBehaviour
     {
-        protected virtual void Begin() { throw null; }
-        protected void Complete() { throw null; }
+        protected virtual void Begin() { throw new NotImplementedException(); }
+        protected void Complete() { throw new NotImplementedException(); }
     }
 }

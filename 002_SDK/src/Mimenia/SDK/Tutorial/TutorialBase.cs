@@ -7,6 +7,6 @@ namespace Mimenia.SDK.Tutorial
     {
         public static event Action<TutorialBase> OnGlobalStopEvent;
         public static event Action<TutorialBase, int> OnGlobalContinueEvent;
-        public TutorialStage Stage { get { throw null; } }
+        public TutorialStage Stage { get { throw new NotImplementedException(); } }
     }
 }

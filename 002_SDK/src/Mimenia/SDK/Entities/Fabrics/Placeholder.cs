@@ -1,5 +1,9 @@
 namespace Mimenia.SDK.Entities.Fabrics
 {
-    // TODO placeholder
-    internal static class Placeholder { }
+    /// <summary>
+    /// TutorialActionStartShip imports this namespace but uses none of its types; this one only lets the namespace exist.
+    /// </summary>
+    internal static class Placeholder
+    {
+    }
 }

@@ -111,6 +111,8 @@ public class DataTests
     {
         Assert.Same(Item(11), TaskDatabase.instance[3].RewardList.GetItems()[1]);
         Assert.Same(ItemDatabase.instance.basicCurrency, TaskDatabase.instance.Settings[0].CurrencyRewards[0].Type);
+        Assert.Same(QuestDatabase.Instance[1], QuestDatabase.Instance[2].RequiredQuests[0]);
+        Assert.Null(QuestDatabase.Instance[-1]);
 
         string folder = GameData.Folder;
         GameData.Folder = Directory.CreateTempSubdirectory().FullName;

@@ -72,6 +72,20 @@ namespace Mimenia.SDK
             return (_value & _flag) != 0;
         }
 
-        public static Sprite GetSprite(this Icons icon) { throw new NotImplementedException(); }
+        static readonly Dictionary<Icons, Sprite> iconSprites = new Dictionary<Icons, Sprite>();
+
+        /// <summary>
+        /// The icon's sprite (a placeholder named after the icon: the art is not part of the scripts).
+        /// </summary>
+        public static Sprite GetSprite(this Icons _icon)
+        {
+            Sprite sprite;
+            if (!iconSprites.TryGetValue(_icon, out sprite))
+            {
+                sprite = new Sprite { name = _icon.ToString() };
+                iconSprites[_icon] = sprite;
+            }
+            return sprite;
+        }
     }
 }

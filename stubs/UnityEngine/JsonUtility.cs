@@ -1,9 +1,8 @@
-// Stands in for UnityEngine.JsonUtility: JSON to and from the fields Unity serializes (engine object references are left out).
+// Stands in for UnityEngine.JsonUtility: JSON into the fields Unity serializes (engine object references are left out).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace UnityEngine
@@ -14,11 +13,6 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             return (T)Read(JsonNode.Parse(json), typeof(T));
-        }
-
-        public static string ToJson(object obj)
-        {
-            return Write(obj).ToJsonString();
         }
 
         static object Read(JsonNode _node, Type _type)
@@ -51,29 +45,6 @@ namespace UnityEngine
                 if (values.TryGetPropertyValue(f.Name, out v) && v != null && !typeof(Object).IsAssignableFrom(f.FieldType))
                     f.SetValue(o, Read(v, f.FieldType));
             }
-            return o;
-        }
-
-        static JsonNode Write(object _value)
-        {
-            if (_value == null)
-                return null;
-            Type t = _value.GetType();
-            if (t.IsEnum)
-                return JsonValue.Create(Convert.ToInt64(_value));
-            if (t.IsPrimitive || _value is string)
-                return JsonSerializer.SerializeToNode(_value, t);
-            if (_value is IList)
-            {
-                JsonArray a = new JsonArray();
-                foreach (object e in (IList)_value)
-                    a.Add(Write(e));
-                return a;
-            }
-            JsonObject o = new JsonObject();
-            foreach (FieldInfo f in Serializer.Fields(t))
-                if (!typeof(Object).IsAssignableFrom(f.FieldType))
-                    o[f.Name] = Write(f.GetValue(_value));
             return o;
         }
     }

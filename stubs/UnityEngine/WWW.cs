@@ -19,8 +19,6 @@ namespace UnityEngine
         string m_Text = string.Empty;
         string m_Error;
 
-        public WWW(string url) : this(url, null) { }
-
         public WWW(string url, WWWForm form)
         {
             frame = Time.frameCount;

@@ -1,6 +1,7 @@
 // Stands in for Unity IAP 1.x: UnityPurchasing and the billing store it connects the game to.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json;
 
@@ -10,6 +11,9 @@ namespace UnityEngine.Purchasing
     {
         /// <summary>Host hook for tests only: while true the store is paid for every purchase; else it declines.</summary>
         public static bool PayForTests;
+
+        /// <summary>Host setting: each product's price in USD, as the store's console lists it; a product without one is not for sale.</summary>
+        public static readonly Dictionary<string, decimal> Prices = new Dictionary<string, decimal>();
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -22,7 +26,7 @@ namespace UnityEngine.Purchasing
             listener.OnInitialized(store, store);
         }
 
-        /// <summary>The store: lists the configured products at one price and takes payment only when told to.</summary>
+        /// <summary>The store: lists the configured products at their prices and takes payment only when told to.</summary>
         private class Store : IStoreController, IExtensionProvider, IAppleExtensions
         {
             private readonly IStoreListener listener;
@@ -32,9 +36,16 @@ namespace UnityEngine.Purchasing
             public Store(IStoreListener _listener, List<ProductDefinition> _definitions)
             {
                 listener = _listener;
-                products = new ProductCollection { all = _definitions.Select(d => new Product { definition = d, availableToPurchase = true,
-                    metadata = new ProductMetadata { localizedPriceString = "$0.99", localizedTitle = d.id, localizedDescription = d.id,
-                        isoCurrencyCode = "USD", localizedPrice = 0.99m } }).ToArray() };
+                products = new ProductCollection { all = _definitions.Select(d => Listed(d)).ToArray() };
+            }
+
+            private static Product Listed(ProductDefinition _definition)
+            {
+                decimal price;
+                bool listed = Prices.TryGetValue(_definition.id, out price);
+                return new Product { definition = _definition, availableToPurchase = listed,
+                    metadata = new ProductMetadata { localizedPriceString = listed ? "$" + price.ToString("0.00", CultureInfo.InvariantCulture) : string.Empty,
+                        localizedTitle = _definition.id, localizedDescription = _definition.id, isoCurrencyCode = "USD", localizedPrice = price } };
             }
 
             public void InitiatePurchase(Product product)

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// The game's scene as Unity would load it: its objects, their components and the references between them.
 /// The start and the tests build it the same way.
 /// </summary>
-public static class Scene
+public static partial class Scene
 {
     static readonly string[] LanguageButtons = { "rusButton", "engButton", "deButton", "korButton", "frButton", "jaButton", "ptButton", "chButton", "itButton", "esButton", "thButton" };
 

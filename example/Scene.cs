@@ -31,6 +31,7 @@ public static partial class Scene
         gui.AddComponent<GUIManager>();
         AddWindow<UIDefaultNeedItem>(gui);
         BuildSettings(AddWindow<UISettingsInterface>(gui));
+        BuildWindows(gui);
 
         var player = Add("Player", root);
         player.AddComponent<Player>();
@@ -43,6 +44,7 @@ public static partial class Scene
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
 
         root.SetActive(true);
+        Find("UISuperFriendly").SetActive(false);
         player.GetComponent<Player>().Load();
         Host.Frame(0f);
     }

@@ -27,6 +27,25 @@ static class World
     }
 
     /// <summary>
+    /// What the game logs (standard output) while the action runs.
+    /// </summary>
+    public static string Output(Action _action)
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            _action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>
     /// Runs typed commands of the start.
     /// </summary>
     public static void Type(params string[] _commands)

@@ -1,7 +1,12 @@
-using System;
-using UnityEngine.UI;
+using UnityEngine;
 
+/// <summary>
+/// A button that can pulse to draw the player's eye.
+/// </summary>
 public class EnhancedButton : UnityEngine.UI.Button
 {
-    public void Pump() { throw new NotImplementedException(); }
+    public void Pump()
+    {
+        TweenScaleMulti.Begin(gameObject, 0.5f, Vector3.one, Vector3.one * 1.2f, Vector3.one);
+    }
 }

@@ -1,7 +1,12 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// An element of a GUIList.
+/// </summary>
 public class GUIItem : MonoBehaviour
 {
-    public int index { get { throw new NotImplementedException(); } }
+    /// <summary>
+    /// Its position in its list.
+    /// </summary>
+    public int index { get; internal set; }
 }

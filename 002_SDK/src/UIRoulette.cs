@@ -175,6 +175,7 @@ public class UIRoulette : WindowBase
 
     void doRoll()
     {
+        StartCoroutine(roller());
     }
 
     /// <summary>

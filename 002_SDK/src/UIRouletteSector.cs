@@ -28,6 +28,6 @@ public class UIRouletteSector : MonoBehaviour
     
     private void Colorize(Color pColor)
     {
-
+        GetComponent<Image>().color = pColor;
     }
 }

@@ -1,5 +1,6 @@
-// Stands in for the Facebook SDK for Unity: a sign-in logs in the user that the host names, else it is cancelled.
+// Stands in for the Facebook SDK for Unity: a sign-in logs in the user that the host names, with that user's friends, else it is cancelled; app requests are kept.
 using System;
+using System.Collections.Generic;
 
 namespace Facebook.Unity
 {
@@ -10,11 +11,27 @@ namespace Facebook.Unity
         /// </summary>
         public static string SignInUser;
 
+        /// <summary>
+        /// Host setting: the friend ids of that user (who play the game).
+        /// </summary>
+        public static string[] SignInFriends = new string[0];
+
+        /// <summary>
+        /// The app requests sent (their messages), as the service would have delivered them (not part of the SDK).
+        /// </summary>
+        public static readonly List<string> Requests = new List<string>();
+
         static string userId;
+        static string[] friends = new string[0];
 
         public static bool IsLoggedIn { get { return userId != null; } }
 
         public static string UserId { get { return userId; } }
+
+        /// <summary>
+        /// The logged-in user's friends who play; none when logged out.
+        /// </summary>
+        public static string[] Friends { get { return friends; } }
 
         /// <summary>
         /// Signs in the host's user; the callback gets whether it succeeded.
@@ -22,13 +39,26 @@ namespace Facebook.Unity
         public static void LogIn(Action<bool> _onResult)
         {
             if (!string.IsNullOrEmpty(SignInUser))
+            {
                 userId = SignInUser;
+                friends = SignInFriends;
+            }
             _onResult(IsLoggedIn);
         }
 
         public static void LogOut()
         {
             userId = null;
+            friends = new string[0];
+        }
+
+        /// <summary>
+        /// Sends the logged-in user's request to their friends.
+        /// </summary>
+        public static void AppRequest(string _message)
+        {
+            if (IsLoggedIn)
+                Requests.Add(_message);
         }
     }
 }

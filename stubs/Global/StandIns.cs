@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 
 public static class StandIns
 {
-    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, Facebook is logged out, and the old world's subscribers are dropped.</summary>
+    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, Facebook is logged out with no user to sign in and no requests, and the old world's subscribers are dropped.</summary>
     public static void Reset()
     {
         UnityPurchasing.PayForTests = false;
@@ -18,5 +18,8 @@ public static class StandIns
         Tapjoy.Reset();
         AudioController.Played.Clear();
         FB.LogOut();
+        FB.SignInUser = null;
+        FB.SignInFriends = new string[0];
+        FB.Requests.Clear();
     }
 }

@@ -51,6 +51,7 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             pending.Clear();
+            Physics2D.Reset();
             clock = 0;
             Time.time = 0;
             Time.deltaTime = 0;
@@ -58,7 +59,7 @@ namespace UnityEngine
             Random.InitState(0);
         }
 
-        /// <summary>One frame: advances Time, runs Start, Update, the due coroutines and LateUpdate, then the pending destroys.</summary>
+        /// <summary>One frame: advances Time, runs Start, the 2D physics, Update, the due coroutines and LateUpdate, then the pending destroys.</summary>
         public static void Frame(float _deltaTime)
         {
             Time.frameCount++;
@@ -74,6 +75,7 @@ namespace UnityEngine
                     Send(b, "Start", null);
                 }
             }
+            Physics2D.Simulate(_deltaTime);
             foreach (MonoBehaviour b in all)
                 if (b.running && b.started)
                     Send(b, "Update", null);

@@ -13,4 +13,14 @@ namespace UnityEngine.EventSystems
     {
         void OnPointerClick(PointerEventData eventData);
     }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
 }

@@ -1,10 +1,25 @@
-using System;
+using UnityEngine;
+using UnityEngine.UI;
 using Mimenia.SDK.GUI;
 
 namespace Mimenia.SDK
 {
+    /// <summary>
+    /// The storage is full: tells the player to extend it.
+    /// </summary>
     public class UIExtendStorageInterface : WindowBase
     {
-        public static void Show() { throw new NotImplementedException(); }
+        [SerializeField] Button closeButton;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            closeButton.onClick.AddListener(Close);
+        }
+
+        public static void Show()
+        {
+            GUIManager.Instance.GetWindow<UIExtendStorageInterface>().Open();
+        }
     }
 }

@@ -2,17 +2,66 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using Mimenia.SDK.Tools;
 
 namespace Mimenia.SDK.GUI
 {
+    /// <summary>
+    /// The game's main screen: the Facebook quest's button and the special offer's button with its countdown.
+    /// </summary>
     public class UIMainInterface : MonoBehaviour
     {
         public static UIMainInterface MainInterface;
         public Button SpecialOfferButton;
-        public int FBLevelRequired { get { throw new NotImplementedException(); } }
+
+        [SerializeField] Text offerTimeText;
+        [SerializeField] Button fbButton;
+        [SerializeField] int fbLevelRequired = 3;
+
+        /// <summary>
+        /// Level the Facebook features need.
+        /// </summary>
+        public int FBLevelRequired { get { return fbLevelRequired; } }
+
+        void Awake()
+        {
+            MainInterface = this;
+            fbButton.onClick.AddListener(() => GUIManager.Instance.GetWindow<UISuperFriendly>().Open());
+            Player.OnLoaded += OnPlayerLoaded;
+        }
+
+        void OnDestroy()
+        {
+            Player.OnLoaded -= OnPlayerLoaded;
+        }
+
+        /// <summary>
+        /// The Facebook quest's button follows the loaded stage.
+        /// </summary>
+        void OnPlayerLoaded(Player _player, bool _first)
+        {
+            if (_player.IsCurrent())
+                UISuperFriendly.instance.Load();
+        }
+
         public IEnumerator ResetObject(bool flag) { throw new NotImplementedException(); }
-        public void ShowFBButton(bool show, bool done) { throw new NotImplementedException(); }
-        public void UpdateOfferTime(long secondsLeft) { throw new NotImplementedException(); }
-        public void RefreshOfferButton(bool active) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// The Facebook quest's button shows while the quest is unfinished; done: all its steps are.
+        /// </summary>
+        public void ShowFBButton(bool show, bool done)
+        {
+            fbButton.gameObject.SetActive(show && !done);
+        }
+
+        public void UpdateOfferTime(long secondsLeft)
+        {
+            offerTimeText.text = Clocks.SecToTime(secondsLeft);
+        }
+
+        public void RefreshOfferButton(bool active)
+        {
+            SpecialOfferButton.gameObject.SetActive(active);
+        }
     }
 }

@@ -23,7 +23,19 @@ namespace Mimenia.SDK.SocialPlatforms
 
         public static bool facebookLoggedIn { get { return FB.IsLoggedIn; } }
 
-        public static List<SocialManager.SocialData> friends { get { throw new NotImplementedException(); } }
+        /// <summary>
+        /// The logged-in user's friends who play the game.
+        /// </summary>
+        public static List<SocialManager.SocialData> friends
+        {
+            get
+            {
+                List<SocialData> list = new List<SocialData>();
+                foreach (string friendId in FB.Friends)
+                    list.Add(new SocialData());
+                return list;
+            }
+        }
 
         /// <summary>
         /// Signs in; onDone runs once logged in.
@@ -44,7 +56,13 @@ namespace Mimenia.SDK.SocialPlatforms
             FB.LogOut();
         }
 
-        public static void AppRequest() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Invites the user's friends to the game.
+        /// </summary>
+        public static void AppRequest()
+        {
+            FB.AppRequest(Language.Get("FB_QUEST_3"));
+        }
 
         public class SocialData
         {

@@ -35,6 +35,7 @@ public static partial class Scene
 
         var player = Add("Player", root);
         player.AddComponent<Player>();
+        BuildQuests(root);
 
         var glow = Add("ColorChanger", root);
         var colors = glow.AddComponent<ColorChanger>();
@@ -45,7 +46,15 @@ public static partial class Scene
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);
-        player.GetComponent<Player>().Load();
+        try
+        {
+            player.GetComponent<Player>().Load();
+        }
+        catch (System.Exception e)
+        {
+            // As Unity logs what a script throws while the player loads, and the game goes on.
+            Debug.LogError(e);
+        }
         Host.Frame(0f);
     }
 

@@ -1017,6 +1017,8 @@ public class CBQuestManager : PlayerStored
     public CarQuestInfo GenerateCarQuestInfo(bool checkOverflow = false)
     {
         List<int> allStorageInd = new List<int>();
+        // The ids of the items in the player's storage.
+        foreach (ItemData item in DataManager.items.entries) if (!item.Weightless && Player.Current.Items.ItemCount(item.id) > 0) allStorageInd.Add(item.id);
         CarQuestInfo qstInfo = null;
         // Premade quests are handed out first, in list order, one per call; premadeIndex is saved
         // so they are never repeated.
@@ -1428,10 +1430,10 @@ public class CBQuestManager : PlayerStored
 
         JsonArray carquest = new JsonArray();
 
-        // Deleted quests are saved separately with their deletion time, so they are skipped here.
+        // Deleted quests (with their deletion time) and the active one are saved separately, so they are skipped here.
         foreach (CarQuestInfo q in CarQuests)
         {
-            if (!DeletedCarQuestsManager.ContainsKey(q))
+            if (!DeletedCarQuestsManager.ContainsKey(q) && q != ActiveCarQuest)
             {
                 JsonObject stp = new JsonObject();
                 stp.Add("carq", q.Serialize());
@@ -1508,16 +1510,14 @@ public class CBQuestManager : PlayerStored
 
         premadeIndex = JSONHelper.Get<int>(_data, "pcarIndex");
 
+        CarQuests.Clear();
+        DeletedCarQuestsManager.Clear();
         if (JSONHelper.Get<JsonObject>(_data, "carqst") != null)
         {
             ActiveCarQuest = new CarQuestInfo();
             ActiveCarQuest.Deserialize(JSONHelper.Get<JsonObject>(_data, "carqst"));
             CarQuests.Add(ActiveCarQuest);
         }
-        // Clears after the active quest was added, so the active quest is not in CarQuests after
-        // load unless saved under "carquest".
-        CarQuests.Clear();
-        DeletedCarQuestsManager.Clear();
         JsonArray delqst = JSONHelper.Get<JsonArray>(_data, "delquests");
 
         if (delqst != null)

@@ -91,7 +91,9 @@ namespace UnityEngine
                 }
                 return c;
             }
-            object n = Activator.CreateInstance(t, true);
+            // Like Unity, a serializable class needs no parameterless constructor.
+            object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             Copy(_value, n, _map);
             return n;
         }

@@ -1,10 +1,24 @@
-using System;
 using UnityEngine;
 
 namespace Mimenia.SDK
 {
+    /// <summary>
+    /// The festival's fireworks over the town.
+    /// </summary>
     public class FestivalFireworks : MonoBehaviour
     {
-        public static void Play() { throw new NotImplementedException(); }
+        static FestivalFireworks instance;
+
+        [SerializeField] ParticleSystem particles;
+
+        void Awake()
+        {
+            instance = this;
+        }
+
+        public static void Play()
+        {
+            instance.particles.Play();
+        }
     }
 }

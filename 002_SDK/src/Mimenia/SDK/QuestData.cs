@@ -13,9 +13,12 @@ namespace Mimenia.SDK
         public int Level;
         public QuestCategory Category;
         public bool UsePending;
+        /// <summary>
+        /// The quest's prefab: a copy of it runs the quest.
+        /// </summary>
         public QuestActionsOrder Order;
-        public QuestData[] RequiredQuests;
-        public List<Item> Reward;
+        public QuestData[] RequiredQuests = new QuestData[0];
+        public List<Item> Reward = new List<Item>();
 
         public override List<ScriptableObject> ComponentList()
         {

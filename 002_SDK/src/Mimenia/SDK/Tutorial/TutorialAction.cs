@@ -1,11 +1,25 @@
-using System;
 using UnityEngine;
 
 namespace Mimenia.SDK.Tutorial
 {
+    /// <summary>
+    /// A step of a tutorial: Begin runs when the tutorial reaches it; Complete lets the tutorial go on.
+    /// </summary>
     public abstract class TutorialAction : MonoBehaviour
     {
-        protected virtual void Begin() { throw new NotImplementedException(); }
-        protected void Complete() { throw new NotImplementedException(); }
+        public bool IsComplete { get; private set; }
+
+        public void Run()
+        {
+            IsComplete = false;
+            Begin();
+        }
+
+        protected abstract void Begin();
+
+        protected void Complete()
+        {
+            IsComplete = true;
+        }
     }
 }

@@ -31,7 +31,7 @@ public static partial class Scene
         Add("TouristSpawner", _root).AddComponent<TouristSpawner>();
         Add("FestivalFireworks", _root).AddComponent<FestivalFireworks>();
 
-        Set(Add("Prince", _root).AddComponent<Prince>(), "neededQuest", QuestDatabase.Instance[2]);
+        Set(Add("Prince", _root).AddComponent<Prince>(), "neededQuest", QuestDatabase.Instance[3]);
 
         var desk = Add("Desk", _root).AddComponent<DeskController>();
         desk.ManagerType = new TypeSerialized();

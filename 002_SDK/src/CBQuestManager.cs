@@ -2172,8 +2172,7 @@ public class CBQuestManager : PlayerStored
 
             if (order != null) {
                 var neworder = new List<QuestData>(order.Count);
-                // Read in reverse, so the stored order is inverted on each load.
-                for (int i = order.Count - 1; i >= 0; i--) {
+                for (int i = 0; i < order.Count; i++) {
                     var q = QuestDatabase.Instance[order[i].Cast(0)];
                     if (q == null) {
                         Debug.LogError("Failed to load custom quest order! Quest with id " + order[i].Cast(0) + " not found!");

@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mimenia.SDK;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
+using Mimenia.SDK.Quests;
+using Mimenia.SDK.Tutorial;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class QuestTests
+{
+    const int FirstSteps = 1, Sawmill = 2, PrinceSword = 3, Tidy = 4, Harbor = 5, Fair = 6;
+    const int Coins = 1, Gems = 2, Xp = 3, Wood = 10;
+
+    static CBQuestManager Quests { get { return Player.Current.Quests; } }
+
+    static QuestData Quest(int _id)
+    {
+        return QuestDatabase.Instance[_id];
+    }
+
+    static Transform Part(string _path)
+    {
+        string[] names = _path.Split(new[] { '/' }, 2);
+        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
+    }
+
+    static string Text(string _path)
+    {
+        return Part(_path).GetComponent<Text>().text;
+    }
+
+    static bool Shown(string _path)
+    {
+        return Part(_path).gameObject.activeSelf;
+    }
+
+    static void Give(int _id, int _count)
+    {
+        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
+    }
+
+    [Fact]
+    public void QuestListsBeginFromTheNoticeAndAreKept()
+    {
+        World.New();
+        // the intro tutorial plays first, and no quest begins meanwhile
+        Assert.NotNull(TutorialBase.Playing);
+        Assert.Null(Quests.GetActive(Quest(FirstSteps)));
+
+        World.Type("wait 1");
+        // Story begins its quest at once; Character's waits in the notice; the finished stage's reward waits
+        Assert.NotNull(Quests.GetActive(Quest(FirstSteps)));
+        Assert.Equal("PrinceSword", Text("UIQuestNotification/questText"));
+        Assert.Equal("FirstSteps", Text("UIQuestNotification/rewardText"));
+
+        World.Type("tap UIQuestNotification.claimButton");
+        Assert.Equal(new[] { 120, 2 }, new[] { Player.Current.Items.Coins.Count, Player.Current.level });
+        Assert.True(Quests.IsComplete(Quest(FirstSteps)));
+        // at level 2 with FirstSteps done, Generic's Sawmill queues behind the Character quest
+        Assert.Same(Quest(PrinceSword), Quests.QuestPending);
+        Assert.True(Quests.QuestsGeneric.IsQuestPending(Quest(Sawmill)));
+
+        World.Type("tap UIQuestNotification.beginButton", "tap UIQuestNotification.claimButton");
+        Assert.Equal(11, Player.Current.Items.Gems.Count);
+        Assert.Equal("Gift", Quests.GetActive(Quest(PrinceSword)).Active.name);
+        Assert.Same(Quest(Sawmill), Quests.QuestPending);
+        QuestData[] order = Quests.QuestsGeneric.Quests;
+
+        World.Restart();
+        Assert.True(Quests.IsComplete(Quest(FirstSteps)));
+        Assert.Equal("Gift", Quests.GetActive(Quest(PrinceSword)).Active.name);
+        Assert.Equal("PrinceSword", Text("UIQuestNotification/rewardText"));
+        Assert.Same(Quest(Sawmill), Quests.QuestPending);
+        Assert.Equal(order.Select(q => q.id), Quests.QuestsGeneric.Quests.Select(q => q.id));
+    }
+
+    [Fact]
+    public void ListsKeepTheirTimeoutCapsAndPriorities()
+    {
+        List<string> heads = new List<string>();
+        Action<QuestData> pending = q => heads.Add(q.name);
+        CBQuestManager.OnQuestPending += pending;
+        try
+        {
+            World.New();
+            World.Type("wait 1", "tap UIQuestNotification.claimButton");
+            // Tidy's objective has under 3 pieces of garbage: skipped, and recorded done
+            Assert.True(Quests.QuestsGeneric.IsComplete(Quest(Tidy)));
+            Assert.Null(Quests.GetActive(Quest(Tidy)));
+            // Harbor follows FirstSteps once the Story list's timeout (60 s from FirstSteps' start) is over
+            Assert.Null(Quests.GetActive(Quest(Harbor)));
+            // planks need Harbor begun (below Harbor's level + 2)
+            ItemData plank = (ItemData)ItemDatabase.instance[11];
+            Assert.False(plank.CanBeProduced(Player.Current));
+            World.Type("wait 60");
+            Assert.NotNull(Quests.GetActive(Quest(Harbor)));
+            Assert.True(plank.CanBeProduced(Player.Current));
+
+            // three quests active or pending at most: at level 3 the Special Fair waits
+            Give(Xp, 20);
+            Assert.Equal(3, Player.Current.level);
+            Assert.False(Quests.QuestsSpecial.IsQuestPending(Quest(Fair)));
+            World.Type("tap UIQuestNotification.claimButton", "tap UIQuestNotification.beginButton");
+            // then it queues ahead of Generic's Sawmill, and the new head is announced
+            Assert.Same(Quest(Fair), Quests.QuestPending);
+            Assert.Equal(new[] { "PrinceSword", "Sawmill", "Fair" }, heads);
+
+            // a quest without stages pays its own reward as it ends
+            int coins = Player.Current.Items.Coins.Count;
+            World.Type("tap UIQuestNotification.beginButton");
+            Assert.Equal(coins + 30, Player.Current.Items.Coins.Count);
+            Assert.True(Quests.IsComplete(Quest(Fair)));
+        }
+        finally
+        {
+            CBQuestManager.OnQuestPending -= pending;
+        }
+    }
+
+    [Fact]
+    public void GenericRestartsAnHourAfterItRunsOut()
+    {
+        World.New();
+        World.Type("wait 1", "tap UIQuestNotification.claimButton", "tap UIQuestNotification.beginButton", "tap UIQuestNotification.beginButton");
+        Assert.True(Quests.GetReward(Quests.GetActive(Quest(Sawmill))));
+        Assert.False(Quests.QuestsGeneric.IsQuestPending(Quest(Sawmill)));
+
+        World.Type("wait 3590");
+        Assert.False(Quests.QuestsGeneric.IsQuestPending(Quest(Sawmill)));
+        World.Type("wait 10");
+        Assert.True(Quests.QuestsGeneric.IsQuestPending(Quest(Sawmill)));
+    }
+
+    [Fact]
+    public void PrinceShowsTheSwordAndTheDeskFollowsQuests()
+    {
+        World.New();
+        Assert.False(Shown("Prince/sword"));
+        World.Type("wait 1", "tap UIQuestNotification.claimButton", "tap UIQuestNotification.beginButton", "tap UIQuestNotification.claimButton");
+        // the Gift (50 wood) does not fit in the storage beside its 5 wood: refused
+        World.Type("tap UIQuestNotification.claimButton");
+        Assert.True(Scene.Find("UIExtendStorageInterface").GetComponent<WindowBase>().IsOpened);
+        Assert.False(Shown("Prince/sword"));
+        Player.Current.Items.RemoveItem(new Item(Wood, 5), null, StatisticTag.LoadItem);
+        World.Type("tap UIQuestNotification.claimButton");
+        Assert.Equal(50, Player.Current.Items.ItemCount(Wood));
+        Assert.True(Shown("Prince/sword"));
+
+        List<QuestInfo> orders = Player.Current.CamelcadeQuests.ActiveQuests;
+        orders.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 3 } } });
+        orders.Add(new QuestInfo { state = QuestState.Active, ready = true, tasks = new List<QuestTask>() });
+        orders.Add(new QuestInfo { state = QuestState.Complete, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
+        Give(Wood, 1);
+        Assert.Equal(new[] { "quest_active", null, "quest_complete" }, Icons());
+        orders[0].ready = true;
+        Player.Current.CamelcadeQuests.hideQuests = true;
+        Give(Wood, 1);
+        Assert.Equal(new string[] { null, null, null }, Icons());
+        Player.Current.CamelcadeQuests.hideQuests = false;
+        Give(Wood, 1);
+        Assert.Equal("quest_ready", Icons()[0]);
+    }
+
+    static string[] Icons()
+    {
+        return Scene.Find("Desk").GetComponent<DeskController>().Icons.Select(r => r.sprite != null ? r.sprite.name : null).ToArray();
+    }
+
+    [Fact]
+    public void TutorialRunsItsStepsInOrderThenBeginsTheLists()
+    {
+        List<string> log = new List<string>();
+        Action<TutorialBase, int> next = (t, step) => log.Add(t.name + " " + step + " " + t.Stage.name + " " + CarSpawner.Instance.IsEnabled + CitizenSpawner.Instance.IsEnabled);
+        Action<TutorialBase> stop = t => log.Add("stop " + CarSpawner.Instance.IsEnabled + CitizenSpawner.Instance.IsEnabled);
+        TutorialBase.OnGlobalContinueEvent += next;
+        TutorialBase.OnGlobalStopEvent += stop;
+        try
+        {
+            World.New();
+            World.Type("wait 1");
+            Assert.Equal(new[] { "Intro 0 Quiet FalseFalse", "Intro 1 Traffic FalseFalse", "stop TrueTrue" }, log);
+            Assert.Null(TutorialBase.Playing);
+            Assert.NotNull(Quests.GetActive(Quest(FirstSteps)));
+
+            // a saved game does not play it again
+            World.Restart();
+            Assert.Null(TutorialBase.Playing);
+            Assert.Equal(3, log.Count);
+        }
+        finally
+        {
+            TutorialBase.OnGlobalContinueEvent -= next;
+            TutorialBase.OnGlobalStopEvent -= stop;
+        }
+    }
+
+    [Fact]
+    public void FestivalRunsItsTimeAndIsExtendedForGems()
+    {
+        World.New();
+        World.Type("open UIFestival");
+        Assert.Equal("10", Text("UIFestival/priceText"));
+        World.Type("tap UIFestival.startButton");
+        Assert.Equal(2f, CBQuestManager.currentFestivalMultiplier);
+        Assert.True(Part("FestivalFireworks/particles").GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal("05:00", Text("UIFestival/timeText"));
+
+        // the extension's price rises by 5 gems a level from level 1
+        Give(Xp, 10);
+        Give(Gems, 5);
+        World.Type("wait 1");
+        Assert.Equal("15", Text("UIFestival/priceText"));
+        World.Type("tap UIFestival.extendButton");
+        Assert.Equal(0, Player.Current.Items.Gems.Count);
+        Assert.Equal("06:59", Text("UIFestival/timeText"));
+        World.Type("wait 419");
+        Assert.Equal(1f, CBQuestManager.currentFestivalMultiplier);
+        Assert.True(Shown("UIFestival/startButton"));
+    }
+    static string[] CarQuestNames()
+    {
+        return Quests.CarQuests.Select(q => q.Name).ToArray();
+    }
+
+    [Fact]
+    public void DeliveryStationIsRepairedAndItsQuestsAreDrawnAndKept()
+    {
+        World.New();
+        World.Type("wait 1", "tap DeliveryStation");
+        // the repair takes 8 wood and 50 coins: the 3 wood missing are offered for 3 gems
+        Assert.Equal("3", Text("UIDefaultNeedItem/priceText"));
+        World.Type("tap UIDefaultNeedItem.confirmButton");
+        Assert.True(Shown("DeliveryStation/repairedView"));
+        Assert.Equal(new[] { 50, 7, 0 }, new[] { Player.Current.Items.Coins.Count, Player.Current.Items.Gems.Count, Player.Current.Items.ItemCount(Wood) });
+
+        // level 1 gives two quests: the premade one, then one of the stock, special as 12 wood overflow (10 or more)
+        Give(Wood, 12);
+        World.Type("tap DeliveryStation");
+        Assert.Equal("2 Wood", Text("UICarQuests/quests/quest0/itemsText"));
+        Assert.True(Quests.CarQuests[1].IsSpecialQuest);
+        Assert.Equal(Wood, Quests.CarQuests[1].tasks[0].Item.id);
+        Assert.Equal(2, CarQuestNames().Distinct().Count());
+
+        World.Type("tap UICarQuests.quests.quest1.deleteButton", "tap UICarQuests.quests.quest0.takeButton", "wait 30");
+        Assert.Contains("00:3", Text("UICarQuests/deliveryTimer/timeText"));
+        string[] names = CarQuestNames();
+        World.Restart();
+        Assert.Equal(names, CarQuestNames());
+        Assert.Same(Quests.CarQuests[0], Quests.ActiveCarQuest);
+        Assert.True(Quests.DeletedCarQuestsManager.ContainsKey(Quests.CarQuests[1]));
+        // the deleted quest comes back once its minute is over
+        World.Type("wait 62");
+        Assert.Empty(Quests.DeletedCarQuestsManager);
+
+        // the taken quest is sent with its items, for coins and experience by their price
+        World.Type("tap DeliveryStation", "tap UICarQuests.sendButton");
+        Assert.Equal(new[] { 70, 10 }, new[] { Player.Current.Items.Coins.Count, Player.Current.Items.ItemCount(Wood) });
+        Assert.Null(Quests.ActiveCarQuest);
+        // at level 3 the table gives three
+        Give(Xp, 30);
+        World.Type("tap UICarQuests.closeButton", "tap DeliveryStation");
+        Assert.Equal(3, Quests.CarQuests.Count);
+    }
+}

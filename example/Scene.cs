@@ -32,6 +32,7 @@ public static partial class Scene
         AddWindow<UIDefaultNeedItem>(gui);
         BuildSettings(AddWindow<UISettingsInterface>(gui));
         BuildWindows(gui);
+        BuildStore(root, gui);
 
         var player = Add("Player", root);
         player.AddComponent<Player>();

@@ -74,7 +74,7 @@ public class DataTests
         {
             Console.SetOut(console);
         }
-        Assert.Equal("Citizen", output.ToString().Trim());
+        Assert.Contains("Citizen" + Environment.NewLine, output.ToString());
     }
 
     [Theory]

@@ -24,7 +24,7 @@ public class UISuperOfferInterface : WindowBase
     void BuyDiamondsNow()
     {
 		if(myOffer != null && myOffer.myGood != null) {
-            IAPWrapper.Purchase(myOffer.myGood.tag);
+            Mimenia.SDK.IAP.IAPWrapper.Purchase(myOffer.myGood.tag);
         } else {
             Debug.LogError("offer is null");
         }

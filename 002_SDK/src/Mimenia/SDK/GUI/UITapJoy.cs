@@ -1,9 +1,29 @@
-using System;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Mimenia.SDK.GUI
 {
+    /// <summary>
+    /// The currency earned on Tapjoy (already spent there): shows the amount, given to the player as gems.
+    /// </summary>
     public class UITapJoy : WindowBase
     {
-        public void Show(int amount) { throw new NotImplementedException(); }
+        [SerializeField] Text countText;
+        [SerializeField] Button closeButton;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            closeButton.onClick.AddListener(() => Close());
+        }
+
+        public void Show(int amount)
+        {
+            Player.Current.Items.AddItem(Player.Current.Items.Gems.id, amount, gameObject, StatisticTag.TAPJOY, ProcessMethod.IgnoreMaximum, DisplayType.Normal);
+            countText.text = amount.ToString();
+            Open();
+        }
     }
 }

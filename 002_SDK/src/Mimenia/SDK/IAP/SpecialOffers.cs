@@ -82,7 +82,7 @@ namespace Mimenia.SDK.IAP
 		       	_tm -= Time.deltaTime;
 		        return;
 	        }
-	        if (active)
+	        if (Offer != null)
 	        {
 		        _tm = 0.5f;
 		        if (offertime < Clocks.time)

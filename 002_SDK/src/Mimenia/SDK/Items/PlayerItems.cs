@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Mimenia.SDK.Entities;
+using Mimenia.SDK.GUI;
 using Mimenia.SDK.Plugins;
 
 namespace Mimenia.SDK.Items
@@ -19,7 +20,23 @@ namespace Mimenia.SDK.Items
         /// </summary>
         public static event Action<int, int, GameObject, StatisticTag> OnGlobalItemsUpdate;
         public static event Action<VirtualGood> OnGlobalPurchased;
-        public static void purchase(string sku) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// A paid store purchase: the current player gets the bank good of that SKU, its payment is counted.
+        /// </summary>
+        public static void purchase(string sku)
+        {
+            VirtualGood good = BankBundles.getBySKU(sku);
+            if (good == null)
+            {
+                Debug.LogError("Unknown purchase " + sku);
+                return;
+            }
+            Player.Current.Items.AddItem(good.id, good.amount, null, UIBank.statisticTag, ProcessMethod.IgnoreMaximum, DisplayType.Normal);
+            BankBundles.Bought(good);
+            if (OnGlobalPurchased != null)
+                OnGlobalPurchased(good);
+        }
 
         /// <summary>
         /// An item of this player changed: id, signed change, reason.

@@ -41,6 +41,7 @@ public static partial class Scene
         colors.timer = 2;
 
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
+        BuildServices(root);
 
         root.SetActive(true);
         player.GetComponent<Player>().Load();

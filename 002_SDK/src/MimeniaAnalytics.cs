@@ -24,7 +24,7 @@ public class FAPocket
             var packEh = PlayerPrefs.GetString("PK_" + PocketNumber.ToString());
             if (string.IsNullOrEmpty(packEh))
                 return;
-            var obj = JsonUtility.FromJson<JsonObject>(packEh);
+            var obj = JsonObject.FromJson(packEh);
             if (obj == null)
                 return;
             header.Clear();
@@ -88,6 +88,11 @@ public class FAPocket
             return;
         }
         header[pKey] = pVal;
+        if (saved)
+        {
+            saved = false;
+            Save();
+        }
     }
 
     public void AddEvent(AnalyticsTag pTag, string pVal1 = "", string pVal2 = "")

@@ -88,6 +88,8 @@ public class StandInServer : IDisposable
         var form = Encoding.UTF8.GetString(body).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(new[] { '=' }, 2))
             .ToDictionary(p => Unescape(p[0]), p => p.Length > 1 ? Unescape(p[1]) : string.Empty);
 
+        // What reaches the game's servers, as their logs would show it (the long items header left out).
+        Console.WriteLine("server: " + request[0] + " " + url + " " + string.Join(" ", form.Where(f => f.Key != "IT").Select(f => f.Key + "=" + f.Value)));
         if (request[0] == "POST" && url.AbsoluteUri == analyticsUrl)
         {
             lock (Pockets)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -16,8 +17,11 @@ namespace UnityEngine
         static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
         readonly int frame;
         readonly Task task;
-        string m_Text = string.Empty;
+        byte[] m_Bytes = new byte[0];
         string m_Error;
+
+        /// <summary>A GET of the address.</summary>
+        public WWW(string url) : this(url, null) { }
 
         public WWW(string url, WWWForm form)
         {
@@ -28,7 +32,7 @@ namespace UnityEngine
                 try
                 {
                     HttpResponseMessage r = form == null ? client.GetAsync(url).Result : client.PostAsync(url, new FormUrlEncodedContent(form.fields)).Result;
-                    m_Text = r.Content.ReadAsStringAsync().Result;
+                    m_Bytes = r.Content.ReadAsByteArrayAsync().Result;
                     if (!r.IsSuccessStatusCode)
                         m_Error = (int)r.StatusCode + " " + r.ReasonPhrase;
                 }
@@ -42,7 +46,8 @@ namespace UnityEngine
         public bool isDone { get { return Time.frameCount > frame && task.Wait(TimeSpan.FromSeconds(15)); } }
         /// <summary>Null unless the request failed (no answer, or an HTTP error status such as "404 Not Found").</summary>
         public string error { get { return isDone ? m_Error : null; } }
-        public string text { get { return isDone ? m_Text : string.Empty; } }
+        public string text { get { return isDone ? Encoding.UTF8.GetString(m_Bytes) : string.Empty; } }
+        public byte[] bytes { get { return isDone ? m_Bytes : new byte[0]; } }
 
         static HttpClient Client(string _proxy)
         {

@@ -1,4 +1,7 @@
 namespace Mimenia.SDK.BannerRouter
 {
-    public enum RouterEvent { NONE, CLICK, FIRST, LOGIN, PLAYER_LEVEL_UP }
+    /// <summary>
+    /// Sent to the router as its number: the numbers stay as they are.
+    /// </summary>
+    public enum RouterEvent { NONE = 0, CLICK = 1, FIRST = 2, LOGIN = 3, PLAYER_LEVEL_UP = 4 }
 }

@@ -1,7 +1,10 @@
-using System;
+using System.Collections.Generic;
 
 namespace Mimenia.SDK.Networking
 {
+    /// <summary>
+    /// A server's file as its FileLoader keeps it: where it is downloaded from, and whether it is on disk.
+    /// </summary>
     public class LoadedFile
     {
         public string check;
@@ -12,7 +15,21 @@ namespace Mimenia.SDK.Networking
         public bool fileActual;
         public FileType type;
         public bool loaded;
-        public void Clear() { throw new NotImplementedException(); }
-        public void SetValue(FileParam param, string value) { throw new NotImplementedException(); }
+        internal readonly Dictionary<FileParam, string> values = new Dictionary<FileParam, string>();
+
+        /// <summary>
+        /// Forgets the content and its values: the file is downloaded again.
+        /// </summary>
+        public void Clear()
+        {
+            loaded = false;
+            asString = null;
+            values.Clear();
+        }
+
+        public void SetValue(FileParam _param, string _value)
+        {
+            values[_param] = _value;
+        }
     }
 }

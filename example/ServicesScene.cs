@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Reflection.Emit;
+using Mimenia.SDK;
+using Mimenia.SDK.BannerRouter;
+using Mimenia.SDK.Networking;
+using UnityEngine;
+
+public static partial class Scene
+{
+    /// <summary>
+    /// The stand-in for the game's servers (analytics collector, banner router), on this machine for the whole run.
+    /// </summary>
+    public static StandInServer Server;
+
+    /// <summary>
+    /// The game's own analytics and the banner router; their requests go to the stand-in server, which answers the
+    /// router with the banner list shipped in banners/.
+    /// </summary>
+    static void BuildServices(GameObject _root)
+    {
+        // Each build is a new start of the game: the services' static state, and their hold on the player's events, as a new process has them.
+        Restart(typeof(MimeniaAnalytics));
+        Restart(typeof(BannerRouter));
+        Player.OnSaved -= (Action<Player>)Delegate.CreateDelegate(typeof(Action<Player>), typeof(MimeniaAnalytics), "OnPlayerSaved");
+        if (Server == null)
+            Server = new StandInServer(MimeniaAnalytics.serverURL);
+        Server.BannerListPath = Path.Combine(AppContext.BaseDirectory, "banners", "index2.txt");
+        Host.Proxy = Server.Address;
+
+        Add("MimeniaAnalytics", _root).AddComponent<MimeniaAnalytics>();
+        Add("BannerRouter", _root).AddComponent<BannerRouter>();
+
+        // As the game's loader does: the analytics session begins once the player is loaded.
+        Action<Player, bool> loaded = null;
+        loaded = (_player, _first) =>
+        {
+            Player.OnAfterLoaded -= loaded;
+            MimeniaAnalytics.OnPlayerLoaded();
+        };
+        Player.OnAfterLoaded += loaded;
+    }
+
+    /// <summary>
+    /// Runs the type's static initializers again, as a new process would.
+    /// </summary>
+    static void Restart(Type _type)
+    {
+        var initializer = new DynamicMethod("Restart", null, null, _type, true);
+        ILGenerator il = initializer.GetILGenerator();
+        il.Emit(OpCodes.Call, _type.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        initializer.Invoke(null, null);
+    }
+
+    /// <summary>
+    /// The "banner" command: lists the loaded banners (name and link), or clicks the one of that name.
+    /// </summary>
+    public static void Banner(string _name)
+    {
+        foreach (LoadedFile banner in BannerRouter.banners)
+        {
+            if (_name == string.Empty)
+                Console.WriteLine(banner.name + " " + banner.link);
+            else if (banner.name == _name)
+                BannerRouter.click(banner);
+        }
+    }
+}

@@ -43,6 +43,7 @@ public static partial class Scene
         colors.timer = 2;
 
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
+        BuildServices(root);
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);

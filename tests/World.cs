@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection.Emit;
+using Mimenia.SDK;
+using Mimenia.SDK.BannerRouter;
 using UnityEngine;
 
 /// <summary>
@@ -12,7 +15,7 @@ static class World
     public static void New()
     {
         prefs = Path.Combine(Path.GetTempPath(), "citybuilder-test-" + Guid.NewGuid() + ".json");
-        Scene.Build(prefs);
+        Build();
     }
 
     /// <summary>
@@ -23,7 +26,31 @@ static class World
     {
         if (_quit)
             Host.Quit();
+        Build();
+    }
+
+    /// <summary>
+    /// A new start of the game, as a new process: the services' static state and their hold on the player's events
+    /// as a new process has them, then the scene.
+    /// </summary>
+    static void Build()
+    {
+        Restart(typeof(MimeniaAnalytics));
+        Restart(typeof(BannerRouter));
+        Player.OnSaved -= (Action<Player>)Delegate.CreateDelegate(typeof(Action<Player>), typeof(MimeniaAnalytics), "OnPlayerSaved");
         Scene.Build(prefs);
+    }
+
+    /// <summary>
+    /// Runs the type's static initializers again (TypeInitializer.Invoke does nothing on .NET 10).
+    /// </summary>
+    static void Restart(Type _type)
+    {
+        var initializer = new DynamicMethod("Restart", null, null, _type, true);
+        ILGenerator il = initializer.GetILGenerator();
+        il.Emit(OpCodes.Call, _type.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        initializer.Invoke(null, null);
     }
 
     /// <summary>

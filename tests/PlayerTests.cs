@@ -47,19 +47,21 @@ public class PlayerTests
     public void PlayerIsSavedAndLoaded()
     {
         List<string> log = new List<string>();
-        Action<Player, bool> before = (p, first) => log.Add("beforeLoad " + first);
+        int section = 0;
+        Action subscribe = () => PlayerData.SerializationSubscribe<JsonObject>("test", p => new JsonObject { { "s", 7 } },
+            (p, data) => { section = data.Get("s", -1); log.Add("section"); });
+        // a new start subscribes its sections again, before the load (as the game's components do)
+        Action<Player, bool> before = (p, first) => { log.Add("beforeLoad " + first); if (section != 0) subscribe(); };
         Action<Player, bool> loaded = (p, first) => log.Add("loaded " + p.Loaded);
         Action<Player, bool> after = (p, first) => log.Add("after");
         Player.OnBeforeLoad += before;
         Player.OnLoaded += loaded;
         Player.OnAfterLoaded += after;
-        int section = 0;
         try
         {
             World.New();
             // a section subscribed after the load is loaded at once
-            PlayerData.SerializationSubscribe<JsonObject>("test", p => new JsonObject { { "s", 7 } },
-                (p, data) => { section = data.Get("s", -1); log.Add("section"); });
+            subscribe();
             Assert.Equal(-1, section);
             // a new player's stock
             Player player = Player.Current;

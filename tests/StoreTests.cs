@@ -190,7 +190,8 @@ public class StoreTests
     [Fact]
     public void TapjoyBannerShowsEvery300SecondsUntilAPurchase()
     {
-        Host.Run(601f, 1f);
+        // the first banner is only requested, the next one shown
+        Host.Run(602f, 1f);
         Assert.Contains("ShowContent Banner", Tapjoy.Calls);
 
         UnityPurchasing.PayForTests = true;

@@ -1,8 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Reflection.Emit;
 using Mimenia.SDK;
-using Mimenia.SDK.BannerRouter;
 using UnityEngine;
 
 /// <summary>
@@ -30,19 +31,33 @@ static class World
     }
 
     /// <summary>
-    /// A new start of the game, as a new process: the services' static state and their hold on the player's events
-    /// as a new process has them, then the scene.
+    /// A new start of the game, as a new process: the game's static state as the process starts with it (its
+    /// fields cleared, its static initializers run again; its events keep only the tests' handlers), then the scene.
     /// </summary>
     static void Build()
     {
-        Restart(typeof(MimeniaAnalytics));
-        Restart(typeof(BannerRouter));
-        Player.OnSaved -= (Action<Player>)Delegate.CreateDelegate(typeof(Action<Player>), typeof(MimeniaAnalytics), "OnPlayerSaved");
+        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters)
+                continue;
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsLiteral || field.IsInitOnly)
+                    continue;
+                Delegate handlers = field.GetValue(null) as Delegate;
+                if (handlers != null)
+                    field.SetValue(null, Delegate.Combine(handlers.GetInvocationList().Where(h => h.Method.DeclaringType.Assembly != type.Assembly).ToArray()));
+                else
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            }
+            if (type.TypeInitializer != null)
+                Restart(type);
+        }
         Scene.Build(prefs);
     }
 
     /// <summary>
-    /// Runs the type's static initializers again (TypeInitializer.Invoke does nothing on .NET 10).
+    /// Runs the type's static initializer again (TypeInitializer.Invoke does nothing on .NET 10).
     /// </summary>
     static void Restart(Type _type)
     {

@@ -42,6 +42,7 @@ public static partial class Scene
         colors.timer = 2;
 
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
+        BuildWorld(root);
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);

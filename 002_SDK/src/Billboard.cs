@@ -1,7 +1,17 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// Keeps its object facing the camera.
+/// </summary>
 public class Billboard : MonoBehaviour
 {
-    public static void ApplyBillboardRotation(Transform target, Camera camera) { throw new NotImplementedException(); }
+    void LateUpdate()
+    {
+        ApplyBillboardRotation(transform, Camera.main);
+    }
+
+    public static void ApplyBillboardRotation(Transform target, Camera camera)
+    {
+        target.rotation = camera.transform.rotation;
+    }
 }

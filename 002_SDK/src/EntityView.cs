@@ -1,8 +1,17 @@
-using System;
 using UnityEngine;
+using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 
-public class EntityView : MonoBehaviour
+/// <summary>
+/// The view object of an entity; a tap on it is the camera's click and the entity's tap.
+/// </summary>
+public class EntityView : MonoBehaviour, IClickable
 {
-    public EntityBase Entity { get { throw new NotImplementedException(); } }
+    public EntityBase Entity { get; internal set; }
+
+    public void OnTap()
+    {
+        GameCamera.Click(transform);
+        Entity.OnTap();
+    }
 }

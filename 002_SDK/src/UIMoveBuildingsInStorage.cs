@@ -24,6 +24,15 @@ public class UIMoveBuildingsInStorage : WindowBase
     }
 
     /// <summary>
+    /// A tap on the building opens the window for it.
+    /// </summary>
+    public override bool Open(EntityBase _entity)
+    {
+        Init(_entity);
+        return IsOpened;
+    }
+
+    /// <summary>
     /// Listeners added here are removed only in OnClose, so every Init needs a matching close.
     /// </summary>
     public virtual void Init(EntityBase entity)

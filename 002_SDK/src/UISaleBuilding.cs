@@ -75,7 +75,7 @@ public class UISaleBuilding : UIMoveBuildingsInStorage
     public override void OkButtonClick(EntityBase entity)
     {
         Close();
-        StartCoroutine(UIMainInterface.MainInterface.ResetObject(false));
+        UIMainInterface.MainInterface.StartCoroutine(UIMainInterface.MainInterface.ResetObject(false));
 
         if (entity.EntityData.Category == EntityCategory.House)
         {

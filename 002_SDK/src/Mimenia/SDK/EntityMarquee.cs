@@ -1,13 +1,16 @@
-using System;
 using UnityEngine;
 using Mimenia.SDK.Entities;
 
 namespace Mimenia.SDK
 {
+    /// <summary>
+    /// The railway station, repaired for the train.
+    /// </summary>
     public class EntityMarquee : EntityRepairable
     {
-        public event Action OnRepaired;
-        public Transform Chest { get { throw new NotImplementedException(); } }
-        public bool TryRepair(bool forced) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The reward chest on its view, null if none.
+        /// </summary>
+        public Transform Chest { get { return ViewObject != null ? ViewObject.transform.Find("Chest") : null; } }
     }
 }

@@ -1,10 +1,18 @@
-using System;
 using Mimenia.SDK.Entities;
 
 namespace Mimenia.SDK
 {
+    /// <summary>
+    /// The flying ship's port.
+    /// </summary>
     public class EntityPort : EntityRepairable
     {
-        public void ForceStart() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Sends its ship on its first trip at once.
+        /// </summary>
+        public void ForceStart()
+        {
+            FlyingShip.instance.StartShip();
+        }
     }
 }

@@ -14,6 +14,7 @@ namespace Mimenia.SDK
     {
         const string ItemsKey = "items";
         const string LevelKey = "level";
+        const string EntitiesKey = "entities";
 
         static Player current;
 
@@ -40,6 +41,7 @@ namespace Mimenia.SDK
         public static event Action<Player> OnSaved;
 
         PlayerItems items;
+        PlayerEntities entities;
         int playerLevel = 1;
         bool loaded;
 
@@ -52,7 +54,7 @@ namespace Mimenia.SDK
         public Population Population { get { return GetComponent<Population>(); } }
         public QuestManagerBoard BoardQuests { get { return GetComponent<QuestManagerBoard>(); } }
         public QuestManagerCamelcade CamelcadeQuests { get { return GetComponent<QuestManagerCamelcade>(); } }
-        public PlayerEntities Entities { get { return null; } }
+        public PlayerEntities Entities { get { return entities; } }
 
         public bool IsCurrent()
         {
@@ -64,11 +66,12 @@ namespace Mimenia.SDK
             if (current == null)
                 current = this;
             items = new PlayerItems(this);
+            entities = new PlayerEntities(this);
             items.ItemsUpdatedEvent += OnItemsUpdated;
         }
 
         /// <summary>
-        /// Loads the save (a new player when there is none) into the items, the stored components and the PlayerData sections.
+        /// Loads the save (a new player when there is none) into the items, the entities, the stored components and the PlayerData sections.
         /// </summary>
         public void Load()
         {
@@ -83,6 +86,8 @@ namespace Mimenia.SDK
             }
             items.Deserialize(Read(ItemsKey));
             playerLevel = PlayerPrefs.GetInt(LevelKey, 1);
+            // Before the stored components: they (the quests) read the entities.
+            entities.Deserialize(Read(EntitiesKey));
             foreach (PlayerStored component in stored)
             {
                 component.Deserialize(Read(Key(component)));
@@ -107,6 +112,7 @@ namespace Mimenia.SDK
 
             PlayerPrefs.SetString(ItemsKey, items.Serialize().ToJson());
             PlayerPrefs.SetInt(LevelKey, playerLevel);
+            PlayerPrefs.SetString(EntitiesKey, entities.Serialize().ToJson());
             foreach (PlayerStored component in GetComponents<PlayerStored>())
             {
                 JsonObject data = component.Serialize();

@@ -1,4 +1,7 @@
 namespace Mimenia.SDK
 {
-    public enum Side : byte { Backward }
+    /// <summary>
+    /// A side of a zone: even ones run along X, odd ones along Z; up to Backward they are at the back.
+    /// </summary>
+    public enum Side : byte { Backward, Right, Forward, Left }
 }

@@ -1,4 +1,4 @@
 namespace Mimenia.SDK.Entities
 {
-    public enum EntityState { IDLE }
+    public enum EntityState { IDLE, MOVE }
 }

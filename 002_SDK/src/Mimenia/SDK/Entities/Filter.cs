@@ -1,9 +1,18 @@
-using System;
+using System.Linq;
 
 namespace Mimenia.SDK.Entities
 {
+    /// <summary>
+    /// Filter values of database entries: TLocal is an entry's own component among its components.
+    /// </summary>
     public static class Filter<TGlobal, TLocal>
     {
-        public static TLocal GetLocals(DatabaseEntry entry) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The entry's TLocal values, null if it has none.
+        /// </summary>
+        public static TLocal GetLocals(DatabaseEntry entry)
+        {
+            return entry.ComponentList().OfType<TLocal>().FirstOrDefault();
+        }
     }
 }

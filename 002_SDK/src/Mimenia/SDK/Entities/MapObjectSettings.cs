@@ -2,7 +2,10 @@ using UnityEngine;
 
 namespace Mimenia.SDK.Entities
 {
-    public class MapObjectSettings
+    /// <summary>
+    /// Settings of an entity data as a map object: its entrance, as an offset from its view's position.
+    /// </summary>
+    public class MapObjectSettings : ScriptableObject
     {
         public bool SpecifyEntrance;
         public Vector3 EntrancePosition;

@@ -1,9 +1,14 @@
-using System;
-
 namespace Mimenia.SDK.Entities
 {
     public static class _FilterValuesHelper
     {
-        public static T GetValue<T>(EntityData data, string key, T defaultValue) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The entity data's filter value under the key, else the default.
+        /// </summary>
+        public static T GetValue<T>(EntityData data, string key, T defaultValue)
+        {
+            FilterValuesLocalData locals = Filter<FilterValuesGlobalData, FilterValuesLocalData>.GetLocals(data);
+            return locals != null ? locals.GetValue(key, defaultValue) : defaultValue;
+        }
     }
 }

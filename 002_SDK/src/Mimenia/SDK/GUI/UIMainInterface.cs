@@ -44,7 +44,14 @@ namespace Mimenia.SDK.GUI
                 UISuperFriendly.instance.Load();
         }
 
-        public IEnumerator ResetObject(bool flag) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Puts back the building being moved. The start has no move mode, so no building is being moved and there is
+        /// nothing to put back.
+        /// </summary>
+        public IEnumerator ResetObject(bool flag)
+        {
+            yield break;
+        }
 
         /// <summary>
         /// The Facebook quest's button shows while the quest is unfinished; done: all its steps are.

@@ -1,14 +1,51 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Mimenia.SDK.Road
 {
+    /// <summary>
+    /// The pedestrian paths: its child objects are the points. A deletion that is not final stays pending, its
+    /// points hidden, until CancelChanges puts them back.
+    /// </summary>
     public class Path : MonoBehaviour
     {
-        public static Path Instance { get { throw new NotImplementedException(); } }
-        public Dictionary<int, RoadPoint> Points { get { throw new NotImplementedException(); } }
-        public void Delete(List<RoadPoint> points, bool flag) { throw new NotImplementedException(); }
-        public void CancelChanges() { throw new NotImplementedException(); }
+        static Path instance;
+
+        readonly Dictionary<int, RoadPoint> points = new Dictionary<int, RoadPoint>();
+        readonly Dictionary<int, RoadPoint> pending = new Dictionary<int, RoadPoint>();
+
+        public static Path Instance { get { return instance; } }
+        public Dictionary<int, RoadPoint> Points { get { return points; } }
+
+        void Awake()
+        {
+            instance = this;
+            for (int i = 0; i < transform.childCount; i++)
+                points[i] = new RoadPoint(transform.GetChild(i));
+        }
+
+        public void Delete(List<RoadPoint> points, bool _final)
+        {
+            foreach (KeyValuePair<int, RoadPoint> pair in this.points.Where(p => points.Contains(p.Value)).ToArray())
+            {
+                this.points.Remove(pair.Key);
+                pair.Value.Transform.gameObject.SetActive(false);
+                if (_final)
+                    Destroy(pair.Value.Transform.gameObject);
+                else
+                    pending[pair.Key] = pair.Value;
+            }
+        }
+
+        public void CancelChanges()
+        {
+            foreach (KeyValuePair<int, RoadPoint> pair in pending)
+            {
+                points[pair.Key] = pair.Value;
+                pair.Value.Transform.gameObject.SetActive(true);
+            }
+            pending.Clear();
+        }
     }
 }

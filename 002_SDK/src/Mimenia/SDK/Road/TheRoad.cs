@@ -1,13 +1,35 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Mimenia.SDK.Road
 {
+    /// <summary>
+    /// The car road: its child objects are the points, in the order cars drive them.
+    /// </summary>
     public class TheRoad : MonoBehaviour
     {
-        public static TheRoad Instance { get { throw new NotImplementedException(); } }
-        public Dictionary<int, RoadPoint> Points { get { throw new NotImplementedException(); } }
-        public void Delete(List<RoadPoint> points) { throw new NotImplementedException(); }
+        static TheRoad instance;
+
+        readonly Dictionary<int, RoadPoint> points = new Dictionary<int, RoadPoint>();
+
+        public static TheRoad Instance { get { return instance; } }
+        public Dictionary<int, RoadPoint> Points { get { return points; } }
+
+        void Awake()
+        {
+            instance = this;
+            for (int i = 0; i < transform.childCount; i++)
+                points[i] = new RoadPoint(transform.GetChild(i));
+        }
+
+        public void Delete(List<RoadPoint> points)
+        {
+            foreach (KeyValuePair<int, RoadPoint> pair in this.points.Where(p => points.Contains(p.Value)).ToArray())
+            {
+                this.points.Remove(pair.Key);
+                Destroy(pair.Value.Transform.gameObject);
+            }
+        }
     }
 }

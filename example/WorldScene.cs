@@ -54,8 +54,8 @@ public static partial class Scene
         var info = (AreaInfoByOrder)ScriptableObject.CreateInstance(typeof(AreaInfoByOrder));
         info.OrderedInfo = new[]
         {
-            new AreaInfoByOrder.UnlockInfo { Level = 2, Population = 50, Price = { new Item(1, 50) }, Rewards = { new Item(2, 5) } },
-            new AreaInfoByOrder.UnlockInfo { Level = 3, Population = 80, Price = { new Item(1, 200) }, Rewards = { new Item(2, 10) } },
+            new AreaInfoByOrder.UnlockInfo { Level = 1, Population = 50, Price = { new Item(1, 50) }, Rewards = { new Item(2, 5) } },
+            new AreaInfoByOrder.UnlockInfo { Level = 2, Population = 80, Price = { new Item(1, 200) }, Rewards = { new Item(2, 10) } },
         };
         areas.Info = info;
         areas.AreasUnlocked = new List<Area> { AddArea(areas, "Area1", 0, 0) };

@@ -151,11 +151,8 @@ public class EntityTests
     }
 
     [Fact]
-    public void AreaUnlockNeedsLevelAndPopulationThenPaysTheTable()
+    public void AreaUnlockNeedsPopulationAndLevelThenPaysTheTable()
     {
-        World.Type("tap Area2");
-        Assert.Equal("Level 2 needed", Text("SoaringText/text"));
-        Player.Current.Items.AddItem(new Item(Xp, 10), null, StatisticTag.QUEST);
         World.Type("tap Area2");
         Assert.Equal("Population 50 needed", Text("SoaringText/text"));
         Assert.True(Opened("ShopWindow"));
@@ -163,10 +160,10 @@ public class EntityTests
 
         World.Type("tap Railway6", "tap Area2");
         Assert.Equal(new[] { 50, 15 }, new[] { Count(Coins), Count(Gems) });
-        // the next entry needs level 3; the third area has its own price of 3 gems
+        // the next entry needs level 2 and 80 people; the third area has its own price of 3 gems
         World.Type("tap Area3");
-        Assert.Equal("Level 3 needed", Text("SoaringText/text"));
-        Player.Current.Items.AddItem(new Item(Xp, 20), null, StatisticTag.QUEST);
+        Assert.Equal("Level 2 needed", Text("SoaringText/text"));
+        Player.Current.Items.AddItem(new Item(Xp, 10), null, StatisticTag.QUEST);
         Player.Current.Population.Value = 80;
         World.Type("tap Area3");
         Assert.Equal(new[] { 50, 22 }, new[] { Count(Coins), Count(Gems) });

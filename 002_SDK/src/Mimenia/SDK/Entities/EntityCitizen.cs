@@ -12,9 +12,9 @@ namespace Mimenia.SDK.Entities
         public event Action<EntityCitizen, QuestInfo> OnSold;
         public EntityBase Target { get; set; }
         protected Unit aba;
-        EntityState state;
+        EntityState entityState;
         public QuestInfo Quest { get { throw new NotImplementedException(); } }
-        public EntityState CurrentEntityState { get { return state; } }
+        public EntityState CurrentEntityState { get { return entityState; } }
 
         protected override void Init()
         {
@@ -28,10 +28,10 @@ namespace Mimenia.SDK.Entities
         public void StartMoving(EntityBase target)
         {
             Target = target;
-            state = EntityState.MOVE;
+            entityState = EntityState.MOVE;
             aba.MoveTo(target.ViewObjectPosition, _unit =>
             {
-                state = EntityState.IDLE;
+                entityState = EntityState.IDLE;
                 OnStop(_unit);
             });
         }
@@ -39,7 +39,7 @@ namespace Mimenia.SDK.Entities
         public void MoveStop()
         {
             aba.Stop();
-            state = EntityState.IDLE;
+            entityState = EntityState.IDLE;
         }
 
         protected void PlayHello(string state)

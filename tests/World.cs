@@ -36,10 +36,9 @@ static class World
     /// </summary>
     static void Build()
     {
-        foreach (Type type in typeof(Player).Assembly.GetTypes())
+        Type[] types = typeof(Player).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+        foreach (Type type in types)
         {
-            if (type.ContainsGenericParameters)
-                continue;
             foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 if (field.IsLiteral || field.IsInitOnly)
@@ -50,6 +49,9 @@ static class World
                 else
                     field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             }
+        }
+        foreach (Type type in types)
+        {
             if (type.TypeInitializer != null)
                 Restart(type);
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.Fences;

@@ -8,7 +8,7 @@ public static partial class Scene
 {
     /// <summary>
     /// The quests: the player's quest managers (their settings from the data), the quest notice and the delivery and
-    /// festival windows; in the town the tutorials, the traffic's spawners, the tourists' spawner, the fireworks, the
+    /// festival windows; in the town the tutorials, the tourists' spawner, the fireworks, the
     /// prince, the desk and the delivery station.
     /// </summary>
     static void BuildQuests(GameObject _root)
@@ -26,8 +26,6 @@ public static partial class Scene
 
         foreach (JsonObject data in GameData.Read("tutorials.json").Get<JsonArray>("tutorials"))
             DataManager.Apply(Add((string)data["name"], _root).AddComponent<Tutorial>(), data);
-        Add("CarSpawner", _root).AddComponent<CarSpawner>();
-        Add("CitizenSpawner", _root).AddComponent<CitizenSpawner>();
         Add("TouristSpawner", _root).AddComponent<TouristSpawner>();
         Add("FestivalFireworks", _root).AddComponent<FestivalFireworks>();
 

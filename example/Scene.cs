@@ -32,6 +32,7 @@ public static partial class Scene
         AddWindow<UIDefaultNeedItem>(gui);
         BuildSettings(AddWindow<UISettingsInterface>(gui));
         BuildWindows(gui);
+        BuildStore(root, gui);
 
         var player = Add("Player", root);
         player.AddComponent<Player>();
@@ -43,18 +44,12 @@ public static partial class Scene
         colors.timer = 2;
 
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
+        BuildServices(root);
+        BuildWorld(root);
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);
-        try
-        {
-            player.GetComponent<Player>().Load();
-        }
-        catch (System.Exception e)
-        {
-            // As Unity logs what a script throws while the player loads, and the game goes on.
-            Debug.LogError(e);
-        }
+        player.GetComponent<Player>().Load();
         Host.Frame(0f);
     }
 

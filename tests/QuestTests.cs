@@ -175,15 +175,20 @@ public class QuestTests
     public void TutorialRunsItsStepsInOrderThenBeginsTheLists()
     {
         List<string> log = new List<string>();
-        Action<TutorialBase, int> next = (t, step) => log.Add(t.name + " " + step + " " + t.Stage.name + " " + CarSpawner.Instance.IsEnabled + CitizenSpawner.Instance.IsEnabled);
+        Action<TutorialBase, int> next = (t, step) => log.Add(t.name + " " + step + " " + t.Stage.name);
         Action<TutorialBase> stop = t => log.Add("stop " + CarSpawner.Instance.IsEnabled + CitizenSpawner.Instance.IsEnabled);
         TutorialBase.OnGlobalContinueEvent += next;
         TutorialBase.OnGlobalStopEvent += stop;
         try
         {
             World.New();
+            // the traffic is stopped step by step, then started again
+            Assert.False(CarSpawner.Instance.IsEnabled);
+            Assert.True(CitizenSpawner.Instance.IsEnabled);
+            World.Type("wait 0.1");
+            Assert.False(CitizenSpawner.Instance.IsEnabled);
             World.Type("wait 1");
-            Assert.Equal(new[] { "Intro 0 Quiet FalseFalse", "Intro 1 Traffic FalseFalse", "stop TrueTrue" }, log);
+            Assert.Equal(new[] { "Intro 0 Quiet", "Intro 1 Traffic", "stop TrueTrue" }, log);
             Assert.Null(TutorialBase.Playing);
             Assert.NotNull(Quests.GetActive(Quest(FirstSteps)));
 

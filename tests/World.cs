@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Mimenia.SDK;
 using UnityEngine;
 
 /// <summary>
@@ -12,7 +16,7 @@ static class World
     public static void New()
     {
         prefs = Path.Combine(Path.GetTempPath(), "citybuilder-test-" + Guid.NewGuid() + ".json");
-        Scene.Build(prefs);
+        Build();
     }
 
     /// <summary>
@@ -23,7 +27,47 @@ static class World
     {
         if (_quit)
             Host.Quit();
+        Build();
+    }
+
+    /// <summary>
+    /// A new start of the game, as a new process: the game's static state as the process starts with it (its
+    /// fields cleared, its static initializers run again; its events keep only the tests' handlers), then the scene.
+    /// </summary>
+    static void Build()
+    {
+        Type[] types = typeof(Player).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+        foreach (Type type in types)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (field.IsLiteral || field.IsInitOnly)
+                    continue;
+                Delegate handlers = field.GetValue(null) as Delegate;
+                if (handlers != null)
+                    field.SetValue(null, Delegate.Combine(handlers.GetInvocationList().Where(h => h.Method.DeclaringType.Assembly != type.Assembly).ToArray()));
+                else
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            }
+        }
+        foreach (Type type in types)
+        {
+            if (type.TypeInitializer != null)
+                Restart(type);
+        }
         Scene.Build(prefs);
+    }
+
+    /// <summary>
+    /// Runs the type's static initializer again (TypeInitializer.Invoke does nothing on .NET 10).
+    /// </summary>
+    static void Restart(Type _type)
+    {
+        var initializer = new DynamicMethod("Restart", null, null, _type, true);
+        ILGenerator il = initializer.GetILGenerator();
+        il.Emit(OpCodes.Call, _type.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        initializer.Invoke(null, null);
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ using Xunit;
 
 public class QuestTests
 {
-    const int FirstSteps = 1, Sawmill = 2, PrinceSword = 3, Tidy = 4, Harbor = 5, Fair = 6;
+    const int FirstSteps = 1, Sawmill = 2, PrinceSword = 3, Tidy = 4, Harbor = 5, Fair = 6, Cleanup = 7, Rails = 8;
     const int Coins = 1, Gems = 2, Xp = 3, Wood = 10;
 
     static CBQuestManager Quests { get { return Player.Current.Quests; } }
@@ -108,7 +108,8 @@ public class QuestTests
             World.Type("tap UIQuestNotification.claimButton", "tap UIQuestNotification.beginButton");
             // then it queues ahead of Generic's Sawmill, and the new head is announced
             Assert.Same(Quest(Fair), Quests.QuestPending);
-            Assert.Equal(new[] { "PrinceSword", "Sawmill", "Fair" }, heads);
+            Assert.True(Quests.QuestsGeneric.IsQuestPending(Quest(Sawmill)));
+            Assert.Equal(new[] { "PrinceSword", "Fair" }, heads);
 
             // a quest without stages pays its own reward as it ends
             int coins = Player.Current.Items.Coins.Count;
@@ -164,6 +165,31 @@ public class QuestTests
         Player.Current.CamelcadeQuests.hideQuests = false;
         Give(Wood, 1);
         Assert.Equal("quest_ready", Icons()[0]);
+    }
+
+    [Fact]
+    public void ObjectivesCountGarbageAndWaitForTheRailway()
+    {
+        World.New();
+        World.Type("wait 1", "tap UIQuestNotification.claimButton", "wait 60", "tap UIQuestNotification.claimButton", "wait 60");
+        QuestActionsOrder cleanup = Quests.GetActive(Quest(Cleanup));
+        // each piece of garbage removed counts; done at three
+        World.Type("tap Garbage5", "tap Garbage9");
+        Assert.False(cleanup.Active.IsComplete());
+        Assert.Equal(6, cleanup.Active.AllObjectives[0].GetCost());
+        World.Type("tap Garbage10");
+        Assert.True(cleanup.Active.IsComplete());
+        // the stage's reward and the bonus per click (0.5 coin for each of the cost's 6)
+        int coins = Player.Current.Items.Coins.Count;
+        World.Type("tap UIQuestNotification.claimButton");
+        Assert.Equal(coins + 3, Player.Current.Items.Coins.Count);
+
+        World.Type("wait 60");
+        QuestActionsOrder rails = Quests.GetActive(Quest(Rails));
+        Assert.False(rails.Active.IsComplete());
+        World.Type("tap Railway6");
+        Assert.True(rails.Active.IsComplete());
+        Assert.Equal("Rails", Text("UIQuestNotification/rewardText"));
     }
 
     static string[] Icons()
@@ -223,7 +249,15 @@ public class QuestTests
         World.Type("tap UIFestival.extendButton");
         Assert.Equal(0, Player.Current.Items.Gems.Count);
         Assert.Equal("06:59", Text("UIFestival/timeText"));
-        World.Type("wait 419");
+
+        // every tenth collect during the festival plays the fireworks
+        ParticleSystem fireworks = Part("FestivalFireworks/particles").GetComponent<ParticleSystem>();
+        for (int i = 1; i <= 10; i++)
+        {
+            World.Type("wait 30", "tap Sawmill3");
+            Assert.Equal(i == 10, fireworks.isPlaying);
+        }
+        World.Type("wait 120");
         Assert.Equal(1f, CBQuestManager.currentFestivalMultiplier);
         Assert.True(Shown("UIFestival/startButton"));
     }

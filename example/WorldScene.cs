@@ -5,6 +5,7 @@ using Mimenia.SDK.Fences;
 using Mimenia.SDK.GUI;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.Road;
+using Mimenia.SDK.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -63,6 +64,7 @@ public static partial class Scene
         reactor.PathToIgnore.Add(new Vector3(48, 0, 50));
         reactor.Collider = free.AddComponent<BoxCollider>();
         reactor.Collider.size = new Vector3(10, 10, 10);
+        reactor.LaunchOnTrigger = _root.transform.Find("Moved").GetComponent<Tutorial>();
     }
 
     /// <summary>

@@ -218,10 +218,13 @@ public class QuestTests
             Assert.Null(TutorialBase.Playing);
             Assert.NotNull(Quests.GetActive(Quest(FirstSteps)));
 
-            // a saved game does not play it again
+            // a saved game does not play it again; a version change that stores a building plays its cutscene
             World.Restart();
             Assert.Null(TutorialBase.Playing);
             Assert.Equal(3, log.Count);
+            PlayerPrefs.SetString("dataVersion", "0.9");
+            World.Restart();
+            Assert.Equal("Moved 0 Storage", log[3]);
         }
         finally
         {

@@ -151,6 +151,8 @@ public class QuestTests
         World.Type("tap UIQuestNotification.claimButton");
         Assert.Equal(50, Player.Current.Items.ItemCount(Wood));
         Assert.True(Shown("Prince/sword"));
+        World.Restart();
+        Assert.True(Shown("Prince/sword"));
 
         List<QuestInfo> orders = Player.Current.CamelcadeQuests.ActiveQuests;
         orders.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 3 } } });

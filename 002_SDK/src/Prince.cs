@@ -8,11 +8,11 @@ public class Prince : MonoBehaviour
     [SerializeField]
     private QuestData neededQuest;
 
-    void Awake()
+    void Start()
     {
         CBQuestManager.OnQuestComplete += OnQuestComplete;
-        // The sword state is set once at start from saved progress; later completions arrive
-        // through the event.
+        // The sword state is set once at start (after the player has loaded) from saved progress;
+        // later completions arrive through the event.
         sword.SetActive(Player.Current.Quests.IsComplete(neededQuest));
     }
 

@@ -33,5 +33,6 @@ public static partial class Scene
         AddWindow<UITapJoy>(_gui);
 
         Add("Firebase", _root).AddComponent<FireBaseMimenia>();
+        Add("Statistics", _root).AddComponent<Statistics>();
     }
 }

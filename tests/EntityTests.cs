@@ -244,7 +244,7 @@ public class EntityTests
         CarSpawner.Instance.IsEnabled = false;
         CitizenSpawner.Instance.IsEnabled = false;
         World.Type("wait 60");
-        Assert.Empty(Host.Objects.Where(o => o.GetComponent<TownUnitCar>() != null && o.activeSelf));
+        Assert.DoesNotContain(Host.Objects, o => o.GetComponent<TownUnitCar>() != null && o.activeSelf);
         Assert.Empty(Player.Current.Entities.GetEntities<EntityCitizen>());
     }
 }

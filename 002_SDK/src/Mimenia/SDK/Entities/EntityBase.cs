@@ -42,6 +42,7 @@ namespace Mimenia.SDK.Entities
         internal static EntityBase New(EntityData _data, Vector3 _position, PlayerEntities _entities)
         {
             EntityBase entity = (EntityBase)CreateInstance(_data.EntityType != null ? (Type)_data.EntityType : typeof(EntityBase));
+            entity.name = _data.name;
             entity.data = _data;
             entity.position = _position;
             entity.entities = _entities;

@@ -5,7 +5,7 @@ namespace Mimenia.SDK.Tools
 {
     public static class Clocks
     {
-        static readonly long startTime = UnixTime;
+        static readonly long startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
         /// <summary>
         /// The game clock in whole seconds: the Unix time at start plus the game time since.
@@ -16,11 +16,12 @@ namespace Mimenia.SDK.Tools
         }
 
         /// <summary>
-        /// Seconds since 1970-01-01 UTC.
+        /// Seconds since 1970-01-01 UTC on the device's clock, which runs with the frames as the game clock does (paused
+        /// or not).
         /// </summary>
         public static long UnixTime
         {
-            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+            get { return startTime + (long)Time.time; }
         }
 
         /// <summary>

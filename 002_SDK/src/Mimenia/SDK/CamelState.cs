@@ -1,4 +1,4 @@
 namespace Mimenia.SDK
 {
-    public enum CamelState { stay_money, stay_wait }
+    public enum CamelState { stay_wait, stay_money }
 }

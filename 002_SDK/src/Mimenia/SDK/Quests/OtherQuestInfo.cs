@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Mimenia.SDK.Items;
 
@@ -24,11 +23,26 @@ namespace Mimenia.SDK.Quests
             this.tasks = tasks;
         }
 
-        public bool CheckTasksDone() { throw new NotImplementedException(); }
-        public void SetTaskDone(OtherQuestTask task) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Every task is done.
+        /// </summary>
+        public bool CheckTasksDone()
+        {
+            foreach (OtherQuestTask task in tasks)
+            {
+                if (task != null && task.State != OtherQuestState.unavailable)
+                    return false;
+            }
+            return true;
+        }
+
+        public void SetTaskDone(OtherQuestTask task)
+        {
+            task.State = OtherQuestState.unavailable;
+        }
 
         /// <summary>
-        /// {"t": [{"i": item id, "c": count, "r": [{"i": id, "c": count}, …]}, …]}
+        /// {"t": [{"i": item id, "c": count, "s": state, "r": [{"i": id, "c": count}, …]}, …]}
         /// </summary>
         public virtual JsonObject Serialize()
         {
@@ -42,6 +56,7 @@ namespace Mimenia.SDK.Quests
                     reward.Add(Save(item));
                 JsonObject data = Save(task.Item);
                 data["r"] = reward;
+                data["s"] = (int)task.State;
                 list.Add(data);
             }
             return new JsonObject { { "t", list } };
@@ -63,6 +78,7 @@ namespace Mimenia.SDK.Quests
                 for (int j = 0; j < items.Length; j++)
                     items[j] = Load((JsonObject)reward[j]);
                 tasks[i] = new OtherQuestTask(this, Load(task), items);
+                tasks[i].State = (OtherQuestState)JSONHelper.Get<int>(task, "s");
             }
         }
 

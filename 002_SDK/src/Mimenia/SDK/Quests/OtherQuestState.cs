@@ -1,4 +1,7 @@
 namespace Mimenia.SDK.Quests
 {
-    public enum OtherQuestState { unavailable }
+    /// <summary>
+    /// A task of a delivery quest: still to be done, or done (no longer to be paid).
+    /// </summary>
+    public enum OtherQuestState { available, unavailable }
 }

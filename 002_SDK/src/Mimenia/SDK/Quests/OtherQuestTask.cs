@@ -1,4 +1,3 @@
-using System;
 using Mimenia.SDK.Items;
 
 namespace Mimenia.SDK.Quests
@@ -23,6 +22,6 @@ namespace Mimenia.SDK.Quests
         public Item Item { get { return item; } }
         public OtherQuestInfo Quest { get { return quest; } }
         public Item[] RewardItems { get { return rewardItems; } }
-        public OtherQuestState State { get { throw new NotImplementedException(); } }
+        public OtherQuestState State { get; internal set; }
     }
 }

@@ -124,7 +124,7 @@ public class TrainTests
     }
 
     [Fact]
-    public void RailwayOpensTheSpeedUpOnlyWhileTheTrainIsAway()
+    public void RailwayTellsOrCollectsWhileTheTrainIsNotAway()
     {
         World.New();
         Give(Xp, 100);

@@ -26,6 +26,7 @@ public class UIQuestProgressBar : MonoBehaviour {
 	public void Init(QuestInfo questInfo, int index) {
 		this.questInfo = questInfo;
 		myIndex = index;
+		max = Mathf.Max(1f, questInfo.time - Clocks.time);
 		SetProgress(questInfo.time);
 		speedUpButton.onClick.RemoveAllListeners();
 		speedUpButton.onClick.AddListener(SpeedUp);
@@ -47,7 +48,7 @@ public class UIQuestProgressBar : MonoBehaviour {
 		// Remaining seconds, e.g. end 1000 and now 940 gives 60.
 		delta = _seconds - Clocks.time;
 		timeText.text = Clocks.SecToTime(delta);
-		// With max at 0 this divides by zero.
+		// The bar fills over the wait left when it was shown.
 		slider.value = (max - delta)/max;
 		if (questInfo != null)
 			priceText.text = GamePricing.SpeedUpPrice(QuestType.ORDER, questInfo.time).ToString();

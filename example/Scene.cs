@@ -47,6 +47,7 @@ public static partial class Scene
         BuildServices(root);
         BuildWorld(root);
         BuildTrain(root);
+        BuildFlyingShip(root);
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);
@@ -85,6 +86,21 @@ public static partial class Scene
         var window = Add(typeof(T).Name, _gui);
         window.SetActive(false);
         return window.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// A vehicle's route: a path with a node at each point.
+    /// </summary>
+    static BezierPath Route(GameObject _root, string _name, params Vector3[] _points)
+    {
+        var path = Add(_name, _root).AddComponent<BezierPath>();
+        path.nodes = new Transform[_points.Length];
+        for (int i = 0; i < _points.Length; i++)
+        {
+            path.nodes[i] = Add("node" + i, path.gameObject).transform;
+            path.nodes[i].position = _points[i];
+        }
+        return path;
     }
 
     static GameObject Add(string _name, GameObject _parent)

@@ -35,14 +35,4 @@ public static partial class Scene
         ItemList(AddWindow<UISpeedUpTrain>(_root.transform.Find("GUI").gameObject), "rewardItems", Template<ItemPrefab>());
         Add("DropContainer", _root).AddComponent<DropContainer>();
     }
-
-    static BezierPath Route(GameObject _root, string _name, params Vector3[] _nodes)
-    {
-        var path = Add(_name, _root).AddComponent<BezierPath>();
-        Points(path, _nodes);
-        path.nodes = new Transform[_nodes.Length];
-        for (int i = 0; i < _nodes.Length; i++)
-            path.nodes[i] = path.transform.GetChild(i);
-        return path;
-    }
 }

@@ -17,6 +17,7 @@ public static partial class Scene
         ship.AddComponent<BoxCollider>();
         var flying = ship.AddComponent<FlyingShip>();
         var path = Route(_root, "ShipPath", new Vector3(-20, 10, 30), new Vector3(-20, 10, 60), new Vector3(-20, 10, 90), new Vector3(-20, 10, 120), new Vector3(-20, 10, 180));
+        Set(flying, "speed", flying.defaultSpeed);
         Set(flying, "path", path);
         Set(flying, "pathFirst", Route(_root, "ShipPathFirst", new Vector3(-20, 20, 30), new Vector3(-20, 10, 30)));
 

@@ -33,7 +33,7 @@ public static partial class Scene
 
         var desk = Add("Desk", _root).AddComponent<DeskController>();
         desk.ManagerType = new TypeSerialized();
-        Set(desk.ManagerType, "typeName", typeof(QuestManagerCamelcade).AssemblyQualifiedName);
+        Set(desk.ManagerType, "typeName", typeof(QuestManagerBoard).AssemblyQualifiedName);
         desk.IconActive = new Sprite { name = "quest_active" };
         desk.IconReady = new Sprite { name = "quest_ready" };
         desk.IconComplete = new Sprite { name = "quest_complete" };

@@ -154,17 +154,21 @@ public class QuestTests
         World.Restart();
         Assert.True(Shown("Prince/sword"));
 
-        List<QuestInfo> orders = Player.Current.CamelcadeQuests.ActiveQuests;
-        orders.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 3 } } });
-        orders.Add(new QuestInfo { state = QuestState.Active, ready = true, tasks = new List<QuestTask>() });
-        orders.Add(new QuestInfo { state = QuestState.Complete, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
+        // the desk shows the board's orders: not ready, ready (the player holds their items), complete
+        QuestManagerBoard board = Player.Current.BoardQuests;
+        board.ActiveQuests.Clear();
+        board.ActiveQuests.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 60 } } });
+        board.ActiveQuests.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
+        board.ActiveQuests.Add(new QuestInfo { state = QuestState.Complete, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
+        World.Type("wait 0.1");
         Give(Wood, 1);
-        Assert.Equal(new[] { "quest_active", null, "quest_complete" }, Icons());
-        orders[0].ready = true;
-        Player.Current.CamelcadeQuests.hideQuests = true;
+        Assert.Equal(new[] { "quest_active", "quest_ready", "quest_complete" }, Icons());
+        board.hideQuests = true;
         Give(Wood, 1);
         Assert.Equal(new string[] { null, null, null }, Icons());
-        Player.Current.CamelcadeQuests.hideQuests = false;
+        board.hideQuests = false;
+        Give(Wood, 10);
+        World.Type("wait 0.1");
         Give(Wood, 1);
         Assert.Equal("quest_ready", Icons()[0]);
     }

@@ -25,7 +25,7 @@ namespace Mimenia.SDK
         /// <summary>
         /// Path length a second.
         /// </summary>
-        protected float speed = 1f;
+        [SerializeField] protected float speed = 1f;
         [SerializeField] protected BezierPath path;
         [SerializeField] Animator wiggle;
 

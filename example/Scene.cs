@@ -46,6 +46,7 @@ public static partial class Scene
         Add("IdPropertyExample", root).AddComponent<IdPropertyExample>().id = 1;
         BuildServices(root);
         BuildWorld(root);
+        BuildShip(root);
 
         root.SetActive(true);
         Find("UISuperFriendly").SetActive(false);

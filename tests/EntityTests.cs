@@ -129,7 +129,7 @@ public class EntityTests
         EntityBuilder.OnGlobalBuilt += onBuilt;
         World.Type("open ShopWindow", "tap ShopWindow.tabs.decorations", "tap ShopWindow.list.Fountain");
         EntityBuilder.OnGlobalBuilt -= onBuilt;
-        Transform site = Part("Construction11");
+        Transform site = Part("Construction12");
         Assert.Equal("Fountain", site.Find("TargetImage").GetComponent<SpriteRenderer>().sprite.name);
         Transform tent = site.Find("BBoard/holder");
         Assert.True(tent.localPosition.y > 0.4f);
@@ -138,15 +138,15 @@ public class EntityTests
         Assert.False(tent.Find("corner0").gameObject.activeSelf);
 
         // the final tap works once the time (10 s) is up and the ribbon shows, the tent swaying
-        World.Type("wait 5", "tap Construction11", "wait 5");
+        World.Type("wait 5", "tap Construction12", "wait 5");
         Assert.True(tent.Find("corner0").gameObject.activeSelf);
         Assert.NotNull(tent.GetComponent<TweenScaleMulti>());
         EntityBuilder.OnGlobalBuilt += onBuilt;
-        World.Type("tap Construction11", "wait 6");
+        World.Type("tap Construction12", "wait 6");
         EntityBuilder.OnGlobalBuilt -= onBuilt;
         Assert.Equal(new[] { "Fountain" }, built);
-        Assert.Null(Scene.Find("Construction11"));
-        Assert.NotNull(Scene.Find("Fountain12"));
+        Assert.Null(Scene.Find("Construction12"));
+        Assert.NotNull(Scene.Find("Fountain13"));
         Assert.Equal(140, People.Limit);
     }
 

@@ -3,7 +3,7 @@ using Mimenia.SDK.Quests;
 using System.Collections;
 using UnityEngine;
 
-public class EntityTourist : EntityCitizen
+public class EntityTourist : EntityCustomer
 {
     public System.Action OnBack;
 

@@ -80,13 +80,14 @@ public class Steamship : Vehicle
         // Wharf loading calls PathDone, so availability is worked out again from the ship
         // position.
         Wharf.OnWharfLoad += PathDone;
+		// Loading is subscribed here, as the player loads before Start runs.
+		Player.OnLoaded += OnLoad;
 
     }
 
 	protected override void Start()
 	{
-		// Loading is subscribed in Start, and base Start is not called here.
-		Player.OnLoaded += OnLoad;
+		// Base Start is not called here.
     }
 
 	/// <summary>

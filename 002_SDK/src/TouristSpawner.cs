@@ -244,9 +244,9 @@ public class TouristSpawner : MonoBehaviour
             var ic = JSONHelper.Get(tres, "ic", 0);
 
             // Entries whose counter is 0 are not restored.
-            if (ic > 0) serializedTourists.Add(idT, ic);
+            if (ic > 0) serializedTourists.Add(new KeyValuePair<int, int>(idT, ic));
         }
     }
 
-    private Dictionary<int, int> serializedTourists = new Dictionary<int, int>();
+    private List<KeyValuePair<int, int>> serializedTourists = new List<KeyValuePair<int, int>>();
 }

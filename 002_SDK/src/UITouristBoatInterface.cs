@@ -35,7 +35,7 @@ public class UITouristBoatInterface : WindowBase {
 		var manager = Player.Current.Quests;
 		while (true) {
 			timeText.text = manager.GetShipTime();
-			var price = GamePricing.SpeedUpPrice(manager.AbsShipTimer);
+			var price = GamePricing.SpeedUpPrice(manager.AbsShipTimer - Mimenia.SDK.Tools.Clocks.time);
 			priceText.text = price.ToString();
 			if (price <= 0) {
 				Close();
@@ -55,7 +55,7 @@ public class UITouristBoatInterface : WindowBase {
 		}
 		couseNowButton.onClick.AddListener(()=>Payment.
 		    Pay(new Item(Player.Current.Items.Gems.id,
-		    GamePricing.SpeedUpPrice(Player.Current.Quests.AbsShipTimer)),
+		    GamePricing.SpeedUpPrice(Player.Current.Quests.AbsShipTimer - Mimenia.SDK.Tools.Clocks.time)),
 		    StatisticTag.SPEEDUP, CouseBoatNow, gameObject:Steamship.instance.gameObject));
 		// The label's own text is used as the format string, so after one open the placeholder is
 		// gone and later opens show the old value.

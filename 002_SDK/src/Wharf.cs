@@ -74,9 +74,9 @@ public class Wharf : MonoBehaviour
 
     /// <summary>
     /// The animation state is set with zero blend time, so it jumps straight to the repaired or
-    /// broken look.
+    /// broken look. Run at Start, once the player (whose entities make this view) has loaded.
     /// </summary>
-    void Awake()
+    void Start()
     {
         bool isRepaired = Player.Current.Quests.ShipIsRepaired;
 

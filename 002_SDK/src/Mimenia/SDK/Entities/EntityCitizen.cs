@@ -1,11 +1,13 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Mimenia.SDK.Quests;
 
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// A citizen walking the town: its view's Unit walks it to a target entity.
+    /// A citizen walking the town: its view's Unit walks it to a target entity. One that shops (a customer) asks for a
+    /// request (its Quest), and its sale raises OnSold.
     /// </summary>
     public class EntityCitizen : EntityBase
     {
@@ -13,7 +15,7 @@ namespace Mimenia.SDK.Entities
         public EntityBase Target { get; set; }
         protected Unit aba;
         EntityState entityState;
-        public QuestInfo Quest { get { throw new NotImplementedException(); } }
+        public QuestInfo Quest { get; protected set; }
         public EntityState CurrentEntityState { get { return entityState; } }
 
         protected override void Init()
@@ -31,7 +33,7 @@ namespace Mimenia.SDK.Entities
             entityState = EntityState.MOVE;
             aba.MoveTo(target.ViewObjectPosition, _unit =>
             {
-                entityState = EntityState.IDLE;
+                entityState = EntityState.WAIT;
                 OnStop(_unit);
             });
         }
@@ -52,7 +54,16 @@ namespace Mimenia.SDK.Entities
             ViewObject.GetComponentInChildren<Animator>().Play("joy");
         }
 
-        protected void TakeQuest() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Asks for a request when it can: one to three of a good of the player's level.
+        /// </summary>
+        protected void TakeQuest()
+        {
+            if (!CanTakeQuest())
+                return;
+            List<DatabaseEntry> goods = DataManager.items.entries.FindAll(e => !((ItemData)e).Weightless && ((ItemData)e).Level <= Player.level);
+            Quest = new QuestInfo { tasks = new List<QuestTask> { new QuestTask { itemID = goods.GetRandom().id, itemCount = UnityEngine.Random.Range(1, 4) } } };
+        }
 
         /// <summary>
         /// Arrived: a town citizen goes in at its target and leaves the map.
@@ -62,7 +73,27 @@ namespace Mimenia.SDK.Entities
             Destroy();
         }
 
-        protected virtual void CompleteQuest() { throw new NotImplementedException(); }
-        protected virtual bool CanTakeQuest() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Its request is done.
+        /// </summary>
+        protected virtual void CompleteQuest()
+        {
+            Quest = null;
+        }
+
+        protected virtual bool CanTakeQuest()
+        {
+            return Quest == null;
+        }
+
+        /// <summary>
+        /// A sale: its request is completed, then OnSold tells of it.
+        /// </summary>
+        protected void Sell()
+        {
+            QuestInfo sold = Quest;
+            CompleteQuest();
+            OnSold.Execute(this, sold);
+        }
     }
 }

@@ -1,4 +1,7 @@
 namespace Mimenia.SDK.Entities
 {
-    public enum EntityState { IDLE, MOVE }
+    /// <summary>
+    /// IDLE: not sent anywhere (or stopped); MOVE: walking; WAIT: arrived, staying at its target.
+    /// </summary>
+    public enum EntityState { IDLE, MOVE, WAIT }
 }

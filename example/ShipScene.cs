@@ -44,9 +44,7 @@ public static partial class Scene
 
         GameObject gui = _root.transform.Find("GUI").gameObject;
         AddWindow<UIShip>(gui);
-        var boat = AddWindow<UITouristBoatInterface>(gui);
-        Child(boat, "countText").GetComponent<Text>().text = "Tourists: {0}";
-        Child(boat, "levelText").GetComponent<Text>().text = "Level {0}";
+        AddWindow<UITouristBoatInterface>(gui);
         ItemList(AddWindow<UIUpgradeTouristBoatInterface>(gui), "needsPrefab", Template<BuyItemPrefab>());
         var customer = AddWindow<UIShopInTouristZoneInterface>(gui);
         var tasks = Add("taskItems", customer.gameObject).AddComponent<GroupLayoutPool>();

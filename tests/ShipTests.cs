@@ -131,7 +131,7 @@ public class ShipTests
         Assert.True(Shown("UITouristBoatInterface"));
         Assert.Equal(Clocks.SecToTime(Quests.AbsShipTimer - Clocks.time), Text("UITouristBoatInterface/timeText"));
         Assert.Equal(GamePricing.SpeedUpPrice(Quests.AbsShipTimer - Clocks.time).ToString(), Text("UITouristBoatInterface/priceText"));
-        Assert.Equal("Tourists: 3", Text("UITouristBoatInterface/countText"));
+        Assert.Equal("Capacity: 3", Text("UITouristBoatInterface/countText"));
         Assert.True(Shown("UITouristBoatInterface/upgradeButton"));
 
         // the upgrade takes the repair items (the missing ones for gems)
@@ -141,6 +141,8 @@ public class ShipTests
         Assert.Equal(5, Quests.currentShipCapacity);
 
         World.Type("tap Wharf11");
+        Assert.Equal("Capacity: 5", Text("UITouristBoatInterface/countText"));
+        Assert.Equal("Level 2", Text("UITouristBoatInterface/levelText"));
         Assert.False(Shown("UITouristBoatInterface/upgradeButton"));
         int gems = Player.Current.Items.Gems.Count;
         int price = int.Parse(Text("UITouristBoatInterface/priceText"));

@@ -57,11 +57,9 @@ public class UITouristBoatInterface : WindowBase {
 		    Pay(new Item(Player.Current.Items.Gems.id,
 		    GamePricing.SpeedUpPrice(Player.Current.Quests.AbsShipTimer - Mimenia.SDK.Tools.Clocks.time)),
 		    StatisticTag.SPEEDUP, CouseBoatNow, gameObject:Steamship.instance.gameObject));
-		// The label's own text is used as the format string, so after one open the placeholder is
-		// gone and later opens show the old value.
-		countText.text = string.Format(countText.text, Player.Current.Quests.currentShipCapacity.ToString());
+		countText.text = string.Format(Language.Get("current_boat_capacity"), Player.Current.Quests.currentShipCapacity.ToString());
 		levelText.text = 
-			string.Format(levelText.text, Player.Current.Quests.currentShipLevel.ToString());
+			string.Format(Language.Get("boat_level"), Player.Current.Quests.currentShipLevel.ToString());
 		StartCoroutine(UpdateTime());
 		base.OnOpen();
 	}

@@ -22,7 +22,7 @@ public static partial class Scene
         AddWindow<UIGemsGift>(_gui);
         AddWindow<UITimer>(_gui);
         ItemList(AddWindow<UIRepairShip>(_gui), "itemList", Template<ItemPrefab>());
-        AddWindow<UIExtendStorageInterface>(_gui);
+        Set(AddWindow<UIExtendStorageInterface>(_gui), "price", new Item(2, 10));
 
         // Awake with the scene, as its quest stage loads with the player; hidden once the scene has woken.
         var friendly = Add("UISuperFriendly", _gui).AddComponent<UISuperFriendly>();

@@ -91,10 +91,16 @@ public class EntityTests
     {
         SpriteRenderer sprite = Scene.Find("Storage1").GetComponent<SpriteRenderer>();
         Assert.Equal("storage_small", sprite.sprite.name);
-        Player.Current.Items.UpgradeStorage(Player.Current.Entities.GetEntity("Storage"));
+        // the extend window raises the storage a level for its gems, up to the last level
+        World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton");
         Assert.Equal("storage_medium", sprite.sprite.name);
+        Assert.Equal(0, Player.Current.Items.Gems.Count);
+        Player.Current.Items.AddItem(new Item(2, 10), null, StatisticTag.QUEST);
+        World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton", "open UIExtendStorageInterface");
+        Assert.False(Scene.Find("UIExtendStorageInterface").transform.Find("extendButton").gameObject.activeSelf);
+        World.Type("tap UIExtendStorageInterface.closeButton");
         World.Restart();
-        Assert.Equal("storage_medium", Scene.Find("Storage1").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("storage_large", Scene.Find("Storage1").GetComponent<SpriteRenderer>().sprite.name);
     }
 
     [Fact]

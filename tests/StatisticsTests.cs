@@ -1,7 +1,6 @@
 using System.Linq;
 using Firebase.Analytics;
 using Mimenia.SDK;
-using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.Plugins;
 using TapjoyUnity;
@@ -49,7 +48,7 @@ public class StatisticsTests
         Assert.Equal("virtual_currency_name=Coins value=40 item_name=BUILD item_id=BUILD", Parameters("spend_virtual_currency"));
         Assert.Contains("BUILD_Construction", Events());
 
-        Player.Current.Items.UpgradeStorage(Player.Current.Entities.GetEntities().First(e => e.EntityData.name == "Storage"));
+        World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton");
         Assert.Equal("STORAGE_UP_1_STORAGE", Events().Last());
 
         UnityPurchasing.PayForTests = true;

@@ -9,6 +9,7 @@ using Mimenia.SDK.Road;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class EntityTests
 {
@@ -19,21 +20,8 @@ public class EntityTests
         World.New();
     }
 
-    static string Text(string _path)
-    {
-        return Part(_path).GetComponent<Text>().text;
-    }
 
-    static Transform Part(string _path)
-    {
-        string[] names = _path.Split(new[] { '/' }, 2);
-        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
-    }
 
-    static bool Opened(string _window)
-    {
-        return Scene.Find(_window).GetComponent<WindowBase>().IsOpened;
-    }
 
     static int Count(int _id)
     {

@@ -9,6 +9,7 @@ using Mimenia.SDK.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class FlyingShipTests
 {
@@ -28,10 +29,6 @@ public class FlyingShipTests
         return _part.GetComponent<Text>().text;
     }
 
-    static bool Opened(string _window)
-    {
-        return Scene.Find(_window).GetComponent<WindowBase>().IsOpened;
-    }
 
     static string Soaring()
     {
@@ -43,10 +40,6 @@ public class FlyingShipTests
         return Player.Current.Items.ItemCount(_id);
     }
 
-    static void Give(int _id, int _count)
-    {
-        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
-    }
 
     /// <summary>
     /// A new game at level 2 with the port repaired and the intro's ship home.

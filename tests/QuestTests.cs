@@ -10,6 +10,7 @@ using Mimenia.SDK.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class QuestTests
 {
@@ -23,26 +24,9 @@ public class QuestTests
         return QuestDatabase.Instance[_id];
     }
 
-    static Transform Part(string _path)
-    {
-        string[] names = _path.Split(new[] { '/' }, 2);
-        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
-    }
 
-    static string Text(string _path)
-    {
-        return Part(_path).GetComponent<Text>().text;
-    }
 
-    static bool Shown(string _path)
-    {
-        return Part(_path).gameObject.activeSelf;
-    }
 
-    static void Give(int _id, int _count)
-    {
-        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
-    }
 
     [Fact]
     public void QuestListsBeginFromTheNoticeAndAreKept()

@@ -9,6 +9,7 @@ using Mimenia.SDK.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class ShipTests
 {
@@ -19,26 +20,9 @@ public class ShipTests
 
     static List<EntityTourist> Tourists { get { return Player.Current.Entities.GetEntities<EntityTourist>(); } }
 
-    static Transform Part(string _path)
-    {
-        string[] names = _path.Split(new[] { '/' }, 2);
-        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
-    }
 
-    static string Text(string _path)
-    {
-        return Part(_path).GetComponent<Text>().text;
-    }
 
-    static bool Shown(string _path)
-    {
-        return Part(_path).gameObject.activeSelf;
-    }
 
-    static void Give(int _id, int _count)
-    {
-        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
-    }
 
     /// <summary>
     /// A new game at level 2 (the first quest's reward), the ship repaired with gems for the missing wood, and its

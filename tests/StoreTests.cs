@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Mimenia.SDK;
 using Mimenia.SDK.IAP;
@@ -42,21 +41,6 @@ public class StoreTests
     /// <summary>
     /// What the game logs as errors (standard error) while the action runs.
     /// </summary>
-    static string Errors(Action _action)
-    {
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Error;
-        Console.SetError(output);
-        try
-        {
-            _action();
-        }
-        finally
-        {
-            Console.SetError(console);
-        }
-        return output.ToString();
-    }
 
     [Fact]
     public void StorePurchaseIsDeclinedUnlessPaidAndRefusedOnMobile()
@@ -100,14 +84,14 @@ public class StoreTests
     {
         UnityPurchasing.Prices.Remove(Sku("gems_small"));
         UnityPurchasing.Prices[Sku("gems_big")] = 0.05m;
-        string errors = Errors(() =>
+        string errors = World.Output(() =>
         {
             new GameObject("OtherStore").AddComponent<IAPUnityWrapper>();
             Host.Frame(0f);
-        });
+        }, true);
         Assert.False(BankBundles.getByTag("gems_small").canPurchase);
         Assert.Contains("Strange price for", errors);
-        Assert.Contains("Unknown bundle gems_huge", Errors(() => IAPWrapper.Purchase("gems_huge")));
+        Assert.Contains("Unknown bundle gems_huge", World.Output(() => IAPWrapper.Purchase("gems_huge"), true));
 
         IAPWrapper.Purchase(Sku("gems_offer"));
         Assert.Equal(10, Gems);

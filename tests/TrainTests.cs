@@ -7,6 +7,7 @@ using Mimenia.SDK.Quests;
 using Mimenia.SDK.Tools;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class TrainTests
 {
@@ -19,10 +20,6 @@ public class TrainTests
         return Train.instance.Carriages[_index];
     }
 
-    static void Give(int _id, int _count)
-    {
-        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
-    }
 
     /// <summary>
     /// At level 5 the railway is repaired: the train is summoned, and is at the station with its first rewards.

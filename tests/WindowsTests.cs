@@ -9,6 +9,7 @@ using Mimenia.SDK.SocialPlatforms;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class WindowsTests
 {
@@ -19,21 +20,8 @@ public class WindowsTests
         World.New();
     }
 
-    static Transform Part(string _path)
-    {
-        string[] names = _path.Split(new[] { '/' }, 2);
-        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
-    }
 
-    static bool Opened(string _window)
-    {
-        return Scene.Find(_window).GetComponent<WindowBase>().IsOpened;
-    }
 
-    static void Give(int _id, int _count)
-    {
-        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
-    }
 
     [Fact]
     public void SettingsFacebookButtonNeedsItsLevelThenLogsInAndOut()

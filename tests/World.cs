@@ -4,6 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using Mimenia.SDK;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
+using UnityEngine.UI;
 using UnityEngine;
 
 /// <summary>
@@ -71,22 +75,60 @@ static class World
     }
 
     /// <summary>
-    /// What the game logs (standard output) while the action runs.
+    /// What the game logs while the action runs: its standard output, or its errors (standard error).
     /// </summary>
-    public static string Output(Action _action)
+    public static string Output(Action _action, bool _errors = false)
     {
         StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
+        TextWriter console = _errors ? Console.Error : Console.Out;
+        if (_errors)
+            Console.SetError(output);
+        else
+            Console.SetOut(output);
         try
         {
             _action();
         }
         finally
         {
-            Console.SetOut(console);
+            if (_errors)
+                Console.SetError(console);
+            else
+                Console.SetOut(console);
         }
         return output.ToString();
+    }
+
+    /// <summary>
+    /// A part of the scene: an object by name, or "Name/child/…" below it.
+    /// </summary>
+    public static Transform Part(string _path)
+    {
+        string[] names = _path.Split(new[] { '/' }, 2);
+        return names.Length == 1 ? Scene.Find(names[0]).transform : Scene.Find(names[0]).transform.Find(names[1]);
+    }
+
+    public static string Text(string _path)
+    {
+        return Part(_path).GetComponent<Text>().text;
+    }
+
+    public static bool Shown(string _path)
+    {
+        return Part(_path).gameObject.activeSelf;
+    }
+
+    public static bool Opened(string _window)
+    {
+        return Scene.Find(_window).GetComponent<WindowBase>().IsOpened;
+    }
+
+    /// <summary>
+    /// Items for the current player, whatever the storage holds.
+    /// </summary>
+    public static void Give(int _id, int _count)
+    {
+        Player.Current.Items.AddItem(new Item(_id, _count), null, StatisticTag.QUEST, ProcessMethod.NoCheck);
     }
 
     /// <summary>

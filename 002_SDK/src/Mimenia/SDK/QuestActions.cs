@@ -89,30 +89,12 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// What an objective shows the player: its text and hint, icon and progress, or its text and whether it is done.
+        /// What an objective would show the player; nothing in the game reads it, so it keeps nothing.
         /// </summary>
         public class Objective
         {
-            public readonly QuestLogic Logic;
-            public readonly string Text;
-            public readonly string Hint;
-            public readonly Sprite Icon;
-            public readonly int Progress;
-            public readonly int Target;
-
-            public Objective(QuestLogic logic, string text, string hint, Sprite icon, int progress, int target)
-            {
-                Logic = logic;
-                Text = text;
-                Hint = hint;
-                Icon = icon;
-                Progress = progress;
-                Target = target;
-            }
-
-            public Objective(QuestLogic logic, string text, bool isComplete) : this(logic, text, null, null, isComplete ? 1 : 0, 1)
-            {
-            }
+            public Objective(QuestLogic logic, string text, string hint, Sprite icon, int progress, int target) { }
+            public Objective(QuestLogic logic, string text, bool isComplete) { }
         }
     }
 }

@@ -90,16 +90,20 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// A vehicle's route: a path with a node at each point.
+    /// A vehicle's route: a path with a node object at each point, or the node given.
     /// </summary>
-    static BezierPath Route(GameObject _root, string _name, params Vector3[] _points)
+    static BezierPath Route(GameObject _root, string _name, params object[] _nodes)
     {
         var path = Add(_name, _root).AddComponent<BezierPath>();
-        path.nodes = new Transform[_points.Length];
-        for (int i = 0; i < _points.Length; i++)
+        path.nodes = new Transform[_nodes.Length];
+        for (int i = 0; i < _nodes.Length; i++)
         {
-            path.nodes[i] = Add("node" + i, path.gameObject).transform;
-            path.nodes[i].position = _points[i];
+            path.nodes[i] = _nodes[i] as Transform;
+            if (path.nodes[i] == null)
+            {
+                path.nodes[i] = Add("node" + i, path.gameObject).transform;
+                path.nodes[i].position = (Vector3)_nodes[i];
+            }
         }
         return path;
     }

@@ -59,23 +59,4 @@ public static partial class Scene
             Add(handler == "CancelQuest" ? "cancelButton" : "waitButton", customer.gameObject).AddComponent<Button>().onClick.AddListener(() => call.Invoke(customer, null));
         }
     }
-
-    /// <summary>
-    /// A BezierPath through the points (a node object each) or the given node.
-    /// </summary>
-    static BezierPath Route(GameObject _sea, string _name, params object[] _nodes)
-    {
-        var path = Add(_name, _sea).AddComponent<BezierPath>();
-        path.nodes = new Transform[_nodes.Length];
-        for (int i = 0; i < _nodes.Length; i++)
-        {
-            path.nodes[i] = _nodes[i] as Transform;
-            if (path.nodes[i] == null)
-            {
-                path.nodes[i] = Add("node" + i, path.gameObject).transform;
-                path.nodes[i].position = (Vector3)_nodes[i];
-            }
-        }
-        return path;
-    }
 }

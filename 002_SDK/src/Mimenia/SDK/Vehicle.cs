@@ -58,7 +58,6 @@ namespace Mimenia.SDK
             iTween.Stop(gameObject);
             transform.position = path[0];
             IsGoingBack = false;
-            IsPathReversed = false;
             ReturnTime = -1;
             available = true;
             ToggleWiggle(true);
@@ -93,7 +92,6 @@ namespace Mimenia.SDK
             if (IsGoingBack || transform.position == path[0])
             {
                 IsGoingBack = false;
-                IsPathReversed = false;
                 ReturnTime = -1;
                 available = true;
                 collider.enabled = true;
@@ -127,7 +125,6 @@ namespace Mimenia.SDK
         {
             AddReturn(onReturn);
             IsGoingBack = false;
-            IsPathReversed = false;
             ReturnTime = Clocks.time + (long)Math.Ceiling(2 * Length(path.nodes) / speed);
             Set(path.nodes);
         }
@@ -153,7 +150,6 @@ namespace Mimenia.SDK
                     nearest = i;
             }
             IsGoingBack = true;
-            IsPathReversed = true;
             Set(back.Skip(nearest).ToArray());
         }
 

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The camera over the town: it looks at a point from its offset, moves to an object shown or followed, zooms and
-/// shakes; a tap on the world is its click.
+/// The camera over the town: it looks at a point from its offset, moves to an object shown or followed and shakes;
+/// a tap on the world is its click.
 /// </summary>
 public class GameCamera : MonoBehaviour
 {
@@ -16,7 +16,6 @@ public class GameCamera : MonoBehaviour
 
     Vector3 focus;
     Transform following;
-    ZoomLevel zoom;
     static float shakeEnd;
     static float shakePower;
 
@@ -59,9 +58,11 @@ public class GameCamera : MonoBehaviour
         following = target;
     }
 
+    /// <summary>
+    /// The view has one zoom level only: nothing changes.
+    /// </summary>
     public void Zoom(GameCamera.ZoomLevel level, bool instant)
     {
-        zoom = level;
     }
 
     void LateUpdate()

@@ -68,7 +68,7 @@ public static partial class Scene
         Object.DestroyImmediate(_window.roll.gameObject);
         _window.roll = _window.rollerCircle.transform;
         _window.rollerCircle.angularDrag = 1f;
-        _window.roll.gameObject.AddComponent<HingeJoint2D>().motor = new JointMotor2D { motorSpeed = 720f, maxMotorTorque = 1000f };
+        _window.roll.gameObject.AddComponent<HingeJoint2D>().motor = new JointMotor2D { motorSpeed = 720f };
         _window.pointImage.rectTransform.anchoredPosition = new Vector2(0, 120);
 
         var detector = (RectTransform)_window.transform.Find("detector");

@@ -39,7 +39,6 @@ namespace UnityEngine
     public struct JointMotor2D
     {
         public float motorSpeed;
-        public float maxMotorTorque;
     }
 
     /// <summary>While useMotor is on, its motor turns the body on its object at the motor's speed.</summary>

@@ -9,10 +9,8 @@ namespace Mimenia.SDK.GUI
     /// <summary>
     /// A required item: its icon, have/need count, and a button that buys the missing ones for gems.
     /// </summary>
-    public class BuyItemPrefab : GUIItem
+    public class BuyItemPrefab : ItemPrefab
     {
-        [SerializeField] Image image;
-        [SerializeField] Text countText;
         [SerializeField] Button buyButton;
 
         /// <summary>
@@ -22,9 +20,8 @@ namespace Mimenia.SDK.GUI
         {
             PlayerItems stock = Player.Current.Items;
             int missing = Math.Max(item.Count - stock.ItemCount(item.id), 0);
-            image.sprite = item.Data.icon;
-            countText.text = string.Format("{0}/{1}", stock.ItemCount(item.id), item.Count);
-            countText.color = missing == 0 ? ItemPrefab.GoodColor : ItemPrefab.BadColor;
+            Init(item.id, string.Format("{0}/{1}", stock.ItemCount(item.id), item.Count));
+            countText.color = missing == 0 ? GoodColor : BadColor;
             buyButton.gameObject.SetActive(missing > 0);
             buyButton.onClick.RemoveAllListeners();
             buyButton.onClick.AddListener(() => Payment.Pay(new Item(stock.Gems.id, missing * item.Data.hardPrice), tag, () =>

@@ -9,10 +9,8 @@ namespace Mimenia.SDK.GUI
     /// A list element for an item or entity type: its icon and a text; a tap on it runs its action, its place button
     /// (shown when there is one) another.
     /// </summary>
-    public class EntryItemPrefab : GUIItem, IPointerClickHandler
+    public class EntryItemPrefab : ItemPrefab, IPointerClickHandler
     {
-        [SerializeField] Image image;
-        [SerializeField] Text countText;
         [SerializeField] Button placeButton;
 
         Action onTap;

@@ -63,18 +63,7 @@ public class DataTests
         Assert.Null(UnitDatabase.instance[99]);
 
         // The scene's example prints its unit's name when it starts.
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            World.New();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Citizen" + Environment.NewLine, output.ToString());
+        Assert.Contains("Citizen" + Environment.NewLine, World.Output(World.New));
     }
 
     [Theory]

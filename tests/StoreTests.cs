@@ -7,25 +7,14 @@ using Mimenia.SDK.Tools;
 using TapjoyUnity;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class StoreTests
 {
     public StoreTests()
     {
         World.New();
-    }
-
-    static GameObject Part(string _path)
-    {
-        string[] names = _path.Split(new[] { '/' }, 2);
-        return Scene.Find(names[0]).transform.Find(names[1]).gameObject;
-    }
-
-    static string Text(string _path)
-    {
-        return Part(_path).GetComponent<Text>().text;
     }
 
     static int Gems
@@ -37,10 +26,6 @@ public class StoreTests
     {
         return BankBundles.getByTag(_tag).tag;
     }
-
-    /// <summary>
-    /// What the game logs as errors (standard error) while the action runs.
-    /// </summary>
 
     [Fact]
     public void StorePurchaseIsDeclinedUnlessPaidAndRefusedOnMobile()
@@ -104,7 +89,7 @@ public class StoreTests
     public void SpecialOfferCountsDownShowsItsWindowAndEndsWhenBought()
     {
         World.Type("wait 10");
-        Assert.True(Part("UIMainInterface/SpecialOfferButton").activeSelf);
+        Assert.True(Shown("UIMainInterface/SpecialOfferButton"));
         Assert.StartsWith("59:5", Text("UIMainInterface/offerTimeText"));
         // the window has opened by itself after 5 s
         Assert.True(Scene.Find("UISuperOfferInterface").activeSelf);
@@ -115,20 +100,20 @@ public class StoreTests
         World.Type("tap UISuperOfferInterface.buyNowButton");
         Assert.Equal(310, Gems);
         Assert.False(Scene.Find("UISuperOfferInterface").activeSelf);
-        Assert.False(Part("UIMainInterface/SpecialOfferButton").activeSelf);
+        Assert.False(Shown("UIMainInterface/SpecialOfferButton"));
         long cooldown = SpecialOffers.timeout;
         Assert.True(cooldown > Clocks.time + 43000);
 
         World.Restart();
         Assert.Equal(cooldown, SpecialOffers.timeout);
-        Assert.False(Part("UIMainInterface/SpecialOfferButton").activeSelf);
+        Assert.False(Shown("UIMainInterface/SpecialOfferButton"));
     }
 
     [Fact]
     public void AnOffersEndStartsTheCooldownAndPayersGetTheirOwnOffer()
     {
         Host.Run(3605f, 1f);
-        Assert.False(Part("UIMainInterface/SpecialOfferButton").activeSelf);
+        Assert.False(Shown("UIMainInterface/SpecialOfferButton"));
         Assert.True(SpecialOffers.timeout > Clocks.time);
 
         // a player who has paid, without saved offer times
@@ -197,7 +182,7 @@ public class StoreTests
         Assert.Contains("Firebase Invites: converted inv42", log);
         Assert.Contains("Invite received: Deep Link: https://city.example/gift", log);
         Assert.Contains("Received a new message from: console", log);
-        Assert.True(Part("SoaringText/text").activeSelf);
+        Assert.True(Shown("SoaringText/text"));
         Assert.Equal("Hello city", Text("SoaringText/text"));
     }
 }

@@ -30,11 +30,6 @@ public class FlyingShipTests
     }
 
 
-    static string Soaring()
-    {
-        return Scene.Find("SoaringText").transform.Find("text").GetComponent<Text>().text;
-    }
-
     static int Count(int _id)
     {
         return Player.Current.Items.ItemCount(_id);
@@ -81,11 +76,11 @@ public class FlyingShipTests
     {
         World.New();
         World.Type("wait 1", "open UIOrdersInterface");
-        Assert.Equal("Level 2 needed", Soaring());
+        Assert.Equal("Level 2 needed", World.Text("SoaringText/text"));
         Give(Xp, 10);
         // the intro's ship is on its first trip, its collider off: busy, and a tap misses it
         World.Type("open UIOrdersInterface", "tap FlyingShip");
-        Assert.Equal("The airship is busy", Soaring());
+        Assert.Equal("The airship is busy", World.Text("SoaringText/text"));
         Assert.False(Opened("UIOrdersInterface"));
         // home, but the port is not repaired
         World.Type("wait 11", "tap FlyingShip");
@@ -102,7 +97,7 @@ public class FlyingShipTests
         Assert.Equal(9, Count(Gems));
         Assert.Equal(-1, Ship.ReturnTime);
         World.Type("open UIOrdersInterface");
-        Assert.Equal("The airship is busy", Soaring());
+        Assert.Equal("The airship is busy", World.Text("SoaringText/text"));
         World.Type("wait 20");
         Assert.True(Ship.available);
     }

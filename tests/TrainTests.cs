@@ -5,7 +5,6 @@ using Mimenia.SDK.Items;
 using Mimenia.SDK.Plugins;
 using Mimenia.SDK.Quests;
 using Mimenia.SDK.Tools;
-using UnityEngine.UI;
 using Xunit;
 using static World;
 
@@ -39,11 +38,6 @@ public class TrainTests
         Item item = Quests.TrainQuest.tasks[_carriage].Item;
         Give(item.id, item.Count);
         World.Type("tap Train.Carriages." + _carriage);
-    }
-
-    static string Text(string _object, string _part)
-    {
-        return Scene.Find(_object).transform.Find(_part).GetComponent<Text>().text;
     }
 
     static bool TaskShown(int _carriage)
@@ -80,8 +74,8 @@ public class TrainTests
         Assert.Equal(300, Quests.AbsTrainTimer - Clocks.time);
 
         World.Type("wait 60", "tap Railway6");
-        Assert.Equal("04:00", Text("UISpeedUpTrain", "timeText"));
-        Assert.Equal("4", Text("UISpeedUpTrain", "speedUpPriceText"));
+        Assert.Equal("04:00", Text("UISpeedUpTrain/timeText"));
+        Assert.Equal("4", Text("UISpeedUpTrain/speedUpPriceText"));
         World.Type("tap UISpeedUpTrain.couseNowButton", "wait 12");
         Assert.Equal(6, Player.Current.Items.Gems.Count);
         Assert.True(Train.instance.available);
@@ -129,7 +123,7 @@ public class TrainTests
         // coming back: a notice
         World.Type("tap Railway6", "tap Railway6");
         Assert.False(window.IsOpened);
-        Assert.Equal("The train is coming back", Text("SoaringText", "text"));
+        Assert.Equal("The train is coming back", Text("SoaringText/text"));
 
         // at the station with rewards: they are collected, unless the storage is full
         World.Type("wait 12");

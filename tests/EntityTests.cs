@@ -20,9 +20,6 @@ public class EntityTests
         World.New();
     }
 
-
-
-
     static int Count(int _id)
     {
         return Player.Current.Items.ItemCount(_id);

@@ -29,12 +29,10 @@ public class FlyingShipTests
         return _part.GetComponent<Text>().text;
     }
 
-
     static int Count(int _id)
     {
         return Player.Current.Items.ItemCount(_id);
     }
-
 
     /// <summary>
     /// A new game at level 2 with the port repaired and the intro's ship home.

@@ -24,10 +24,6 @@ public class QuestTests
         return QuestDatabase.Instance[_id];
     }
 
-
-
-
-
     [Fact]
     public void QuestListsBeginFromTheNoticeAndAreKept()
     {

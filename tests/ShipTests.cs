@@ -20,10 +20,6 @@ public class ShipTests
 
     static List<EntityTourist> Tourists { get { return Player.Current.Entities.GetEntities<EntityTourist>(); } }
 
-
-
-
-
     /// <summary>
     /// A new game at level 2 (the first quest's reward), the ship repaired with gems for the missing wood, and its
     /// tourists landed.

@@ -19,7 +19,6 @@ public class TrainTests
         return Train.instance.Carriages[_index];
     }
 
-
     /// <summary>
     /// At level 5 the railway is repaired: the train is summoned, and is at the station with its first rewards.
     /// </summary>

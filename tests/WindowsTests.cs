@@ -20,9 +20,6 @@ public class WindowsTests
         World.New();
     }
 
-
-
-
     [Fact]
     public void SettingsFacebookButtonNeedsItsLevelThenLogsInAndOut()
     {

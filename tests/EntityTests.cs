@@ -47,7 +47,7 @@ public class EntityTests
         World.Type("tap UISaleItem.saleButton");
         Assert.Equal(165, Count(Coins));
         Assert.Empty(Player.Current.Entities.GetEntitiesInStorage(4));
-        Assert.False(Part("UINewStorage/list/Cow").gameObject.activeSelf);
+        Assert.False(Shown("UINewStorage/list/Cow"));
     }
 
     [Fact]
@@ -82,7 +82,7 @@ public class EntityTests
         Assert.Equal(0, Player.Current.Items.Gems.Count);
         Player.Current.Items.AddItem(new Item(2, 10), null, StatisticTag.QUEST);
         World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton", "open UIExtendStorageInterface");
-        Assert.False(Scene.Find("UIExtendStorageInterface").transform.Find("extendButton").gameObject.activeSelf);
+        Assert.False(Shown("UIExtendStorageInterface/extendButton"));
         World.Type("tap UIExtendStorageInterface.closeButton");
         World.Restart();
         Assert.Equal("storage_large", Scene.Find("Storage1").GetComponent<SpriteRenderer>().sprite.name);
@@ -147,7 +147,7 @@ public class EntityTests
         World.Type("tap Area2");
         Assert.Equal("Population 50 needed", Text("SoaringText/text"));
         Assert.True(Opened("ShopWindow"));
-        Assert.True(Part("ShopWindow/list/Fountain").gameObject.activeSelf);
+        Assert.True(Shown("ShopWindow/list/Fountain"));
 
         World.Type("tap Railway6", "tap Area2");
         Assert.Equal(new[] { 50, 15 }, new[] { Count(Coins), Count(Gems) });

@@ -90,7 +90,7 @@ public class FlyingShipTests
         Give(Wood, 20);
         World.Type("tap UIOrdersInterface.detailPanel.sendButton", "wait 5", "open UIOrdersInterface");
         Assert.True(Opened("UITimer"));
-        Assert.Equal("00:55", Text(Scene.Find("UITimer").transform.Find("timeText")));
+        Assert.Equal("00:55", World.Text("UITimer/timeText"));
         World.Type("tap UITimer.speedUpButton");
         Assert.Equal(9, Count(Gems));
         Assert.Equal(-1, Ship.ReturnTime);

@@ -125,7 +125,7 @@ public class QuestTests
         World.Type("wait 1", "tap UIQuestNotification.claimButton", "tap UIQuestNotification.beginButton", "tap UIQuestNotification.claimButton");
         // the Gift (50 wood) does not fit in the storage beside its 5 wood: refused
         World.Type("tap UIQuestNotification.claimButton");
-        Assert.True(Scene.Find("UIExtendStorageInterface").GetComponent<WindowBase>().IsOpened);
+        Assert.True(Opened("UIExtendStorageInterface"));
         Assert.False(Shown("Prince/sword"));
         Player.Current.Items.RemoveItem(new Item(Wood, 5), null, StatisticTag.LoadItem);
         World.Type("tap UIQuestNotification.claimButton");

@@ -27,15 +27,15 @@ public class WindowsTests
         // below the level: only the floating text, after its second
         Assert.False(SocialManager.facebookLoggedIn);
         Assert.True(Opened("UISettingsInterface"));
-        Assert.True(Part("SoaringText/text").gameObject.activeSelf);
-        Assert.Equal("Level 3 needed", Part("SoaringText/text").GetComponent<Text>().text);
+        Assert.True(Shown("SoaringText/text"));
+        Assert.Equal("Level 3 needed", Text("SoaringText/text"));
 
         Give(Xp, 30);
         World.Type("tap UISettingsInterface.facebookButton");
         Assert.Equal("1001", SocialManager.id);
         Assert.False(Opened("UISettingsInterface"));
         World.Type("open UISettingsInterface");
-        Assert.Contains("FBid: 1001", Part("UISettingsInterface/infoText").GetComponent<Text>().text);
+        Assert.Contains("FBid: 1001", Text("UISettingsInterface/infoText"));
         Assert.True(Part("UISettingsInterface/facebookButton").GetComponent<SpriteToggle>().Active);
         World.Type("tap UISettingsInterface.facebookButton");
         Assert.False(SocialManager.facebookLoggedIn);
@@ -57,7 +57,7 @@ public class WindowsTests
         World.Type("tap UISuperFriendly.step1.button");
         Assert.True(SocialManager.facebookLoggedIn);
         Assert.Equal(1, UISuperFriendly.QuestStage);
-        Assert.Equal("3", Part("UIGemsGift/countText").GetComponent<Text>().text);
+        Assert.Equal("3", Text("UIGemsGift/countText"));
         World.Type("tap UIGemsGift.takeButton");
         Assert.Equal(gems + 3, Player.Current.Items.Gems.Count);
 
@@ -73,13 +73,13 @@ public class WindowsTests
 
         World.Restart();
         Assert.Equal(2, UISuperFriendly.QuestStage);
-        Assert.True(Part("UIMainInterface/fbButton").gameObject.activeSelf);
+        Assert.True(Shown("UIMainInterface/fbButton"));
         World.Type("facebook 1001 2001 2002 2003");
         SocialManager.FacebookLogin(null);
         World.Type("tap UIMainInterface.fbButton", "tap UISuperFriendly.step3.button", "tap UIGemsGift.takeButton");
         Assert.True(UISuperFriendly.QuestDone);
         Assert.Equal(gems + 18, Player.Current.Items.Gems.Count);
-        Assert.False(Part("UIMainInterface/fbButton").gameObject.activeSelf);
+        Assert.False(Shown("UIMainInterface/fbButton"));
     }
 
     [Fact]
@@ -137,7 +137,7 @@ public class WindowsTests
         order.Set(true, amount: 3, onClick: (i, item) => clicked = i);
         World.Type("tap UIPortOrderItem.button");
         Assert.Equal(0, clicked);
-        Assert.Equal("3", Part("UIPortOrderItem/label").GetComponent<Text>().text);
+        Assert.Equal("3", Text("UIPortOrderItem/label"));
         order.Set(true, opened: true);
         Host.Run(0.5f);
         Assert.Equal(Vector3.one, Part("UIPortOrderItem/checkMark").localScale);

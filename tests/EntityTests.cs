@@ -54,7 +54,8 @@ public class EntityTests
     public void BuildingSellsWithItsFenceOrGoesToStorageAndBack()
     {
         Path.Instance.Delete(new List<RoadPoint> { Path.Instance.Points[0] }, false);
-        World.Type("tap House2");
+        // a second tap on it while its window is open sells it once
+        World.Type("tap House2", "tap House2");
         // 75 % of the house (40) and of its fence (8), pending path changes cancelled
         Assert.Equal("36", Text("UISaleBuilding/priceText"));
         Assert.True(Path.Instance.Points.ContainsKey(0));
@@ -149,7 +150,15 @@ public class EntityTests
         Assert.True(Opened("ShopWindow"));
         Assert.True(Shown("ShopWindow/list/Fountain"));
 
-        World.Type("tap Railway6", "tap Area2");
+        // short of coins: the missing 45 cost 45 gems, refused with 10
+        World.Type("tap Railway6");
+        Player.Current.Items.RemoveItems(new[] { new Item(Coins, 95) }, null, StatisticTag.BUILD);
+        World.Type("tap Area2");
+        Assert.Equal("45", Text("UIDefaultNeedItem/priceText"));
+        World.Type("tap UIDefaultNeedItem.confirmButton");
+        Assert.Equal(new[] { 5, 10 }, new[] { Count(Coins), Count(Gems) });
+        Give(Coins, 95);
+        World.Type("tap Area2");
         Assert.Equal(new[] { 50, 15 }, new[] { Count(Coins), Count(Gems) });
         // the next entry needs level 2 and 80 people; the third area has its own price of 3 gems
         World.Type("tap Area3");
@@ -175,6 +184,10 @@ public class EntityTests
         Assert.Equal(new[] { 0, 2 }, Path.Instance.Points.Keys.ToArray());
         Assert.Equal(new[] { 0, 2 }, TheRoad.Instance.Points.Keys.ToArray());
         Assert.Equal("1.0", PlayerPrefs.GetString("dataVersion"));
+        // the deleted points stay deleted at the next start
+        World.Restart();
+        Assert.Equal(new[] { 0, 2 }, Path.Instance.Points.Keys.ToArray());
+        Assert.Equal(new[] { 0, 2 }, TheRoad.Instance.Points.Keys.ToArray());
     }
 
     [Fact]
@@ -190,14 +203,14 @@ public class EntityTests
         Assert.Equal(2, plank.GetRecipe((EntityData)EntityDatabase.instance[1]).Item.Count);
         Assert.False(((ItemData)ItemDatabase.instance[Wood]).CanBeProducedNow(Player.Current));
 
-        // the garbage drops saws; cleared by taps
+        // the garbage drops a saw each; cleared by taps
         Assert.True(saw.CanBeProducedNow(Player.Current));
         int removed = 0;
         System.Action<EntityGarbage> onRemoved = g => removed++;
         EntityGarbage.OnRemoved += onRemoved;
         World.Type("tap Garbage5", "tap Garbage9", "tap Garbage10");
         EntityGarbage.OnRemoved -= onRemoved;
-        Assert.Equal(3, removed);
+        Assert.Equal(new[] { 3, 3 }, new[] { removed, Count(Saw) });
         Assert.False(saw.CanBeProducedNow(Player.Current));
 
         // the sawmill's planks are collected once made

@@ -20,8 +20,9 @@ public class ToolsTests
 
         Language.SwitchLanguage(LanguageCode.RU);
         Assert.Equal("Нужен уровень 5", Language.Get("Level_needed", "5"));
+        // a language without the text shows the English one
         Language.SwitchLanguage(LanguageCode.TH);
-        Assert.Equal("train", Language.Get("train"));
+        Assert.Equal("Train", Language.Get("train"));
     }
 
     [Fact]

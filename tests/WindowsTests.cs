@@ -73,6 +73,7 @@ public class WindowsTests
 
         World.Restart();
         Assert.Equal(2, UISuperFriendly.QuestStage);
+        Assert.Equal("1001", SocialManager.id);
         Assert.True(Shown("UIMainInterface/fbButton"));
         World.Type("facebook 1001 2001 2002 2003");
         SocialManager.FacebookLogin(null);

@@ -20,6 +20,8 @@ static class World
     public static void New()
     {
         prefs = Path.Combine(Path.GetTempPath(), "citybuilder-test-" + Guid.NewGuid() + ".json");
+        // new and empty, as mktemp makes it
+        File.WriteAllText(prefs, string.Empty);
         Build();
     }
 

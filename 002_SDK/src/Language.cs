@@ -24,13 +24,15 @@ public static class Language
     }
 
     /// <summary>
-    /// Text of the key in the current language, formatted with the arguments if any; the key itself when there is no text.
+    /// Text of the key in the current language (else in English), formatted with the arguments if any; the key itself
+    /// when there is no text.
     /// </summary>
     public static string Get(string _key, params object[] _args)
     {
         if (strings == null)
             strings = GameData.Read("strings.json");
-        string text = strings.Get<JsonObject>(CurrentLanguage.ToString()).Get<string>(_key);
+        string text = strings.Get<JsonObject>(CurrentLanguage.ToString()).Get<string>(_key)
+            ?? strings.Get<JsonObject>(LanguageCode.EN.ToString()).Get<string>(_key);
         if (text == null)
             return _key;
         return _args.Length == 0 ? text : string.Format(text, _args);

@@ -1,6 +1,9 @@
 // Stands in for the Facebook SDK for Unity: a sign-in logs in the user that the host names, with that user's friends, else it is cancelled; app requests are kept.
+// The signed-in account is kept, as the SDK's token cache, beside the PlayerPrefs file until a logout.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace Facebook.Unity
 {
@@ -26,6 +29,8 @@ namespace Facebook.Unity
 
         public static bool IsLoggedIn { get { return userId != null; } }
 
+        static string TokenCache { get { return UnityEngine.Host.PlayerPrefsPath + ".facebook"; } }
+
         public static string UserId { get { return userId; } }
 
         /// <summary>
@@ -42,6 +47,7 @@ namespace Facebook.Unity
             {
                 userId = SignInUser;
                 friends = SignInFriends;
+                File.WriteAllText(TokenCache, string.Join(" ", new[] { userId }.Concat(friends)));
             }
             _onResult(IsLoggedIn);
         }
@@ -50,6 +56,17 @@ namespace Facebook.Unity
         {
             userId = null;
             friends = new string[0];
+            File.Delete(TokenCache);
+        }
+
+        /// <summary>
+        /// Host hook: the account of the token cache beside the PlayerPrefs file, as at start-up; logged out without one.
+        /// </summary>
+        public static void Restore()
+        {
+            string[] ids = File.Exists(TokenCache) ? File.ReadAllText(TokenCache).Split(' ') : new string[0];
+            userId = ids.FirstOrDefault();
+            friends = ids.Skip(1).ToArray();
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 
 public static class StandIns
 {
-    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, Facebook is logged out with no user to sign in and no requests, and the old world's subscribers are dropped.</summary>
+    /// <summary>Host hook: the store declines again, the logs are emptied, Tapjoy is disconnected with no balance, Facebook has the account of its token cache (logged out without one) with no user to sign in and no requests, and the old world's subscribers are dropped.</summary>
     public static void Reset()
     {
         UnityPurchasing.PayForTests = false;
@@ -17,7 +17,7 @@ public static class StandIns
         FirebaseInvites.Reset();
         Tapjoy.Reset();
         AudioController.Played.Clear();
-        FB.LogOut();
+        FB.Restore();
         FB.SignInUser = null;
         FB.SignInFriends = new string[0];
         FB.Requests.Clear();

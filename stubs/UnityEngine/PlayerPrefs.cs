@@ -5,7 +5,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>Read from the file when the world is reset (or first used); written by Save() and when the host quits.</summary>
+    /// <summary>Read from the file when the world is reset (or first used), an empty file as none; written by Save() and when the host quits.</summary>
     public sealed class PlayerPrefs
     {
         static Dictionary<string, object> values;
@@ -23,9 +23,10 @@ namespace UnityEngine
         internal static void Load()
         {
             values = new Dictionary<string, object>();
-            if (!File.Exists(Host.PlayerPrefsPath))
+            string text = File.Exists(Host.PlayerPrefsPath) ? File.ReadAllText(Host.PlayerPrefsPath) : string.Empty;
+            if (text.Trim().Length == 0)
                 return;
-            foreach (KeyValuePair<string, JsonElement> p in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(Host.PlayerPrefsPath)))
+            foreach (KeyValuePair<string, JsonElement> p in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(text))
             {
                 int i;
                 values[p.Key] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.TryGetInt32(out i) ? (object)i : p.Value.GetSingle();

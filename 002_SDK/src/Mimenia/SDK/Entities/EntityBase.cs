@@ -131,12 +131,12 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// The player tapped its view: the window its data names opens for it.
+        /// The player tapped its view: the window its data names opens for it, unless it is open already.
         /// </summary>
         public virtual void OnTap()
         {
             WindowBase window = GUIManager.Instance.GetComponentsInChildren<WindowBase>(true).FirstOrDefault(w => w.GetType().Name == data.Window);
-            if (window != null)
+            if (window != null && !window.IsOpened)
                 window.Open(this);
         }
 

@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
 
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// Garbage on the map: a tap clears it.
+    /// Garbage on the map: a tap gives what its data drops (one each, what the storage has room for), then clears it.
     /// </summary>
     public class EntityGarbage : EntityBase
     {
@@ -11,6 +14,7 @@ namespace Mimenia.SDK.Entities
 
         public override void OnTap()
         {
+            Player.Items.AddItems(EntityData.Drops.Select(d => new Item(d, 1)).ToList(), ViewGameObject, StatisticTag.LoadItem, ProcessMethod.MaximumAddition);
             Destroy();
             OnRemoved.Execute(this);
         }

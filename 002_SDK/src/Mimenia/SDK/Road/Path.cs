@@ -6,7 +6,7 @@ namespace Mimenia.SDK.Road
 {
     /// <summary>
     /// The pedestrian paths: its child objects are the points. A deletion that is not final stays pending, its
-    /// points hidden, until CancelChanges puts them back.
+    /// points hidden, until CancelChanges puts them back. A final one is kept with the player's save.
     /// </summary>
     public class Path : MonoBehaviour
     {
@@ -14,6 +14,7 @@ namespace Mimenia.SDK.Road
 
         readonly Dictionary<int, RoadPoint> points = new Dictionary<int, RoadPoint>();
         readonly Dictionary<int, RoadPoint> pending = new Dictionary<int, RoadPoint>();
+        readonly JsonArray deleted = new JsonArray();
 
         public static Path Instance { get { return instance; } }
         public Dictionary<int, RoadPoint> Points { get { return points; } }
@@ -23,6 +24,13 @@ namespace Mimenia.SDK.Road
             instance = this;
             for (int i = 0; i < transform.childCount; i++)
                 points[i] = new RoadPoint(transform.GetChild(i));
+            PlayerData.SerializationSubscribe<JsonArray>("path", p => deleted, Load);
+        }
+
+        void Load(Player _player, JsonArray _keys)
+        {
+            if (_keys != null)
+                Delete(points.Where(p => _keys.Contains((long)p.Key)).Select(p => p.Value).ToList(), true);
         }
 
         public void Delete(List<RoadPoint> points, bool _final)
@@ -32,7 +40,10 @@ namespace Mimenia.SDK.Road
                 this.points.Remove(pair.Key);
                 pair.Value.Transform.gameObject.SetActive(false);
                 if (_final)
+                {
                     Destroy(pair.Value.Transform.gameObject);
+                    deleted.Add(pair.Key);
+                }
                 else
                     pending[pair.Key] = pair.Value;
             }

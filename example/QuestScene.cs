@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Mimenia.SDK;
 using Mimenia.SDK.Data;
 using Mimenia.SDK.Quests;
@@ -24,8 +26,26 @@ public static partial class Scene
         ItemList(delivery, "quests", Template<UICarQuestItem>());
         AddWindow<UIFestival>(gui);
 
+        // One that plays on awake wakes once the player is loaded, as the game's scene opens after its loader: its
+        // first step is logged by the statistics, and the quests then wait for it.
+        var intro = new List<GameObject>();
         foreach (JsonObject data in GameData.Read("tutorials.json").Get<JsonArray>("tutorials"))
-            DataManager.Apply(Add((string)data["name"], _root).AddComponent<Tutorial>(), data);
+        {
+            var tutorial = Add((string)data["name"], _root);
+            if (data.Get<bool>("PlayOnAwake"))
+            {
+                tutorial.SetActive(false);
+                intro.Add(tutorial);
+            }
+            DataManager.Apply(tutorial.AddComponent<Tutorial>(), data);
+        }
+        Action<Player, bool> loaded = null;
+        loaded = (_player, _first) =>
+        {
+            Player.OnLoaded -= loaded;
+            intro.ForEach(t => t.SetActive(true));
+        };
+        Player.OnLoaded += loaded;
         Add("TouristSpawner", _root).AddComponent<TouristSpawner>();
         Add("FestivalFireworks", _root).AddComponent<FestivalFireworks>();
 

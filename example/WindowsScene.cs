@@ -17,6 +17,7 @@ public static partial class Scene
         GameObject offer = main.SpecialOfferButton.gameObject;
         Object.DestroyImmediate(main.SpecialOfferButton);
         main.SpecialOfferButton = offer.AddComponent<EnhancedButton>();
+        Child(main, "offerTimeText").transform.SetParent(offer.transform);
         Add("SoaringText", _gui).AddComponent<SoaringText>();
 
         AddWindow<UIGemsGift>(_gui);

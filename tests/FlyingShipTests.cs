@@ -147,22 +147,36 @@ public class FlyingShipTests
     }
 
     [Fact]
-    public void OrdersAreKeptAndARewardNotBroughtComesOnTheShipsTap()
+    public void OrdersAndTheTripAreKeptAndARewardNotBroughtComesOnTheShipsTap()
     {
         Home();
         Give(Wood, 20);
         World.Type("tap FlyingShip", "wait 1", "tap UIOrdersInterface.detailPanel.sendButton");
         int[] counts = Board.ActiveQuests.Select(q => q.tasks[0].itemCount).ToArray();
         int coins = Count(Coins);
+        long back = Ship.ReturnTime;
 
-        // quit while the ship is out: it starts home, and its tap hands out the reward instead of opening
+        // quit while the ship is out: it is still out at the start, back with the reward when its time is up
         World.Restart();
         Assert.Equal(counts, Board.ActiveQuests.Select(q => q.tasks[0].itemCount));
         Assert.Equal(QuestState.Complete, Board.ActiveQuests[0].state);
+        World.Type("wait 1", "open UIOrdersInterface");
+        Assert.False(Ship.available);
+        Assert.Equal(Clocks.SecToTime(back - Clocks.time), World.Text("UITimer/timeText"));
+        World.Type("tap UITimer.closeButton");
+        Host.Run(back - Clocks.time - 1);
+        Assert.False(Ship.available);
+        World.Type("wait 2");
+        Assert.True(Ship.available);
+        Assert.True(Count(Coins) > coins);
+
+        // an order complete with the ship home (its trip ended while the game was closed): the tap hands out the reward
+        coins = Count(Coins);
+        Board.ActiveQuests[1].state = QuestState.Complete;
         World.Type("tap FlyingShip");
         Assert.False(Opened("UIOrdersInterface"));
         Assert.True(Count(Coins) > coins);
-        Assert.Equal(QuestState.Active, Board.ActiveQuests[0].state);
+        Assert.Equal(QuestState.Active, Board.ActiveQuests[1].state);
         World.Type("tap FlyingShip");
         Assert.True(Opened("UIOrdersInterface"));
     }

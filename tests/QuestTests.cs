@@ -51,10 +51,16 @@ public class QuestTests
         Assert.Same(Quest(Sawmill), Quests.QuestPending);
         QuestData[] order = Quests.QuestsGeneric.Quests;
 
+        int ends = 0;
+        Action<string, int> ended = (_name, _number) => ends++;
+        QuestActions.OnGlobalQuestActionEnd += ended;
         World.Restart();
+        QuestActions.OnGlobalQuestActionEnd -= ended;
         Assert.True(Quests.IsComplete(Quest(FirstSteps)));
+        // the finished stage's reward waits again, its end not told again
         Assert.Equal("Gift", Quests.GetActive(Quest(PrinceSword)).Active.name);
         Assert.Equal("PrinceSword", Text("UIQuestNotification/rewardText"));
+        Assert.Equal(0, ends);
         Assert.Same(Quest(Sawmill), Quests.QuestPending);
         Assert.Equal(order.Select(q => q.id), Quests.QuestsGeneric.Quests.Select(q => q.id));
     }
@@ -134,14 +140,17 @@ public class QuestTests
         World.Restart();
         Assert.True(Shown("Prince/sword"));
 
-        // the desk shows the board's orders: not ready, ready (the player holds their items), complete
+        // the desk shows the board's orders from their load on: not ready, ready (the player holds their items),
+        // complete, and a new order in place of the one taken
+        Assert.Equal(new[] { "quest_ready", "quest_ready", "quest_ready" }, Icons());
         QuestManagerBoard board = Player.Current.BoardQuests;
+        board.forceReject(board.ActiveQuests[0]);
+        Assert.Equal("quest_active", Icons()[0]);
         board.ActiveQuests.Clear();
         board.ActiveQuests.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 60 } } });
         board.ActiveQuests.Add(new QuestInfo { state = QuestState.Active, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
         board.ActiveQuests.Add(new QuestInfo { state = QuestState.Complete, tasks = new List<QuestTask> { new QuestTask { itemID = Wood, itemCount = 1 } } });
         World.Type("wait 0.1");
-        Give(Wood, 1);
         Assert.Equal(new[] { "quest_active", "quest_ready", "quest_complete" }, Icons());
         board.hideQuests = true;
         Give(Wood, 1);
@@ -149,7 +158,6 @@ public class QuestTests
         board.hideQuests = false;
         Give(Wood, 10);
         World.Type("wait 0.1");
-        Give(Wood, 1);
         Assert.Equal("quest_ready", Icons()[0]);
     }
 
@@ -266,14 +274,13 @@ public class QuestTests
         Assert.True(Shown("DeliveryStation/repairedView"));
         Assert.Equal(new[] { 50, 7, 0 }, new[] { Player.Current.Items.Coins.Count, Player.Current.Items.Gems.Count, Player.Current.Items.ItemCount(Wood) });
 
-        // level 1 gives two quests: the premade one, then one of the stock, special as 12 wood overflow (10 or more)
-        Give(Wood, 12);
+        // level 1 gives two quests: the premade one, then one of the items the storage keeps (it holds none now)
         World.Type("tap DeliveryStation");
         Assert.Equal("2 Wood", Text("UICarQuests/quests/quest0/itemsText"));
-        Assert.True(Quests.CarQuests[1].IsSpecialQuest);
-        Assert.Equal(Wood, Quests.CarQuests[1].tasks[0].Item.id);
+        Assert.NotEqual("", Text("UICarQuests/quests/quest1/itemsText"));
         Assert.Equal(2, CarQuestNames().Distinct().Count());
 
+        Give(Wood, 12);
         World.Type("tap UICarQuests.quests.quest1.deleteButton", "tap UICarQuests.quests.quest0.takeButton", "wait 30");
         Assert.Contains("00:3", Text("UICarQuests/deliveryTimer/timeText"));
         string[] names = CarQuestNames();
@@ -285,13 +292,19 @@ public class QuestTests
         World.Type("wait 62");
         Assert.Empty(Quests.DeletedCarQuestsManager);
 
-        // the taken quest is sent with its items, for coins and experience by their price
+        // the taken quest is sent with its items, for coins and experience by their price; the other stays, and a
+        // special quest of the wood overflowing (10 or more) takes the free place
+        CarQuestInfo kept = Quests.CarQuests[1];
         World.Type("tap DeliveryStation", "tap UICarQuests.sendButton");
         Assert.Equal(new[] { 70, 10 }, new[] { Player.Current.Items.Coins.Count, Player.Current.Items.ItemCount(Wood) });
         Assert.Null(Quests.ActiveCarQuest);
+        Assert.Same(kept, Quests.CarQuests[0]);
+        Assert.True(Quests.CarQuests[1].IsSpecialQuest);
+        Assert.Equal(Wood, Quests.CarQuests[1].tasks[0].Item.id);
         // at level 3 the table gives three
         Give(Xp, 30);
         World.Type("tap UICarQuests.closeButton", "tap DeliveryStation");
+        Assert.Same(kept, Quests.CarQuests[0]);
         Assert.Equal(3, Quests.CarQuests.Count);
     }
 }

@@ -30,11 +30,11 @@ public class StatisticsTests
     [Fact]
     public void GameEventsAreLoggedWithTheirParameters()
     {
-        // the load, the intro tutorial's step and, a second on, the first quest's stage
+        // the load, the intro tutorial's first step and, a second on, the first quest's stage
         World.Type("wait 1");
         Assert.Equal("level=1 Coins=100 Gems=10", Parameters("load_complete"));
         Assert.Equal("0", FirebaseAnalytics.UserProperties["friends"]);
-        Assert.Contains("T_INTRO_1_TRAFFIC_s1", Events());
+        Assert.Contains("T_INTRO_0_QUIET_s1", Events());
         Assert.Contains("end_Welcome_0", Events());
 
         // a level-up with its first-session copy, then a quarter of the next level
@@ -46,7 +46,7 @@ public class StatisticsTests
         // buying in the shop spends coins and confirms a building
         World.Type("open ShopWindow", "tap ShopWindow.list.House");
         Assert.Equal("virtual_currency_name=Coins value=40 item_name=BUILD item_id=BUILD", Parameters("spend_virtual_currency"));
-        Assert.Contains("BUILD_Construction", Events());
+        Assert.Contains("BUILD_House", Events());
 
         World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton");
         Assert.Equal("STORAGE_UP_1_STORAGE", Events().Last());

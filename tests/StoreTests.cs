@@ -90,7 +90,7 @@ public class StoreTests
     {
         World.Type("wait 10");
         Assert.True(Shown("UIMainInterface/SpecialOfferButton"));
-        Assert.StartsWith("59:5", Text("UIMainInterface/offerTimeText"));
+        Assert.StartsWith("59:5", Text("UIMainInterface/SpecialOfferButton/offerTimeText"));
         // the window has opened by itself after 5 s
         Assert.True(Scene.Find("UISuperOfferInterface").activeSelf);
         Assert.Equal(new[] { "$4.99", "$2.99", "300", "-40%" },
@@ -115,6 +115,9 @@ public class StoreTests
         Host.Run(3605f, 1f);
         Assert.False(Shown("UIMainInterface/SpecialOfferButton"));
         Assert.True(SpecialOffers.timeout > Clocks.time);
+        // the next offer comes once the cooldown has passed
+        Host.Run(SpecialOffers.timeout - Clocks.time + 3, 1f);
+        Assert.True(Shown("UIMainInterface/SpecialOfferButton"));
 
         // a player who has paid, without saved offer times
         PlayerPrefs.SetString("bank", "[\"gems_small\"]");

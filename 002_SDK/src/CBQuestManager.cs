@@ -1017,8 +1017,12 @@ public class CBQuestManager : PlayerStored
     public CarQuestInfo GenerateCarQuestInfo(bool checkOverflow = false)
     {
         List<int> allStorageInd = new List<int>();
-        // The ids of the items in the player's storage.
-        foreach (ItemData item in DataManager.items.entries) if (!item.Weightless && Player.Current.Items.ItemCount(item.id) > 0) allStorageInd.Add(item.id);
+        // The ids of the items the storage keeps (not weightless).
+        foreach (ItemData item in DataManager.items.entries)
+        {
+            if (!item.Weightless)
+                allStorageInd.Add(item.id);
+        }
         CarQuestInfo qstInfo = null;
         // Premade quests are handed out first, in list order, one per call; premadeIndex is saved
         // so they are never repeated.

@@ -28,6 +28,11 @@ public class EntityBuilder : EntityBase, TentGenerator.ITent
     public EntityData Entity { get { return entity; } }
 
     /// <summary>
+    /// What a builder names, to whoever holds it as a builder (OnGlobalConfirm, OnGlobalBuilt): the entity being built.
+    /// </summary>
+    public new EntityData EntityData { get { return entity; } }
+
+    /// <summary>
     /// Places a construction site of the entity for the current player, confirmed.
     /// </summary>
     public static EntityBuilder Construct(EntityData _entity, Vector3 _position)

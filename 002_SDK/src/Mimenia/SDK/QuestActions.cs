@@ -69,7 +69,7 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Ends the stage once all its objectives are complete.
+        /// Ends the stage once all its objectives are complete (its end told once: not again when a save restores it).
         /// </summary>
         public void Check()
         {
@@ -77,7 +77,8 @@ namespace Mimenia.SDK
                 return;
             QuestActionsOrder done = order;
             Stop();
-            OnGlobalQuestActionEnd.Execute(name, number);
+            if (!done.Restored)
+                OnGlobalQuestActionEnd.Execute(name, number);
             done.StageComplete();
         }
 

@@ -40,6 +40,11 @@ namespace Mimenia.SDK
 
         public QuestData OwnerQuest { get { return ownerQuest; } }
 
+        /// <summary>
+        /// The active stage is the one a save kept, while it begins again: its end, if it was done, was told before.
+        /// </summary>
+        public bool Restored { get; private set; }
+
         public QuestActions[] Acts { get { return acts; } }
 
         public event Action<QuestActions> OnStartEvent;
@@ -65,6 +70,7 @@ namespace Mimenia.SDK
             }
             OnStartEvent.Execute(acts[active]);
             acts[active].Begin(this, active);
+            Restored = false;
         }
 
         /// <summary>
@@ -103,6 +109,7 @@ namespace Mimenia.SDK
         public void Deserialize(JsonObject _data)
         {
             active = JSONHelper.Get<int>(_data, "a");
+            Restored = _data != null;
             JsonArray objectives = JSONHelper.Get<JsonArray>(_data, "o");
             for (int i = 0; objectives != null && i < objectives.Count && active < acts.Length; i++)
                 acts[active].AllObjectives[i].Deserialize((JsonObject)objectives[i]);

@@ -9,7 +9,7 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// The delivery station's window: its quests (drawn anew while there are fewer than the level gives), the one taken,
+    /// The delivery station's window: its quests (new ones drawn while there are fewer than the level gives), the one taken,
     /// which is sent once its items are paid, and the time before a deleted quest comes back.
     /// </summary>
     public class UICarQuests : WindowBase
@@ -43,15 +43,15 @@ namespace Mimenia.SDK
             CBQuestManager manager = Player.Current.Quests;
             if (manager.CarQuests.Count < manager.GetCarQuestsCount())
             {
-                // Names are drawn from those that no kept quest (the taken one, the deleted ones) has.
+                // The quests there stay; new ones fill the places short of the level's count, their names drawn
+                // from those that no quest there has.
                 manager.EnabledNames.Clear();
                 for (int i = 1; i <= manager.DeliveryQuestNamesCount; i++)
                     manager.EnabledNames.Add("quest_name" + i);
-                foreach (CarQuestInfo kept in manager.DeletedCarQuestsManager.Keys)
+                foreach (CarQuestInfo kept in manager.CarQuests)
                     manager.EnabledNames.Remove(kept.Name);
-                if (manager.ActiveCarQuest != null)
-                    manager.EnabledNames.Remove(manager.ActiveCarQuest.Name);
-                manager.RefreshCarQuests();
+                while (manager.CarQuests.Count < manager.GetCarQuestsCount())
+                    manager.CarQuests.Add(manager.GenerateCarQuestInfo(true));
             }
             quests.Clear();
             for (int i = 0; i < manager.CarQuests.Count; i++)

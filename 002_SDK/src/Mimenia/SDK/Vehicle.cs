@@ -51,10 +51,12 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// At home, ready to be sent.
+        /// At home, ready to be sent; a trip under way (one that a save kept) goes on.
         /// </summary>
         protected virtual void Start()
         {
+            if (ReturnTime > 0)
+                return;
             iTween.Stop(gameObject);
             transform.position = path[0];
             IsGoingBack = false;
@@ -151,6 +153,18 @@ namespace Mimenia.SDK
             }
             IsGoingBack = true;
             Set(back.Skip(nearest).ToArray());
+        }
+
+        /// <summary>
+        /// Away on a trip that a save kept: back home at that game-clock time, along the reversed path from its far end.
+        /// </summary>
+        public void Away(long _returnTime)
+        {
+            ResetStatus();
+            PathBegin();
+            ReturnTime = _returnTime;
+            transform.position = path.reverseNodes[0].position;
+            Summon(null, Math.Max(0, _returnTime - Clocks.time - Length(path.nodes) / speed));
         }
 
         /// <summary>

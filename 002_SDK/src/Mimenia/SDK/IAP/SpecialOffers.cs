@@ -155,7 +155,7 @@ namespace Mimenia.SDK.IAP
                         continue;
                     }
 
-                    if (Offer != null && timeout > 0 && (Offer.Cooldown - Clocks.time) < timeout)
+                    if (Offer != null && timeout > 0 && timeout > Clocks.time)
                     {
                         Offer = null;
                         continue;

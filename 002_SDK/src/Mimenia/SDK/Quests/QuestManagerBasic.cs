@@ -39,6 +39,14 @@ namespace Mimenia.SDK.Quests
                 manager.OnUpdate.Execute();
         }
 
+        /// <summary>
+        /// Tells OnUpdate that the quests or their states changed.
+        /// </summary>
+        protected void RaiseUpdate()
+        {
+            OnUpdate.Execute();
+        }
+
         public EntityBase GetTarget()
         {
             return Player.Entities.GetEntity(target);

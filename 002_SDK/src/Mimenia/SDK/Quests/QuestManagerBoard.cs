@@ -32,11 +32,28 @@ namespace Mimenia.SDK.Quests
         /// </summary>
         public bool isReady { get { return FlyingShip.instance.available; } }
 
+        /// <summary>
+        /// The orders, and the ship's return time ("ship") while it is out.
+        /// </summary>
+        public override JsonObject Serialize()
+        {
+            JsonObject save = base.Serialize();
+            save["ship"] = FlyingShip.instance.ReturnTime;
+            return save;
+        }
+
+        /// <summary>
+        /// A trip still under way puts the ship away, back for the time left.
+        /// </summary>
         public override void Deserialize(JsonObject _data)
         {
             base.Deserialize(_data);
             while (ActiveQuests.Count < ordersCount)
                 ActiveQuests.Add(NewOrder(0));
+            RaiseUpdate();
+            long back = _data.Get<long>("ship", -1);
+            if (back > Clocks.time)
+                FlyingShip.instance.Away(back);
         }
 
         /// <summary>
@@ -46,7 +63,12 @@ namespace Mimenia.SDK.Quests
         {
             foreach (QuestInfo order in ActiveQuests)
             {
-                order.ready = order.tasks.All(t => Player.Items.ItemCount(t.itemID) >= t.itemCount);
+                bool ready = order.tasks.All(t => Player.Items.ItemCount(t.itemID) >= t.itemCount);
+                if (ready != order.ready)
+                {
+                    order.ready = ready;
+                    RaiseUpdate();
+                }
                 if (order.time > 0 && order.time <= Clocks.time)
                 {
                     order.time = 0;
@@ -102,6 +124,7 @@ namespace Mimenia.SDK.Quests
         void Replace(QuestInfo _quest)
         {
             ActiveQuests[ActiveQuests.IndexOf(_quest)] = NewOrder(Clocks.time + newOrderTime);
+            RaiseUpdate();
         }
 
         /// <summary>

@@ -9,9 +9,9 @@ using UnityEngine;
 public static partial class Scene
 {
     /// <summary>
-    /// The quests: the player's quest managers (their settings from the data), the quest notice and the delivery and
-    /// festival windows; in the town the tutorials, the tourists' spawner, the fireworks, the
-    /// prince, the desk and the delivery station.
+    /// The quests: the player's quest managers (their settings from the data), the quest notice and the delivery
+    /// window; in the town the tutorials, the tourists' spawner, the fireworks, the prince, the desk and the delivery
+    /// station.
     /// </summary>
     static void BuildQuests(GameObject _root)
     {
@@ -24,7 +24,6 @@ public static partial class Scene
         var delivery = AddWindow<UICarQuests>(gui);
         delivery.deliveryTimer = Add("deliveryTimer", delivery.gameObject).AddComponent<DeliveryTimer>();
         ItemList(delivery, "quests", Template<UICarQuestItem>());
-        AddWindow<UIFestival>(gui);
 
         // One that plays on awake wakes once the player is loaded, as the game's scene opens after its loader: its
         // first step is logged by the statistics, and the quests then wait for it.

@@ -38,7 +38,7 @@ public static partial class Scene
 
         BuildRoulette(AddWindow<UIRoulette>(_gui));
 
-        ItemList(AddWindow<UIGiftInterface>(_gui), "items", Template<ItemPrefab>());
+        AddWindow<UIGiftInterface>(_gui);
         AddWindow<UIHotelInterface>(_gui);
         AddWindow<UIUpgradeHotelInterface>(_gui);
         AddWindow<UIUpgradeTouristShopInterface>(_gui);

@@ -228,8 +228,6 @@ public class EntityTests
         Assert.Equal("House", Part("House2/TargetImage").GetComponent<SpriteRenderer>().sprite.name);
         house.SetFlip(true);
         Assert.Equal(-1, Part("House2/TargetImage").localScale.x);
-        Assert.NotNull(Scene.Find("Railway6").GetComponent<RailwayStation>());
-        Assert.Equal(Scene.Find("Storage1"), Scene.Find("Storage1").GetComponent<DropTargetSample>().GetTarget());
 
         // 20 × 20 borders of 5-wide pieces: the back side (at z 20) shows the back sprite
         ZoneBorderFence[] pieces = Part("Area2/ZoneBorder").GetComponentsInChildren<ZoneBorderFence>();

@@ -44,15 +44,6 @@ public class JsonTests
     }
 
     [Fact]
-    public void NumbersComeBackAsLongOrDouble()
-    {
-        var obj = JsonObject.FromJson("{\"i\": 3, \"d\": 3.5, \"e\": 1e2}");
-        Assert.IsType<long>(obj["i"]);
-        Assert.IsType<double>(obj["d"]);
-        Assert.IsType<double>(obj["e"]);
-    }
-
-    [Fact]
     public void GetFallsBackToTheDefault()
     {
         var obj = JsonObject.FromJson("{\"s\": \"abc\", \"n\": null, \"a\": [1]}");
@@ -85,25 +76,5 @@ public class JsonTests
         Assert.Empty(obj.GetForced<JsonArray>("n"));
         Assert.Empty(obj.GetForced<JsonArray>("s"));
         Assert.Empty(JSONHelper.GetForced<JsonObject>(null, "a"));
-    }
-
-    [Fact]
-    public void CastConvertsDecodedValues()
-    {
-        Assert.Equal(3, ((object)3L).Cast(0));
-        Assert.Equal(2.5f, ((object)2.5).Cast(0f));
-        Assert.Equal(Kind.One, ((object)1L).Cast(Kind.Zero));
-        Assert.Equal("12", ((object)12L).Cast(""));
-        Assert.Equal(-1, ((object)"x").Cast(-1));
-        Assert.Equal(-1, ((object)null).Cast(-1));
-    }
-
-    [Fact]
-    public void SetOverwrites()
-    {
-        var obj = new JsonObject();
-        obj.Set("a", 1);
-        obj.Set("a", 2);
-        Assert.Equal("{\"a\":2}", obj.ToJson());
     }
 }

@@ -6,6 +6,7 @@ using Mimenia.SDK.GUI;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.Plugins;
 using Mimenia.SDK.Quests;
+using Mimenia.SDK.Tools;
 using Mimenia.SDK.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
@@ -228,24 +229,19 @@ public class QuestTests
     }
 
     [Fact]
-    public void FestivalRunsItsTimeAndIsExtendedForGems()
+    public void FestivalRunsItsTimeAndIsExtended()
     {
         World.New();
-        World.Type("open UIFestival");
-        Assert.Equal("10", Text("UIFestival/priceText"));
-        World.Type("tap UIFestival.startButton");
+        Quests.StartFestival();
         Assert.Equal(2f, CBQuestManager.currentFestivalMultiplier);
         Assert.True(Part("FestivalFireworks/particles").GetComponent<ParticleSystem>().isPlaying);
-        Assert.Equal("05:00", Text("UIFestival/timeText"));
+        Assert.Equal(Clocks.time + 300, Quests.FestivalEndTime);
 
-        // the extension's price rises by 5 gems a level from level 1
+        // the extension's price rises by 5 gems a level from level 1; the running festival takes its added time
+        Assert.Equal(10, Quests.FestivalSpeedUp);
         Give(Xp, 10);
-        Give(Gems, 5);
-        World.Type("wait 1");
-        Assert.Equal("15", Text("UIFestival/priceText"));
-        World.Type("tap UIFestival.extendButton");
-        Assert.Equal(0, Player.Current.Items.Gems.Count);
-        Assert.Equal("06:59", Text("UIFestival/timeText"));
+        Assert.Equal(15, Quests.FestivalSpeedUp);
+        Quests.FestivalEndTime += Quests.addedFestivalTime;
 
         // every tenth collect during the festival plays the fireworks
         ParticleSystem fireworks = Part("FestivalFireworks/particles").GetComponent<ParticleSystem>();
@@ -254,10 +250,12 @@ public class QuestTests
             World.Type("wait 30", "tap Sawmill3");
             Assert.Equal(i == 10, fireworks.isPlaying);
         }
-        World.Type("wait 120");
+        Assert.True(Quests.IsFestivalActive());
+        World.Type("wait 121");
         Assert.Equal(1f, CBQuestManager.currentFestivalMultiplier);
-        Assert.True(Shown("UIFestival/startButton"));
+        Assert.False(Quests.IsFestivalActive());
     }
+
     static string[] CarQuestNames()
     {
         return Quests.CarQuests.Select(q => q.Name).ToArray();

@@ -112,7 +112,7 @@ public class ShipTests
         Assert.False(Shown("Wharf11/bubble"));
         Assert.True(Shown("UITouristBoatInterface"));
         Assert.Equal(Clocks.SecToTime(Quests.AbsShipTimer - Clocks.time), Text("UITouristBoatInterface/timeText"));
-        Assert.Equal(GamePricing.SpeedUpPrice(Quests.AbsShipTimer - Clocks.time).ToString(), Text("UITouristBoatInterface/priceText"));
+        Assert.Equal(GamePricing.SpeedUpPrice(Quests.AbsShipTimer).ToString(), Text("UITouristBoatInterface/priceText"));
         Assert.Equal("Capacity: 3", Text("UITouristBoatInterface/countText"));
         Assert.True(Shown("UITouristBoatInterface/upgradeButton"));
 

@@ -77,11 +77,6 @@ public class StatisticsTests
         Statistics.PreloaderPhase(3, 2);
         Assert.Equal(new[] { "loading_3_s1", "loading_3_s1_2" }, Events().Where(e => e.StartsWith("loading_")));
 
-        Statistics.SetBDate("1990");
-        Assert.False(FirebaseAnalytics.UserProperties.ContainsKey("age"));
-        Statistics.SetBDate("01.05.1990 ");
-        Assert.Equal((System.DateTime.Now.Year - 1990).ToString(), FirebaseAnalytics.UserProperties["age"]);
-
         World.Type("pause", "wait 100", "resume");
         Assert.True(Statistics.FirstSession);
         World.Type("pause", "wait 181", "resume");

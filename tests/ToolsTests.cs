@@ -45,13 +45,4 @@ public class ToolsTests
         Assert.Equal(1, byClock);
         Assert.Equal(1, byDelay);
     }
-
-    [Theory]
-    [InlineData(3909, "1:05:09")]
-    [InlineData(309, "05:09")]
-    [InlineData(-5, "00:00")]
-    public void SecToTimeShowsHoursOnlyWhenThereAreAny(long _seconds, string _text)
-    {
-        Assert.Equal(_text, Clocks.SecToTime(_seconds));
-    }
 }

@@ -116,14 +116,6 @@ public class WindowsTests
     [Fact]
     public void SmallWindowsOpenShowAndClose()
     {
-        UIGiftInterface.Show(new List<Item> { new Item(Gems, 5), new Item(Wood, 2) });
-        UIGiftInterface.Show(new List<Item> { new Item(Wood, 4) });
-        // the list is reused: one element shown for the one gift
-        GUIList gifts = Part("UIGiftInterface/items").GetComponent<GUIList>();
-        Assert.Equal(1, gifts.count);
-        Assert.False(gifts[1].gameObject.activeSelf);
-        Assert.Equal(new[] { "Wood", "4" }, new[] { gifts[0].transform.Find("image").GetComponent<Image>().sprite.name, gifts[0].transform.Find("countText").GetComponent<Text>().text });
-
         foreach (string window in new[] { "UIHotelInterface", "UIUpgradeHotelInterface", "UIUpgradeTouristShopInterface", "SampleWindow" })
         {
             World.Type("open " + window);

@@ -4,8 +4,8 @@ using Mimenia.SDK;
 using Mimenia.SDK.Items;
 
 /// <summary>
-/// A territory of the town, unlocked by a tap when the unlock rules allow. Level, Population, Price and Rewards
-/// replace the ordered table's when set.
+/// A territory of the town, unlocked by a tap when the unlock rules allow. Level, Population, Price
+/// and Rewards replace the ordered table's when set.
 /// </summary>
 public class Area : MonoBehaviour, IClickable
 {

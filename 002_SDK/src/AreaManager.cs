@@ -5,8 +5,8 @@ using Mimenia.SDK.Items;
 using Mimenia.SDK.Plugins;
 
 /// <summary>
-/// The town's areas (its children): the unlocked ones, the first UnlockedByDefaultCount of them from the start; the
-/// others are kept in the player's save.
+/// The town's areas (its children): the unlocked ones, the first UnlockedByDefaultCount of them
+/// from the start; the others are kept in the player's save.
 /// </summary>
 public class AreaManager : MonoBehaviour
 {
@@ -26,7 +26,8 @@ public class AreaManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlocks the area when the rules allow (else shows why): pays its price, then gives its reward.
+    /// Unlocks the area when the rules allow (else shows why): pays its price, then gives its
+    /// reward.
     /// </summary>
     public void Unlock(Area _area)
     {

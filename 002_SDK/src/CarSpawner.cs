@@ -5,8 +5,8 @@ using UnityEngine;
 using Mimenia.SDK.Road;
 
 /// <summary>
-/// Town traffic: while enabled, a copy of its car starts along the road every interval, up to its count, when the
-/// road's start is free.
+/// Town traffic: while enabled, a copy of its car starts along the road every interval, up to its
+/// count, when the road's start is free.
 /// </summary>
 public class CarSpawner : MonoBehaviour
 {

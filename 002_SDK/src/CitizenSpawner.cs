@@ -5,8 +5,8 @@ using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 
 /// <summary>
-/// Town citizens: while enabled, a citizen starts from one of the current player's buildings to another every
-/// interval, up to its count.
+/// Town citizens: while enabled, a citizen starts from one of the current player's buildings to
+/// another every interval, up to its count.
 /// </summary>
 public class CitizenSpawner : MonoBehaviour
 {

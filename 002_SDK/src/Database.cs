@@ -17,7 +17,8 @@ public abstract class Database : ScriptableObject
     }
 
     /// <summary>
-    /// Display name of a category index (the index itself unless the database names its categories).
+    /// Display name of a category index (the index itself unless the database names its
+    /// categories).
     /// </summary>
     public virtual string GetCategory(byte _index)
     {

@@ -7,9 +7,9 @@ using Mimenia.SDK.Entities;
 using Mimenia.SDK.Tools;
 
 /// <summary>
-/// A construction site (the database's entry of this class) building an entity in that entity's time under its
-/// tent: the tent drops on the confirm, shows its ribbon when the time is up, and the player's final tap opens it
-/// and builds the entity.
+/// A construction site (the database's entry of this class) building an entity in that entity's
+/// time under its tent: the tent drops on the confirm, shows its ribbon when the time is up, and
+/// the player's final tap opens it and builds the entity.
 /// </summary>
 public class EntityBuilder : EntityBase, TentGenerator.ITent
 {
@@ -28,7 +28,8 @@ public class EntityBuilder : EntityBase, TentGenerator.ITent
     public EntityData Entity { get { return entity; } }
 
     /// <summary>
-    /// What a builder names, to whoever holds it as a builder (OnGlobalConfirm, OnGlobalBuilt): the entity being built.
+    /// What a builder names, to whoever holds it as a builder (OnGlobalConfirm, OnGlobalBuilt): the
+    /// entity being built.
     /// </summary>
     public new EntityData EntityData { get { return entity; } }
 

@@ -1,8 +1,8 @@
 using Mimenia.SDK.Entities;
 
 /// <summary>
-/// A citizen come to buy: it walks to one of the player's buildings, asking for its request on the way; a tap on it
-/// shows the request in the customer window.
+/// A citizen come to buy: it walks to one of the player's buildings, asking for its request on the
+/// way; a tap on it shows the request in the customer window.
 /// </summary>
 public class EntityCustomer : EntityCitizen
 {

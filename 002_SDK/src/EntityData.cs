@@ -16,7 +16,7 @@ public class EntityData : DatabaseEntry
 
     public EntityCategory Category;
     public GameObject prefab;
-    [SerializeField] List<ScriptableObject> components = new List<ScriptableObject>();
+    [SerializeField] private List<ScriptableObject> components = new List<ScriptableObject>();
 
     /// <summary>
     /// The class of its entities (EntityBase when not set).
@@ -54,7 +54,8 @@ public class EntityData : DatabaseEntry
     public Vector3 Size = new Vector3(2, 2, 2);
 
     /// <summary>
-    /// Asks the OnCanBuy handlers; false, with the message key of the one that refused, when it can't be bought.
+    /// Asks the OnCanBuy handlers; false, with the message key of the one that refused, when it
+    /// can't be bought.
     /// </summary>
     public bool CanBuy(out string _msg)
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ExpSlider : MonoBehaviour
 {
-    [SerializeField] Transform fill;
+    [SerializeField] private Transform fill;
 
     public float value
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 
 /// <summary>
-/// A formula such as "50 + 25*(R*3+L^1.3)": + - * /, ^ (power), parentheses, unary minus, numbers and
-/// named arguments (declared on the field with [ExpressionArgument]).
+/// A formula such as "50 + 25*(R*3+L^1.3)": + - * /, ^ (power), parentheses, unary minus, numbers
+/// and named arguments (declared on the field with [ExpressionArgument]).
 /// </summary>
 [Serializable]
 public class Expression

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Declares a variable of the field's Expression, with a test value and a description for the inspector.
+/// Declares a variable of the field's Expression, with a test value and a description for the
+/// inspector.
 /// </summary>
 [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 public class ExpressionArgumentAttribute : PropertyAttribute

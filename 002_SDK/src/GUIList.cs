@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A list of GUI items: copies of its template, made under the list as they are first asked for and kept for reuse.
+/// A list of GUI items: copies of its template, made under the list as they are first asked for and
+/// kept for reuse.
 /// </summary>
 public class GUIList : MonoBehaviour
 {
     /// <summary>
     /// The item the elements are copied from (hidden itself).
     /// </summary>
-    [SerializeField] GUIItem template;
+    [SerializeField] private GUIItem template;
 
     readonly List<GUIItem> elements = new List<GUIItem>();
     int used;
@@ -33,8 +34,9 @@ public class GUIList : MonoBehaviour
     }
 
     /// <summary>
-    /// The element at the index, shown; copied from the template when there are not so many yet. Nothing is animated
-    /// here, so showing it at once (_instant) is the same as showing it with the list.
+    /// The element at the index, shown; copied from the template when there are not so many yet.
+    /// Nothing is animated here, so showing it at once (_instant) is the same as showing it with
+    /// the list.
     /// </summary>
     public GUIItem getElement(int index, bool _instant = false)
     {

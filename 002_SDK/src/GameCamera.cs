@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The camera over the town: it looks at a point from its offset, moves to an object shown or followed and shakes;
-/// a tap on the world is its click.
+/// The camera over the town: it looks at a point from its offset, moves to an object shown or
+/// followed and shakes; a tap on the world is its click.
 /// </summary>
 public class GameCamera : MonoBehaviour
 {

@@ -8,7 +8,8 @@ using Random = UnityEngine.Random;
 public static class GlobalExtensions
 {
     /// <summary>
-    /// A JSON-decoded value (long, double, string, bool, JsonObject…) converted to T; the default on null or failure.
+    /// A JSON-decoded value (long, double, string, bool, JsonObject…) converted to T; the default
+    /// on null or failure.
     /// </summary>
     public static T Cast<T>(this object _value, T _default)
     {

@@ -24,8 +24,8 @@ public static class Language
     }
 
     /// <summary>
-    /// Text of the key in the current language (else in English), formatted with the arguments if any; the key itself
-    /// when there is no text.
+    /// Text of the key in the current language (else in English), formatted with the arguments if
+    /// any; the key itself when there is no text.
     /// </summary>
     public static string Get(string _key, params object[] _args)
     {

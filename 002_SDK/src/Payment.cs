@@ -17,8 +17,9 @@ public static class Payment
     }
 
     /// <summary>
-    /// Takes the price and runs onSuccess. When items are missing, buying them for gems is offered (UIDefaultNeedItem):
-    /// onSuccess once paid, onFail when refused or not affordable. Missing gems are not offered.
+    /// Takes the price and runs onSuccess. When items are missing, buying them for gems is offered
+    /// (UIDefaultNeedItem): onSuccess once paid, onFail when refused or not affordable. Missing
+    /// gems are not offered.
     /// </summary>
     public static void Pay(IList<Item> price, StatisticTag tag, Action onSuccess, Action onFail = null, GameObject gameObject = null)
     {

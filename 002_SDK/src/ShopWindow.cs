@@ -7,26 +7,27 @@ using Mimenia.SDK.GUI;
 using Mimenia.SDK.Plugins;
 
 /// <summary>
-/// The shop: the entities of one category with their prices (its tabs, named after the categories, switch it).
-/// Buying one that can be bought pays its price and places its construction site.
+/// The shop: the entities of one category with their prices (its tabs, named after the categories,
+/// switch it). Buying one that can be bought pays its price and places its construction site.
 /// </summary>
 public class ShopWindow : WindowBase
 {
     public static ShopWindow instance;
 
-    [SerializeField] GUIList list;
-    [SerializeField] Transform tabs;
-    [SerializeField] Button closeButton;
+    [SerializeField] private GUIList list;
+    [SerializeField] private Transform tabs;
+    [SerializeField] private Button closeButton;
 
     /// <summary>
     /// Where the first site goes; the next ones stand in a row beside it.
     /// </summary>
-    [SerializeField] Vector3 buildPoint;
+    [SerializeField] private Vector3 buildPoint;
 
     EntityCategory category = EntityCategory.House;
 
     /// <summary>
-    /// Awake with the scene, so that the instance is there before the shop first opens; it starts closed.
+    /// Awake with the scene, so that the instance is there before the shop first opens; it starts
+    /// closed.
     /// </summary>
     protected override void Awake()
     {

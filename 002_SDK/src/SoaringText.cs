@@ -9,8 +9,8 @@ public class SoaringText : MonoBehaviour
 {
     public static SoaringText instance;
 
-    [SerializeField] Text text;
-    [SerializeField] float showTime = 2f;
+    [SerializeField] private Text text;
+    [SerializeField] private float showTime = 2f;
 
     void Awake()
     {

@@ -8,7 +8,7 @@ using UnityEngine;
 [Serializable]
 public class TaskRewardList
 {
-    [SerializeField] List<ItemData> items = new List<ItemData>();
+    [SerializeField] private List<ItemData> items = new List<ItemData>();
 
     public List<ItemData> GetItems()
     {

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A unit of the town's traffic: it goes through its way's points at its speed and leaves the town after the last.
+/// A unit of the town's traffic: it goes through its way's points at its speed and leaves the town
+/// after the last.
 /// </summary>
 public abstract class TownUnit : MonoBehaviour
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class TypeSerialized
 {
-    [SerializeField] string typeName;
+    [SerializeField] private string typeName;
 
     public static implicit operator Type(TypeSerialized _type)
     {

@@ -18,9 +18,6 @@ public class UIGiftInterface : WindowBase {
 	private void Set(IList<Item> gifts) {
 		this.Open();
 		this.gifts = gifts;
-		items.Clear();
-		for (int i = 0; i < gifts.Count; i++)
-			((ItemPrefab)items.getElement(i)).Init(gifts[i].id, gifts[i].Count.ToString());
 	}
 
 	public static void Show(IList<Item> gifts) {

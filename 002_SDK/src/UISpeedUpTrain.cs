@@ -38,7 +38,7 @@ public class UISpeedUpTrain : WindowBase
             timeText.text = manager.GetTrainTime();
             // Price is worked out again each second, so it goes down as the remaining time
             // shrinks.
-            var price = GamePricing.SpeedUpPrice(manager.AbsTrainTimer - Mimenia.SDK.Tools.Clocks.time);
+            var price = GamePricing.SpeedUpPrice(manager.AbsTrainTimer);
             speedUpPriceText.text = price.ToString();
 
             yield return new WaitForSeconds(1f);
@@ -82,7 +82,7 @@ public class UISpeedUpTrain : WindowBase
         {
             // Price is read when the button is pressed rather than from the displayed text, so the
             // charge matches the current time.
-            Payment.Pay(new Item(Player.Current.Items.Gems.id, GamePricing.SpeedUpPrice(manager.AbsTrainTimer - Mimenia.SDK.Tools.Clocks.time)), StatisticTag.QuestSpeedUp, CouseBoatNow, null, Train.instance.gameObject);
+            Payment.Pay(new Item(Player.Current.Items.Gems.id, GamePricing.SpeedUpPrice(manager.AbsTrainTimer)), StatisticTag.QuestSpeedUp, CouseBoatNow, null, Train.instance.gameObject);
         });
 
         int i = 0;

@@ -35,7 +35,7 @@ public class UITouristBoatInterface : WindowBase {
 		var manager = Player.Current.Quests;
 		while (true) {
 			timeText.text = manager.GetShipTime();
-			var price = GamePricing.SpeedUpPrice(manager.AbsShipTimer - Mimenia.SDK.Tools.Clocks.time);
+			var price = GamePricing.SpeedUpPrice(manager.AbsShipTimer);
 			priceText.text = price.ToString();
 			if (price <= 0) {
 				Close();
@@ -55,7 +55,7 @@ public class UITouristBoatInterface : WindowBase {
 		}
 		couseNowButton.onClick.AddListener(()=>Payment.
 		    Pay(new Item(Player.Current.Items.Gems.id,
-		    GamePricing.SpeedUpPrice(Player.Current.Quests.AbsShipTimer - Mimenia.SDK.Tools.Clocks.time)),
+		    GamePricing.SpeedUpPrice(Player.Current.Quests.AbsShipTimer)),
 		    StatisticTag.SPEEDUP, CouseBoatNow, gameObject:Steamship.instance.gameObject));
 		countText.text = string.Format(Language.Get("current_boat_capacity"), Player.Current.Quests.currentShipCapacity.ToString());
 		levelText.text = 

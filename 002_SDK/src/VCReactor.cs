@@ -2,8 +2,8 @@ using UnityEngine;
 using Mimenia.SDK;
 
 /// <summary>
-/// Reacts to a new data version: when the current player's save was made with another version than the game's,
-/// OnVersionChanged runs on its load; the game's version is then saved.
+/// Reacts to a new data version: when the current player's save was made with another version than
+/// the game's, OnVersionChanged runs on its load; the game's version is then saved.
 /// </summary>
 public abstract class VCReactor : MonoBehaviour
 {

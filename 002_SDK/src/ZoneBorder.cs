@@ -2,8 +2,8 @@ using UnityEngine;
 using Mimenia.SDK;
 
 /// <summary>
-/// An area's border: copies of its element laid along the four sides of the rectangle Min..Max (local, on the
-/// ground), and its plane filling the rectangle.
+/// An area's border: copies of its element laid along the four sides of the rectangle Min..Max
+/// (local, on the ground), and its plane filling the rectangle.
 /// </summary>
 public class ZoneBorder : MonoBehaviour
 {

@@ -5,16 +5,16 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// The delivery station of the town: repaired once (paying its items), then a tap opens its quests (UICarQuests).
-    /// It brings deleted quests back when their time is up.
+    /// The delivery station of the town: repaired once (paying its items), then a tap opens its
+    /// quests (UICarQuests). It brings deleted quests back when their time is up.
     /// </summary>
     public class DeliveryStation : MonoBehaviour, IClickable
     {
         public static DeliveryStation Instance;
 
-        [SerializeField] GameObject brokenView;
-        [SerializeField] GameObject repairedView;
-        [SerializeField] GameObject questReady;
+        [SerializeField] private GameObject brokenView;
+        [SerializeField] private GameObject repairedView;
+        [SerializeField] private GameObject questReady;
 
         Coroutine deletedQuests;
 
@@ -41,7 +41,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Shows the station broken or repaired; a repaired one starts bringing deleted quests back.
+        /// Shows the station broken or repaired; a repaired one starts bringing deleted quests
+        /// back.
         /// </summary>
         public void Init(bool repaired)
         {

@@ -10,7 +10,7 @@ namespace Mimenia.SDK
     /// </summary>
     public class DeliveryTimer : MonoBehaviour
     {
-        [SerializeField] Text timeText;
+        [SerializeField] private Text timeText;
 
         public void UpdateTimer(CarQuestInfo quest, long secondsLeft)
         {

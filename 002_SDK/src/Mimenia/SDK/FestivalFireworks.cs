@@ -9,7 +9,7 @@ namespace Mimenia.SDK
     {
         static FestivalFireworks instance;
 
-        [SerializeField] ParticleSystem particles;
+        [SerializeField] private ParticleSystem particles;
 
         void Awake()
         {

@@ -33,7 +33,8 @@ namespace Mimenia.SDK
         /// </summary>
         public int experienceId;
         /// <summary>
-        /// Experience a player needs in all to reach level n + 1 (n = 0, 1, …); its length is the top level.
+        /// Experience a player needs in all to reach level n + 1 (n = 0, 1, …); its length is the
+        /// top level.
         /// </summary>
         public int[] levelExperience;
         /// <summary>

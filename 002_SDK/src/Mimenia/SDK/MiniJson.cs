@@ -15,7 +15,8 @@ namespace Mimenia.SDK
         static readonly JsonWriterOptions writerOptions = new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         /// <summary>
-        /// JSON text of a JsonObject/dictionary, JsonArray/list, string, bool, number, enum (as its number) or null.
+        /// JSON text of a JsonObject/dictionary, JsonArray/list, string, bool, number, enum (as its
+        /// number) or null.
         /// </summary>
         public static string Serialize(object _obj)
         {
@@ -30,7 +31,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// JsonObject, JsonArray, string, long, double, bool or null; null when the text is not JSON.
+        /// JsonObject, JsonArray, string, long, double, bool or null; null when the text is not
+        /// JSON.
         /// </summary>
         public static object Deserialize(string _json)
         {

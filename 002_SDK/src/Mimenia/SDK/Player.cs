@@ -8,7 +8,8 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A town's player: its items, level and stored components (PlayerStored beside it), saved to PlayerPrefs.
+    /// A town's player: its items, level and stored components (PlayerStored beside it), saved to
+    /// PlayerPrefs.
     /// </summary>
     public class Player : MonoBehaviour
     {
@@ -71,7 +72,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Loads the save (a new player when there is none) into the items, the entities, the stored components and the PlayerData sections.
+        /// Loads the save (a new player when there is none) into the items, the entities, the
+        /// stored components and the PlayerData sections.
         /// </summary>
         public void Load()
         {

@@ -5,7 +5,8 @@ using UnityEngine;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// Named sections of the player's save, kept by whoever subscribes them (each under its key in PlayerPrefs).
+    /// Named sections of the player's save, kept by whoever subscribes them (each under its key in
+    /// PlayerPrefs).
     /// </summary>
     public static class PlayerData
     {
@@ -18,8 +19,9 @@ namespace Mimenia.SDK
         static readonly Dictionary<string, Section> sections = new Dictionary<string, Section>();
 
         /// <summary>
-        /// Adds a section: <paramref name="save"/> gives its data (null: nothing saved), <paramref name="load"/> takes
-        /// it back (default when absent). Subscribed after the current player has loaded, it loads at once.
+        /// Adds a section: <paramref name="save"/> gives its data (null: nothing saved), <paramref
+        /// name="load"/> takes it back (default when absent). Subscribed after the current player
+        /// has loaded, it loads at once.
         /// </summary>
         public static void SerializationSubscribe<T>(string key, Func<Player, T> save, Action<Player, T> load)
         {

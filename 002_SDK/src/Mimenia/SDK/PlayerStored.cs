@@ -3,7 +3,8 @@ using UnityEngine;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A component of the player object kept in the player's save (under its NameShort constant, else its type name).
+    /// A component of the player object kept in the player's save (under its NameShort constant,
+    /// else its type name).
     /// </summary>
     public abstract class PlayerStored : MonoBehaviour
     {

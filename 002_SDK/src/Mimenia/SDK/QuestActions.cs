@@ -16,7 +16,7 @@ namespace Mimenia.SDK
         /// </summary>
         public static event Action<string, int> OnGlobalQuestActionEnd;
 
-        [SerializeField] QuestLogic[] objectives = new QuestLogic[0];
+        [SerializeField] private QuestLogic[] objectives = new QuestLogic[0];
         public List<Item> Reward = new List<Item>();
 
         QuestActionsOrder order;
@@ -69,7 +69,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Ends the stage once all its objectives are complete (its end told once: not again when a save restores it).
+        /// Ends the stage once all its objectives are complete (its end told once: not again when a
+        /// save restores it).
         /// </summary>
         public void Check()
         {
@@ -90,7 +91,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// What an objective would show the player; nothing in the game reads it, so it keeps nothing.
+        /// What an objective would show the player; nothing in the game reads it, so it keeps
+        /// nothing.
         /// </summary>
         public class Objective
         {

@@ -4,26 +4,27 @@ using UnityEngine;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A running quest (a copy of its QuestData's Order): its stages one after another, each stage's reward claimed
-    /// before the next begins.
+    /// A running quest (a copy of its QuestData's Order): its stages one after another, each
+    /// stage's reward claimed before the next begins.
     /// </summary>
     public class QuestActionsOrder : MonoBehaviour
     {
-        [SerializeField] QuestData ownerQuest;
-        [SerializeField] QuestActions[] acts = new QuestActions[0];
+        [SerializeField] private QuestData ownerQuest;
+        [SerializeField] private QuestActions[] acts = new QuestActions[0];
 
         int active;
         bool running;
         bool isComplete;
 
         /// <summary>
-        /// The stage running or waiting for its reward; null before Begin and once the quest stopped.
+        /// The stage running or waiting for its reward; null before Begin and once the quest
+        /// stopped.
         /// </summary>
         public QuestActions Active { get { return running ? acts[active] : null; } }
 
         /// <summary>
-        /// Set as the active stage's reward is claimed: the next stage begins; after the last the quest is complete
-        /// and stops.
+        /// Set as the active stage's reward is claimed: the next stage begins; after the last the
+        /// quest is complete and stops.
         /// </summary>
         public bool IsComplete
         {
@@ -41,7 +42,8 @@ namespace Mimenia.SDK
         public QuestData OwnerQuest { get { return ownerQuest; } }
 
         /// <summary>
-        /// The active stage is the one a save kept, while it begins again: its end, if it was done, was told before.
+        /// The active stage is the one a save kept, while it begins again: its end, if it was done,
+        /// was told before.
         /// </summary>
         public bool Restored { get; private set; }
 

@@ -6,7 +6,8 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A quest of the QuestDatabase: when it may start, what it needs first, its order of stages and its reward.
+    /// A quest of the QuestDatabase: when it may start, what it needs first, its order of stages
+    /// and its reward.
     /// </summary>
     public class QuestData : DatabaseEntry
     {

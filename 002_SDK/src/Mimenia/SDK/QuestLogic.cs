@@ -8,7 +8,8 @@ using Mimenia.SDK.Entities;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// An objective of a quest stage (QuestActions): set up when the stage begins, complete once its condition is met.
+    /// An objective of a quest stage (QuestActions): set up when the stage begins, complete once
+    /// its condition is met.
     /// </summary>
     public abstract class QuestLogic : MonoBehaviour
     {
@@ -18,7 +19,8 @@ namespace Mimenia.SDK
         public static event Action<QuestLogic> OnGlobalProgressUpdate;
 
         /// <summary>
-        /// Called as the objective's progress changes (InitObjectives points it at OnGlobalProgressUpdate).
+        /// Called as the objective's progress changes (InitObjectives points it at
+        /// OnGlobalProgressUpdate).
         /// </summary>
         protected Action onProgressUpdate;
 
@@ -73,7 +75,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Readies the objective: its progress goes to OnGlobalProgressUpdate; _reset starts it over.
+        /// Readies the objective: its progress goes to OnGlobalProgressUpdate; _reset starts it
+        /// over.
         /// </summary>
         public void InitObjectives(bool _reset)
         {
@@ -145,7 +148,7 @@ namespace Mimenia.SDK
     /// </summary>
     public abstract class QuestLogic<T> : QuestLogic
     {
-        [SerializeField] T objective;
+        [SerializeField] private T objective;
 
         protected T Obj { get { return objective; } }
 

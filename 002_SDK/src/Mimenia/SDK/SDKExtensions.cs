@@ -40,7 +40,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Calls back once the seconds have passed on the game clock (Clocks.time), as a coroutine of the owner.
+        /// Calls back once the seconds have passed on the game clock (Clocks.time), as a coroutine
+        /// of the owner.
         /// </summary>
         public static void CallTimeoutByClock(this MonoBehaviour _owner, Action _callback, long _seconds)
         {
@@ -75,7 +76,8 @@ namespace Mimenia.SDK
         static readonly Dictionary<Icons, Sprite> iconSprites = new Dictionary<Icons, Sprite>();
 
         /// <summary>
-        /// The icon's sprite (a placeholder named after the icon: the art is not part of the scripts).
+        /// The icon's sprite (a placeholder named after the icon: the art is not part of the
+        /// scripts).
         /// </summary>
         public static Sprite GetSprite(this Icons _icon)
         {

@@ -7,14 +7,15 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A quest in the delivery station's list: its name, items and reward; taken or deleted from here.
+    /// A quest in the delivery station's list: its name, items and reward; taken or deleted from
+    /// here.
     /// </summary>
     public class UICarQuestItem : GUIItem
     {
-        [SerializeField] Text nameText;
-        [SerializeField] Text itemsText;
-        [SerializeField] Button takeButton;
-        [SerializeField] Button deleteButton;
+        [SerializeField] private Text nameText;
+        [SerializeField] private Text itemsText;
+        [SerializeField] private Button takeButton;
+        [SerializeField] private Button deleteButton;
 
         public void Init(CarQuestInfo _quest)
         {

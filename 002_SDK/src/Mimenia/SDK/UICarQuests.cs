@@ -9,8 +9,9 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// The delivery station's window: its quests (new ones drawn while there are fewer than the level gives), the one taken,
-    /// which is sent once its items are paid, and the time before a deleted quest comes back.
+    /// The delivery station's window: its quests (new ones drawn while there are fewer than the
+    /// level gives), the one taken, which is sent once its items are paid, and the time before a
+    /// deleted quest comes back.
     /// </summary>
     public class UICarQuests : WindowBase
     {
@@ -21,10 +22,10 @@ namespace Mimenia.SDK
 
         public DeliveryTimer deliveryTimer;
 
-        [SerializeField] GUIList quests;
-        [SerializeField] Text activeText;
-        [SerializeField] Button sendButton;
-        [SerializeField] Button closeButton;
+        [SerializeField] private GUIList quests;
+        [SerializeField] private Text activeText;
+        [SerializeField] private Button sendButton;
+        [SerializeField] private Button closeButton;
 
         protected override void Awake()
         {
@@ -43,8 +44,8 @@ namespace Mimenia.SDK
             CBQuestManager manager = Player.Current.Quests;
             if (manager.CarQuests.Count < manager.GetCarQuestsCount())
             {
-                // The quests there stay; new ones fill the places short of the level's count, their names drawn
-                // from those that no quest there has.
+                // The quests there stay; new ones fill the places short of the level's count, their
+                // names drawn from those that no quest there has.
                 manager.EnabledNames.Clear();
                 for (int i = 1; i <= manager.DeliveryQuestNamesCount; i++)
                     manager.EnabledNames.Add("quest_name" + i);
@@ -67,7 +68,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Sends the taken quest: its items are paid (the missing ones offered for gems), then its rewards are given.
+        /// Sends the taken quest: its items are paid (the missing ones offered for gems), then its
+        /// rewards are given.
         /// </summary>
         void Send()
         {

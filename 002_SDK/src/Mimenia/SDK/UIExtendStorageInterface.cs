@@ -11,9 +11,9 @@ namespace Mimenia.SDK
     /// </summary>
     public class UIExtendStorageInterface : WindowBase
     {
-        [SerializeField] Button closeButton;
-        [SerializeField] Button extendButton;
-        [SerializeField] Item price;
+        [SerializeField] private Button closeButton;
+        [SerializeField] private Button extendButton;
+        [SerializeField] private Item price;
 
         protected override void Awake()
         {

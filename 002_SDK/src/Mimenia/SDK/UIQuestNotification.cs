@@ -6,17 +6,17 @@ using Mimenia.SDK.Items;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// The quest notice: a new quest waiting to begin (tap to begin it), and a finished stage whose reward waits (tap
-    /// to take it; refused while the storage is full).
+    /// The quest notice: a new quest waiting to begin (tap to begin it), and a finished stage whose
+    /// reward waits (tap to take it; refused while the storage is full).
     /// </summary>
     public class UIQuestNotification : MonoBehaviour
     {
         public static UIQuestNotification Instance;
 
-        [SerializeField] Text questText;
-        [SerializeField] Button beginButton;
-        [SerializeField] Text rewardText;
-        [SerializeField] Button claimButton;
+        [SerializeField] private Text questText;
+        [SerializeField] private Button beginButton;
+        [SerializeField] private Text rewardText;
+        [SerializeField] private Button claimButton;
 
         QuestData quest;
 

@@ -7,8 +7,9 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK
 {
     /// <summary>
-    /// A vehicle that travels its path and comes home: home is the path's first node; it is sent out along the path and
-    /// summoned back along it in reverse. Train and Steamship keep their own routes and home.
+    /// A vehicle that travels its path and comes home: home is the path's first node; it is sent
+    /// out along the path and summoned back along it in reverse. Train and Steamship keep their own
+    /// routes and home.
     /// </summary>
     public abstract class Vehicle : MonoBehaviour
     {
@@ -27,7 +28,7 @@ namespace Mimenia.SDK
         /// </summary>
         [SerializeField] protected float speed = 1f;
         [SerializeField] protected BezierPath path;
-        [SerializeField] Animator wiggle;
+        [SerializeField] private Animator wiggle;
 
         public event EventHandler onReturn;
 
@@ -37,7 +38,8 @@ namespace Mimenia.SDK
         protected EventHandler onReturnOnce;
 
         /// <summary>
-        /// While the vehicle is out: the game-clock time it will be home; -1 when it is not on its way.
+        /// While the vehicle is out: the game-clock time it will be home; -1 when it is not on its
+        /// way.
         /// </summary>
         public long ReturnTime { get; protected set; }
         protected bool IsGoingBack { get; set; }
@@ -66,7 +68,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Moves through the nodes at the vehicle's speed: PathBegin now, PathDone at the last node.
+        /// Moves through the nodes at the vehicle's speed: PathBegin now, PathDone at the last
+        /// node.
         /// </summary>
         protected virtual void Set(Transform[] currentPath)
         {
@@ -86,8 +89,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Home at the path's first node: available again and its trip's handlers run; at the far end it is summoned back
-        /// at once.
+        /// Home at the path's first node: available again and its trip's handlers run; at the far
+        /// end it is summoned back at once.
         /// </summary>
         protected virtual void PathDone()
         {
@@ -132,7 +135,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Back home after <paramref name="delay"/> seconds, along the reversed path from the node nearest to it.
+        /// Back home after <paramref name="delay"/> seconds, along the reversed path from the node
+        /// nearest to it.
         /// </summary>
         protected void Summon(EventHandler onReturn, float delay)
         {
@@ -156,7 +160,8 @@ namespace Mimenia.SDK
         }
 
         /// <summary>
-        /// Away on a trip that a save kept: back home at that game-clock time, along the reversed path from its far end.
+        /// Away on a trip that a save kept: back home at that game-clock time, along the reversed
+        /// path from its far end.
         /// </summary>
         public void Away(long _returnTime)
         {

@@ -3,7 +3,8 @@ namespace Mimenia.SDK
     public static class _PlayerExperience
     {
         /// <summary>
-        /// Quarters of the current level's experience reached: 0..3, 4 or more when past it, 0 at the top level.
+        /// Quarters of the current level's experience reached: 0..3, 4 or more when past it, 0 at
+        /// the top level.
         /// </summary>
         public static int LevelQuater(Player player)
         {

@@ -9,7 +9,8 @@ namespace Mimenia.SDK.Data
     public static class GameData
     {
         /// <summary>
-        /// Folder of the data files; the "data" folder beside the program unless the host says otherwise.
+        /// Folder of the data files; the "data" folder beside the program unless the host says
+        /// otherwise.
         /// </summary>
         public static string Folder = Path.Combine(AppContext.BaseDirectory, "data");
 

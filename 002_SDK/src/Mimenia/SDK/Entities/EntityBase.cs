@@ -8,7 +8,8 @@ using Object = UnityEngine.Object;
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// An object of a player's town made from its EntityData: on the map with its view, or kept in the player's storage.
+    /// An object of a player's town made from its EntityData: on the map with its view, or kept in
+    /// the player's storage.
     /// </summary>
     public class EntityBase : ScriptableObject
     {
@@ -26,8 +27,8 @@ namespace Mimenia.SDK.Entities
         ComponentMapObjectData mapObject;
 
         /// <summary>
-        /// A new entity of the data's class, placed at the position for the player's entities (the current player's by
-        /// default).
+        /// A new entity of the data's class, placed at the position for the player's entities (the
+        /// current player's by default).
         /// </summary>
         public static EntityBase Create(EntityData data, Vector3 position, PlayerEntities player = null)
         {
@@ -51,8 +52,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// Puts it on the map (with a new id the first time, but for a walking citizen, which is not kept): Init, then
-        /// OnEntityCreate.
+        /// Puts it on the map (with a new id the first time, but for a walking citizen, which is
+        /// not kept): Init, then OnEntityCreate.
         /// </summary>
         internal void Place()
         {
@@ -92,8 +93,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// Its view: a copy of the data's prefab at its position (named after its data and id), each IEntityView on it set up
-        /// for it.
+        /// Its view: a copy of the data's prefab at its position (named after its data and id),
+        /// each IEntityView on it set up for it.
         /// </summary>
         protected void ViewObjectCreate()
         {
@@ -131,7 +132,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// The player tapped its view: the window its data names opens for it, unless it is open already.
+        /// The player tapped its view: the window its data names opens for it, unless it is open
+        /// already.
         /// </summary>
         public virtual void OnTap()
         {

@@ -6,8 +6,8 @@ using Mimenia.SDK.Quests;
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// A citizen walking the town: its view's Unit walks it to a target entity. One that shops (a customer) asks for a
-    /// request (its Quest), and its sale raises OnSold.
+    /// A citizen walking the town: its view's Unit walks it to a target entity. One that shops (a
+    /// customer) asks for a request (its Quest), and its sale raises OnSold.
     /// </summary>
     public class EntityCitizen : EntityBase
     {

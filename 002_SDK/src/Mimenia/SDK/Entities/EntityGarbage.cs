@@ -6,7 +6,8 @@ using Mimenia.SDK.Plugins;
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// Garbage on the map: a tap gives what its data drops (one each, what the storage has room for), then clears it.
+    /// Garbage on the map: a tap gives what its data drops (one each, what the storage has room
+    /// for), then clears it.
     /// </summary>
     public class EntityGarbage : EntityBase
     {

@@ -6,7 +6,8 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// An entity that makes the product of its first recipe in its data's time; a tap collects it when made.
+    /// An entity that makes the product of its first recipe in its data's time; a tap collects it
+    /// when made.
     /// </summary>
     public class EntityProducer : EntityBase
     {

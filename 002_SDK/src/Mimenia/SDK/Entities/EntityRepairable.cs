@@ -4,7 +4,8 @@ using Mimenia.SDK.Plugins;
 namespace Mimenia.SDK.Entities
 {
     /// <summary>
-    /// An entity that stands broken until repaired with the items its data names; a tap while broken repairs it.
+    /// An entity that stands broken until repaired with the items its data names; a tap while
+    /// broken repairs it.
     /// </summary>
     public class EntityRepairable : EntityBase
     {
@@ -20,8 +21,8 @@ namespace Mimenia.SDK.Entities
         public bool IsRepaired { get { return isRepaired; } }
 
         /// <summary>
-        /// Repairs it once its repair price is paid (the missing items offered for gems), or at once when forced;
-        /// false when it is repaired already.
+        /// Repairs it once its repair price is paid (the missing items offered for gems), or at
+        /// once when forced; false when it is repaired already.
         /// </summary>
         public bool TryRepair(bool forced)
         {

@@ -10,10 +10,11 @@ namespace Mimenia.SDK.Entities
     /// </summary>
     public class FilterValuesLocalData : ScriptableObject
     {
-        [SerializeField] JsonObject values = new JsonObject();
+        [SerializeField] private JsonObject values = new JsonObject();
 
         /// <summary>
-        /// The value under the key as T, else the default. An asset (a skeleton) is the named placeholder of its name.
+        /// The value under the key as T, else the default. An asset (a skeleton) is the named
+        /// placeholder of its name.
         /// </summary>
         public T GetValue<T>(string key, T defaultValue)
         {

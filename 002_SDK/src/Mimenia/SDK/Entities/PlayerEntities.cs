@@ -58,7 +58,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// Takes the entity off the map into the storage; flag: the game moves it (a version change), not the player.
+        /// Takes the entity off the map into the storage; flag: the game moves it (a version
+        /// change), not the player.
         /// </summary>
         public void AddEntityInStorage(EntityBase entity, bool flag = false)
         {
@@ -98,7 +99,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// {"last": last id, "list": [entity, …]}; a stored entity has "stored": true. Walking citizens are not kept.
+        /// {"last": last id, "list": [entity, …]}; a stored entity has "stored": true. Walking
+        /// citizens are not kept.
         /// </summary>
         public JsonObject Serialize()
         {
@@ -129,7 +131,8 @@ namespace Mimenia.SDK.Entities
         }
 
         /// <summary>
-        /// Clears the entities, then takes them back from Serialize's data; null gives a new player's entities.
+        /// Clears the entities, then takes them back from Serialize's data; null gives a new
+        /// player's entities.
         /// </summary>
         public void Deserialize(JsonObject _data)
         {

@@ -15,7 +15,7 @@ namespace Mimenia.SDK.Fences
         /// <summary>
         /// What a fence costs.
         /// </summary>
-        [SerializeField] Item price;
+        [SerializeField] private Item price;
 
         void Awake()
         {
@@ -23,7 +23,8 @@ namespace Mimenia.SDK.Fences
         }
 
         /// <summary>
-        /// The house (current player's entity with that id) has a fence; x: the side asked for, -1 any.
+        /// The house (current player's entity with that id) has a fence; x: the side asked for, -1
+        /// any.
         /// </summary>
         public bool FenceExists(ushort entityId, int x)
         {

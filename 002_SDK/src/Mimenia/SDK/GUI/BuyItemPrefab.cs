@@ -7,11 +7,12 @@ using Mimenia.SDK.Plugins;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// A required item: its icon, have/need count, and a button that buys the missing ones for gems.
+    /// A required item: its icon, have/need count, and a button that buys the missing ones for
+    /// gems.
     /// </summary>
     public class BuyItemPrefab : ItemPrefab
     {
-        [SerializeField] Button buyButton;
+        [SerializeField] private Button buyButton;
 
         /// <summary>
         /// Shows the item; after a purchase onChanged runs so the owner redraws its list.

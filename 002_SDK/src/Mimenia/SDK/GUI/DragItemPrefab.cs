@@ -3,7 +3,8 @@ using UnityEngine.EventSystems;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// An item the player drags (a recipe): its icon and have/need count; pressing and releasing it raise the drag events.
+    /// An item the player drags (a recipe): its icon and have/need count; pressing and releasing it
+    /// raise the drag events.
     /// </summary>
     public class DragItemPrefab : ItemPrefab, IPointerDownHandler, IPointerUpHandler
     {

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// A list element for an item or entity type: its icon and a text; a tap on it runs its action, its place button
-    /// (shown when there is one) another.
+    /// A list element for an item or entity type: its icon and a text; a tap on it runs its action,
+    /// its place button (shown when there is one) another.
     /// </summary>
     public class EntryItemPrefab : ItemPrefab, IPointerClickHandler
     {
-        [SerializeField] Button placeButton;
+        [SerializeField] private Button placeButton;
 
         Action onTap;
 

@@ -7,7 +7,7 @@ namespace Mimenia.SDK.GUI
     /// </summary>
     public class TimeSlider : MonoBehaviour
     {
-        [SerializeField] Transform fill;
+        [SerializeField] private Transform fill;
 
         int current;
         int max = 1;

@@ -8,15 +8,16 @@ using Mimenia.SDK.Plugins;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// Items needed: offers the missing ones for gems (at their hard price) and pays the rest from stock.
+    /// Items needed: offers the missing ones for gems (at their hard price) and pays the rest from
+    /// stock.
     /// </summary>
     public class UIDefaultNeedItem : WindowBase
     {
-        [SerializeField] Text titleText;
-        [SerializeField] Text messageText;
-        [SerializeField] Text priceText;
-        [SerializeField] Button confirmButton;
-        [SerializeField] Button cancelButton;
+        [SerializeField] private Text titleText;
+        [SerializeField] private Text messageText;
+        [SerializeField] private Text priceText;
+        [SerializeField] private Button confirmButton;
+        [SerializeField] private Button cancelButton;
 
         Item[] items;
         Action onConfirm;
@@ -32,7 +33,8 @@ namespace Mimenia.SDK.GUI
         }
 
         /// <summary>
-        /// Opens for the items; onConfirm runs once they are paid, onCancel when refused or the gems do not suffice.
+        /// Opens for the items; onConfirm runs once they are paid, onCancel when refused or the
+        /// gems do not suffice.
         /// </summary>
         public void Set(Item[] items, Action onConfirm, Action onCancel, string titleKey, string textKey, StatisticTag tag, GameObject source)
         {

@@ -5,14 +5,15 @@ using UnityEngine.UI;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// A gift for the player: the item and count with the reason; taking it runs the given action and closes.
+    /// A gift for the player: the item and count with the reason; taking it runs the given action
+    /// and closes.
     /// </summary>
     public class UIGemsGift : WindowBase
     {
-        [SerializeField] Image icon;
-        [SerializeField] Text countText;
-        [SerializeField] Text reasonText;
-        [SerializeField] Button takeButton;
+        [SerializeField] private Image icon;
+        [SerializeField] private Text countText;
+        [SerializeField] private Text reasonText;
+        [SerializeField] private Button takeButton;
 
         Action onTake;
 

@@ -6,16 +6,17 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// The game's main screen: the Facebook quest's button and the special offer's button with its countdown.
+    /// The game's main screen: the Facebook quest's button and the special offer's button with its
+    /// countdown.
     /// </summary>
     public class UIMainInterface : MonoBehaviour
     {
         public static UIMainInterface MainInterface;
         public Button SpecialOfferButton;
 
-        [SerializeField] Text offerTimeText;
-        [SerializeField] Button fbButton;
-        [SerializeField] int fbLevelRequired = 3;
+        [SerializeField] private Text offerTimeText;
+        [SerializeField] private Button fbButton;
+        [SerializeField] private int fbLevelRequired = 3;
 
         /// <summary>
         /// Level the Facebook features need.
@@ -44,8 +45,8 @@ namespace Mimenia.SDK.GUI
         }
 
         /// <summary>
-        /// Puts back the building being moved. The start has no move mode, so no building is being moved and there is
-        /// nothing to put back.
+        /// Puts back the building being moved. The start has no move mode, so no building is being
+        /// moved and there is nothing to put back.
         /// </summary>
         public IEnumerator ResetObject(bool flag)
         {
@@ -53,7 +54,8 @@ namespace Mimenia.SDK.GUI
         }
 
         /// <summary>
-        /// The Facebook quest's button shows while the quest is unfinished; done: all its steps are.
+        /// The Facebook quest's button shows while the quest is unfinished; done: all its steps
+        /// are.
         /// </summary>
         public void ShowFBButton(bool show, bool done)
         {

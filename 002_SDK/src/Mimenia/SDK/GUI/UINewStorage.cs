@@ -6,13 +6,13 @@ using UnityEngine.UI;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// The storage: the stored items, then the stored entities by type. Picking one opens UISaleItem for it; a stored
-    /// entity's place button puts one back on the map.
+    /// The storage: the stored items, then the stored entities by type. Picking one opens
+    /// UISaleItem for it; a stored entity's place button puts one back on the map.
     /// </summary>
     public class UINewStorage : WindowBase
     {
-        [SerializeField] GUIList list;
-        [SerializeField] Button closeButton;
+        [SerializeField] private GUIList list;
+        [SerializeField] private Button closeButton;
 
         protected override void Awake()
         {

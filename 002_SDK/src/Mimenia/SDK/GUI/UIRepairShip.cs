@@ -7,13 +7,14 @@ using Mimenia.SDK.Plugins;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// The items a repair takes, have/need each; the repair button closes and runs the repair (which pays).
+    /// The items a repair takes, have/need each; the repair button closes and runs the repair
+    /// (which pays).
     /// </summary>
     public class UIRepairShip : WindowBase
     {
-        [SerializeField] GUIList itemList;
-        [SerializeField] Button repairButton;
-        [SerializeField] Button closeButton;
+        [SerializeField] private GUIList itemList;
+        [SerializeField] private Button repairButton;
+        [SerializeField] private Button closeButton;
 
         Action onRepair;
 

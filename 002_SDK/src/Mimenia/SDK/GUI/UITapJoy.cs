@@ -6,12 +6,13 @@ using UnityEngine.UI;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// The currency earned on Tapjoy (already spent there): shows the amount, given to the player as gems.
+    /// The currency earned on Tapjoy (already spent there): shows the amount, given to the player
+    /// as gems.
     /// </summary>
     public class UITapJoy : WindowBase
     {
-        [SerializeField] Text countText;
-        [SerializeField] Button closeButton;
+        [SerializeField] private Text countText;
+        [SerializeField] private Button closeButton;
 
         protected override void Awake()
         {

@@ -8,15 +8,16 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// A wait with its countdown and the gems that end it now; closes by itself when the wait is over.
+    /// A wait with its countdown and the gems that end it now; closes by itself when the wait is
+    /// over.
     /// </summary>
     public class UITimer : WindowBase
     {
-        [SerializeField] Text titleText;
-        [SerializeField] Text timeText;
-        [SerializeField] Text priceText;
-        [SerializeField] Button speedUpButton;
-        [SerializeField] Button closeButton;
+        [SerializeField] private Text titleText;
+        [SerializeField] private Text timeText;
+        [SerializeField] private Text priceText;
+        [SerializeField] private Button speedUpButton;
+        [SerializeField] private Button closeButton;
 
         long endTime;
         Action onSpeedUp;
@@ -34,7 +35,8 @@ namespace Mimenia.SDK.GUI
         }
 
         /// <summary>
-        /// Opens for the wait that ends at <paramref name="time"/> on the game clock; onSpeedUp runs once the gems are paid.
+        /// Opens for the wait that ends at <paramref name="time"/> on the game clock; onSpeedUp
+        /// runs once the gems are paid.
         /// </summary>
         public void Init(long time, Action onSpeedUp, string locKey, GameObject gameObject = null)
         {
@@ -46,7 +48,7 @@ namespace Mimenia.SDK.GUI
             Update();
         }
 
-        int Price { get { return GamePricing.SpeedUpPrice(endTime - Clocks.time); } }
+        int Price { get { return GamePricing.SpeedUpPrice(endTime); } }
 
         void Update()
         {

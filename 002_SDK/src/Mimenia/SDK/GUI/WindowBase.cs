@@ -4,7 +4,8 @@ using Mimenia.SDK.Entities;
 namespace Mimenia.SDK.GUI
 {
     /// <summary>
-    /// Base of the game's windows. A window is its GameObject: shown while it is open, hidden while closed.
+    /// Base of the game's windows. A window is its GameObject: shown while it is open, hidden while
+    /// closed.
     /// </summary>
     public abstract class WindowBase : MonoBehaviour
     {

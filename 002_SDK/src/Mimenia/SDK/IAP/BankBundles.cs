@@ -6,7 +6,8 @@ using UnityEngine;
 namespace Mimenia.SDK.IAP
 {
     /// <summary>
-    /// The bank's goods sold in the store, and the ones the current player has bought (kept in the player's save).
+    /// The bank's goods sold in the store, and the ones the current player has bought (kept in the
+    /// player's save).
     /// </summary>
     public static class BankBundles
     {

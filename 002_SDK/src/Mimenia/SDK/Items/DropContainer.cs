@@ -4,14 +4,15 @@ using UnityEngine.UI;
 namespace Mimenia.SDK.Items
 {
     /// <summary>
-    /// The drop by the storage: shows an item going into or (a negative count) out of it; the items are moved by the caller.
+    /// The drop by the storage: shows an item going into or (a negative count) out of it; the items
+    /// are moved by the caller.
     /// </summary>
     public class DropContainer : MonoBehaviour
     {
         public static DropContainer Instance { get; private set; }
 
-        [SerializeField] Image icon;
-        [SerializeField] Text countText;
+        [SerializeField] private Image icon;
+        [SerializeField] private Text countText;
 
         void Awake()
         {

@@ -14,18 +14,21 @@ namespace Mimenia.SDK.Items
         const long SecondsPerGem = 60;
 
         /// <summary>
-        /// Gems to finish now a quest of the type that ends at <paramref name="time"/> on the game clock.
+        /// Gems to finish now a quest of the type that ends at <paramref name="time"/> on the game
+        /// clock.
         /// </summary>
         public static int SpeedUpPrice(QuestType type, long time)
         {
-            return SpeedUpPrice(time - Clocks.time);
+            return SpeedUpPrice(time);
         }
 
         /// <summary>
-        /// Gems to skip the time left: one per started minute, 0 when none is left.
+        /// Gems to skip the time left until <paramref name="time"/> on the game clock: one per
+        /// started minute, 0 when none is left.
         /// </summary>
-        public static int SpeedUpPrice(long seconds)
+        public static int SpeedUpPrice(long time)
         {
+            long seconds = time - Clocks.time;
             return seconds > 0 ? (int)((seconds + SecondsPerGem - 1) / SecondsPerGem) : 0;
         }
     }

@@ -9,8 +9,8 @@ namespace Mimenia.SDK.Items
     [Serializable]
     public class Item
     {
-        [SerializeField] int itemId;
-        [SerializeField] int count;
+        [SerializeField] private int itemId;
+        [SerializeField] private int count;
         [NonSerialized] ItemData data;
 
         public Item(int id, int count)

@@ -22,7 +22,8 @@ namespace Mimenia.SDK.Items
         public static event Action<VirtualGood> OnGlobalPurchased;
 
         /// <summary>
-        /// A paid store purchase: the current player gets the bank good of that SKU, its payment is counted.
+        /// A paid store purchase: the current player gets the bank good of that SKU, its payment is
+        /// counted.
         /// </summary>
         public static void purchase(string sku)
         {
@@ -73,8 +74,9 @@ namespace Mimenia.SDK.Items
         }
 
         /// <summary>
-        /// Adds the items; Reject adds nothing and returns false when they do not fit, MaximumAddition adds what
-        /// fits (false when something was left out), NoCheck and IgnoreMaximum add all.
+        /// Adds the items; Reject adds nothing and returns false when they do not fit,
+        /// MaximumAddition adds what fits (false when something was left out), NoCheck and
+        /// IgnoreMaximum add all.
         /// </summary>
         public bool AddItems(List<Item> items, GameObject source, StatisticTag tag, ProcessMethod method = ProcessMethod.Reject)
         {

@@ -7,8 +7,8 @@ using UnityEngine;
 namespace Mimenia.SDK.Networking
 {
     /// <summary>
-    /// A server's files, downloaded from its address plus their url into a cache folder of the loader's name; a file
-    /// is loaded while it is on disk there.
+    /// A server's files, downloaded from its address plus their url into a cache folder of the
+    /// loader's name; a file is loaded while it is on disk there.
     /// </summary>
     public class FileLoader
     {
@@ -67,7 +67,8 @@ namespace Mimenia.SDK.Networking
         }
 
         /// <summary>
-        /// Downloads each file with a url that is not loaded yet, one after another; then calls back with true.
+        /// Downloads each file with a url that is not loaded yet, one after another; then calls
+        /// back with true.
         /// </summary>
         public void UpdateFiles(Action<bool> _onUpdated)
         {

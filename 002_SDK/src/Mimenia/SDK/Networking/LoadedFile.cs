@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace Mimenia.SDK.Networking
 {
     /// <summary>
-    /// A server's file as its FileLoader keeps it: where it is downloaded from, and whether it is on disk.
+    /// A server's file as its FileLoader keeps it: where it is downloaded from, and whether it is
+    /// on disk.
     /// </summary>
     public class LoadedFile
     {

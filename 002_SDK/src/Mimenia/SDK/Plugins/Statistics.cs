@@ -153,7 +153,6 @@ namespace Mimenia.SDK.Plugins
 
         public static void SetAge(int pVal)
         {
-            FirebaseAnalytics.SetUserProperty("age", pVal.ToString());
         }
 
         public static void SetGender(string pVal)

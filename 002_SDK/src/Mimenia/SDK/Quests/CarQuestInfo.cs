@@ -1,7 +1,8 @@
 namespace Mimenia.SDK.Quests
 {
     /// <summary>
-    /// A quest of the delivery station: its tasks (those of the quest it is made from), its name and how it was made.
+    /// A quest of the delivery station: its tasks (those of the quest it is made from), its name
+    /// and how it was made.
     /// </summary>
     public class CarQuestInfo : OtherQuestInfo
     {

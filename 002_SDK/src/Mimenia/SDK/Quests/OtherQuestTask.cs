@@ -3,7 +3,8 @@ using Mimenia.SDK.Items;
 namespace Mimenia.SDK.Quests
 {
     /// <summary>
-    /// One line of a delivery quest: the item asked for and its reward (added to its quest's rewards).
+    /// One line of a delivery quest: the item asked for and its reward (added to its quest's
+    /// rewards).
     /// </summary>
     public class OtherQuestTask
     {

@@ -19,7 +19,7 @@ namespace Mimenia.SDK.Quests
         /// <summary>
         /// Name of the entity the quests are bound to.
         /// </summary>
-        [SerializeField] string target;
+        [SerializeField] private string target;
 
         readonly List<QuestInfo> activeQuests = new List<QuestInfo>();
 

@@ -9,17 +9,18 @@ using Mimenia.SDK.Tools;
 namespace Mimenia.SDK.Quests
 {
     /// <summary>
-    /// The flying ship's order board: a few orders made from the ORDER tasks' formulas. An order sent is complete
-    /// while the ship carries it, and its reward comes with the ship; a new order then waits in its place.
+    /// The flying ship's order board: a few orders made from the ORDER tasks' formulas. An order
+    /// sent is complete while the ship carries it, and its reward comes with the ship; a new order
+    /// then waits in its place.
     /// </summary>
     public class QuestManagerBoard : QuestManagerBasic
     {
-        [SerializeField] int ordersCount = 3;
+        [SerializeField] private int ordersCount = 3;
 
         /// <summary>
         /// Seconds a new order waits before it can be sent.
         /// </summary>
-        [SerializeField] long newOrderTime = 60;
+        [SerializeField] private long newOrderTime = 60;
 
         /// <summary>
         /// An order can be sent now (its wait is over).
@@ -57,7 +58,8 @@ namespace Mimenia.SDK.Quests
         }
 
         /// <summary>
-        /// Marks the orders whose items the player holds, and lets those whose wait is over be sent.
+        /// Marks the orders whose items the player holds, and lets those whose wait is over be
+        /// sent.
         /// </summary>
         void Update()
         {
@@ -93,7 +95,8 @@ namespace Mimenia.SDK.Quests
         }
 
         /// <summary>
-        /// Hands out the rewards of the orders the ship has carried, each replaced by a new one; false when there were none.
+        /// Hands out the rewards of the orders the ship has carried, each replaced by a new one;
+        /// false when there were none.
         /// </summary>
         public bool DropPendingReward()
         {
@@ -128,8 +131,9 @@ namespace Mimenia.SDK.Quests
         }
 
         /// <summary>
-        /// An order waiting until that time (0: none), by the ORDER category's formulas: one to TaskPositionsMax kinds of
-        /// the items the player can produce, each as many as TaskItemCount gives, rewarded by the currency formulas.
+        /// An order waiting until that time (0: none), by the ORDER category's formulas: one to
+        /// TaskPositionsMax kinds of the items the player can produce, each as many as
+        /// TaskItemCount gives, rewarded by the currency formulas.
         /// </summary>
         QuestInfo NewOrder(long _time)
         {

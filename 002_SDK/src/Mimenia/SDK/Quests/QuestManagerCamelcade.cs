@@ -10,9 +10,10 @@ namespace Mimenia.SDK.Quests
     public class QuestManagerCamelcade : QuestManagerBasic
     {
         /// <summary>
-        /// A quest of up to <paramref name="count"/> tasks, by the formulas of the generator's category: the order's price
-        /// (PF) and size (SF), its positions, each asked item's count (of a different item the player can produce) and the
-        /// task's currency rewards, with, by the drop probability, one of the generator's reward items.
+        /// A quest of up to <paramref name="count"/> tasks, by the formulas of the generator's
+        /// category: the order's price (PF) and size (SF), its positions, each asked item's count
+        /// (of a different item the player can produce) and the task's currency rewards, with, by
+        /// the drop probability, one of the generator's reward items.
         /// </summary>
         public OtherQuestInfo GenerateQuestMulti(TaskData generator, int count)
         {

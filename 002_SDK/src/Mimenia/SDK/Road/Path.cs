@@ -5,8 +5,9 @@ using UnityEngine;
 namespace Mimenia.SDK.Road
 {
     /// <summary>
-    /// The pedestrian paths: its child objects are the points. A deletion that is not final stays pending, its
-    /// points hidden, until CancelChanges puts them back. A final one is kept with the player's save.
+    /// The pedestrian paths: its child objects are the points. A deletion that is not final stays
+    /// pending, its points hidden, until CancelChanges puts them back. A final one is kept with the
+    /// player's save.
     /// </summary>
     public class Path : MonoBehaviour
     {

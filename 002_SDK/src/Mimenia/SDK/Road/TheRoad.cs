@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Mimenia.SDK.Road
 {
     /// <summary>
-    /// The car road: its child objects are the points, in the order cars drive them. Its deletions are kept with
-    /// the player's save.
+    /// The car road: its child objects are the points, in the order cars drive them. Its deletions
+    /// are kept with the player's save.
     /// </summary>
     public class TheRoad : MonoBehaviour
     {

@@ -17,7 +17,8 @@ namespace Mimenia.SDK.SocialPlatforms
         public static string id { get { return FB.IsLoggedIn ? FB.UserId : null; } }
 
         /// <summary>
-        /// Profile of the logged-in user (its fields empty when not shared), null when not logged in.
+        /// Profile of the logged-in user (its fields empty when not shared), null when not logged
+        /// in.
         /// </summary>
         public static SocialManager.SocialUser player { get { return FB.IsLoggedIn ? user : null; } }
 

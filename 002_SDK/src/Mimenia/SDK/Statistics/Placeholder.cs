@@ -1,7 +1,8 @@
 namespace Mimenia.SDK.Statistics
 {
     /// <summary>
-    /// UISaleBuilding imports this namespace but uses none of its types; this one only lets the namespace exist.
+    /// UISaleBuilding imports this namespace but uses none of its types; this one only lets the
+    /// namespace exist.
     /// </summary>
     internal static class Placeholder
     {

@@ -16,8 +16,8 @@ namespace Mimenia.SDK.Tools
         }
 
         /// <summary>
-        /// Seconds since 1970-01-01 UTC on the device's clock, which runs with the frames as the game clock does (paused
-        /// or not).
+        /// Seconds since 1970-01-01 UTC on the device's clock, which runs with the frames as the
+        /// game clock does (paused or not).
         /// </summary>
         public static long UnixTime
         {

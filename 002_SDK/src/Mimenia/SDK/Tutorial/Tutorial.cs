@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Mimenia.SDK.Tutorial
 {
     /// <summary>
-    /// A tutorial that runs its stages' actions in order, each once the one before has completed (checked each frame).
+    /// A tutorial that runs its stages' actions in order, each once the one before has completed
+    /// (checked each frame).
     /// </summary>
     public class Tutorial : TutorialBase
     {
@@ -13,7 +14,7 @@ namespace Mimenia.SDK.Tutorial
         /// </summary>
         public bool PlayOnAwake;
 
-        [SerializeField] TutorialStage[] stages = new TutorialStage[0];
+        [SerializeField] private TutorialStage[] stages = new TutorialStage[0];
 
         void Awake()
         {

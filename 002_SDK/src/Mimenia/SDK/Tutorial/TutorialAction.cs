@@ -3,7 +3,8 @@ using UnityEngine;
 namespace Mimenia.SDK.Tutorial
 {
     /// <summary>
-    /// A step of a tutorial: Begin runs when the tutorial reaches it; Complete lets the tutorial go on.
+    /// A step of a tutorial: Begin runs when the tutorial reaches it; Complete lets the tutorial go
+    /// on.
     /// </summary>
     public abstract class TutorialAction : MonoBehaviour
     {

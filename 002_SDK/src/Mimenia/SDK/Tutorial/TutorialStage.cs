@@ -7,7 +7,7 @@ namespace Mimenia.SDK.Tutorial
     /// </summary>
     public class TutorialStage : MonoBehaviour
     {
-        [SerializeField] TutorialAction[] actions = new TutorialAction[0];
+        [SerializeField] private TutorialAction[] actions = new TutorialAction[0];
 
         public TutorialAction[] Actions { get { return actions; } }
     }

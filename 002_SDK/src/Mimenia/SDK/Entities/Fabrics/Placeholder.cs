@@ -1,7 +1,8 @@
 namespace Mimenia.SDK.Entities.Fabrics
 {
     /// <summary>
-    /// TutorialActionStartShip imports this namespace but uses none of its types; this one only lets the namespace exist.
+    /// TutorialActionStartShip imports this namespace but uses none of its types; this one only
+    /// lets the namespace exist.
     /// </summary>
     internal static class Placeholder
     {

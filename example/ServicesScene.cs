@@ -22,6 +22,7 @@ public static partial class Scene
             Server = new StandInServer(MimeniaAnalytics.serverURL);
         Server.BannerListPath = Path.Combine(AppContext.BaseDirectory, "banners", "index2.txt");
         Host.Proxy = Server.Address;
+        Host.TrustedRoot = Server.Root;
 
         Add("MimeniaAnalytics", _root).AddComponent<MimeniaAnalytics>();
         Add("BannerRouter", _root).AddComponent<BannerRouter>();

@@ -46,6 +46,7 @@ public class DataTests
         Assert.Equal(new[] { true, true, true, false }, new[] { wood.craftable, wood.craftUsable, saw.craftable, saw.craftUsable });
         ItemDatabase.instance.categorySettings.RemoveAll(s => s.category == ItemCategory.Tool);
         Assert.False(saw.craftable);
+        Assert.Equal("Saw", saw.descriptionPrefix);
 
         Assert.True(wood.CanBeProduced(Player.Current));
         Assert.False(saw.CanBeProduced(Player.Current));

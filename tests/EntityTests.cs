@@ -128,6 +128,11 @@ public class EntityTests
         World.Type("wait 0.5");
         Assert.True(site.Find("DustEffect").GetComponent<ParticleSystem>().isPlaying);
         Assert.False(tent.Find("corner0").gameObject.activeSelf);
+        // a size given again builds the tent again, with its box
+        TentGenerator generator = site.GetComponent<TentGenerator>();
+        generator.Size = generator.Size;
+        Assert.True(generator.TentBox);
+        tent = site.Find("BBoard/holder");
 
         // the final tap works once the time (10 s) is up and the ribbon shows, the tent swaying
         World.Type("wait 5", "tap Construction12", "wait 5");

@@ -111,6 +111,18 @@ public class QuestTests
     }
 
     [Fact]
+    public void ALoadWhileTheTimeoutRunsLeavesTheListFreeToBegin()
+    {
+        World.New();
+        World.Type("wait 1", "tap UIQuestNotification.claimButton");
+        Assert.Null(Quests.GetActive(Quest(Harbor)));
+        Player.Current.Save();
+        Player.Current.Load();
+        World.Type("wait 60");
+        Assert.NotNull(Quests.GetActive(Quest(Harbor)));
+    }
+
+    [Fact]
     public void GenericRestartsAnHourAfterItRunsOut()
     {
         World.New();

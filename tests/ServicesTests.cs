@@ -59,10 +59,13 @@ public class ServicesTests
     public void AnalyticsPostsPocketsWithTheirHeadersAndDeletesThemOnOk()
     {
         World.New();
+        // another scene's analytics object goes at once, ending no session
+        new GameObject("MimeniaAnalytics").AddComponent<MimeniaAnalytics>();
         World.Type("pause", "wait 2", "resume", "pause", "wait 2");
 
-        // loading and session begin, then paused and continued: each pocket posted once the player is saved
+        // loading and session begin, then paused and continued: each pocket posted once the player is saved, over TLS
         Assert.Equal(new[] { "1: 14,101", "1: 103,104" }, Pockets());
+        Assert.StartsWith("https://", MimeniaAnalytics.serverURL);
         Dictionary<string, string> first = Sent()[0];
         Assert.Equal(new[] { "1", "1", "com.android.vending" }, new[] { first["PN"], first["LV"], first["VI"] });
         Assert.Contains("\"10\":5", first["IT"]);

@@ -49,7 +49,10 @@ public class ShipTests
         // a request is one to three of a good of the player's level: wood or planks
         Give(Wood, 10);
         Give(Plank, 10);
-        World.Type("tap Tourist0", Recipe);
+        World.Type("tap Tourist0");
+        // the customer's model, shown upright
+        Assert.Equal(Quaternion.identity, Part("UIShopInTouristZoneInterface/myPrefab").GetChild(0).rotation);
+        World.Type(Recipe);
         Assert.False(Shown("UIShopInTouristZoneInterface"));
         Assert.Equal(1, (int)Quests.ShipRewardItem.Count);
         Assert.InRange(Player.Current.Items.ItemCount(Wood) + Player.Current.Items.ItemCount(Plank), 17, 19);

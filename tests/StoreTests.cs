@@ -187,5 +187,7 @@ public class StoreTests
         Assert.Contains("Received a new message from: console", log);
         Assert.True(Shown("SoaringText/text"));
         Assert.Equal("Hello city", Text("SoaringText/text"));
+        // a message of data alone has no notification to show
+        Assert.Contains("Received a new message from: console", World.Output(() => World.Type("push")));
     }
 }

@@ -75,7 +75,10 @@ public class TrainTests
         World.Type("wait 60", "tap Railway6");
         Assert.Equal("04:00", Text("UISpeedUpTrain/timeText"));
         Assert.Equal("4", Text("UISpeedUpTrain/speedUpPriceText"));
+        // it comes back with one carriage more, in place of the ones it had
+        Quests.trainCarriageCount = 4;
         World.Type("tap UISpeedUpTrain.couseNowButton", "wait 12");
+        Assert.Equal(4, UnityEngine.Host.Objects.Count(o => o.GetComponent<Carriage>() != null));
         Assert.Equal(6, Player.Current.Items.Gems.Count);
         Assert.True(Train.instance.available);
         Assert.True(Carriage(2).ImageGold.activeSelf);

@@ -534,7 +534,7 @@ public class CBQuestManager : PlayerStored
 
 	public void SendTrain(bool haveRewards = true) {
 		// Check out for null items.
-		for (int i = 0; i < TrainQuest.rewards.Count; i++) {
+		for (int i = TrainQuest.rewards.Count - 1; i >= 0; i--) {
 			Mimenia.SDK.Items.Item[] arr = TrainQuest.rewards [i];
 			if (arr == null) {
 				TrainQuest.rewards.Remove (arr);
@@ -568,8 +568,8 @@ public class CBQuestManager : PlayerStored
     public void RepairedTrain()
     {
         // Stops any earlier update loop before starting a new one, so only one runs.
-        StopCoroutine(UpdateTrainTime());
-        StartCoroutine(UpdateTrainTime());
+        StopCoroutine("UpdateTrainTime");
+        StartCoroutine("UpdateTrainTime");
         
         SummonTrain(true);
 
@@ -1056,9 +1056,9 @@ public class CBQuestManager : PlayerStored
             {
 
                 int maxInd = 0;
+                int maxAmount = 0;
                 foreach (int i in allStorageInd)
                 {
-                    int maxAmount = 0;
                     int amount = Player.Current.Items.ItemCount(i);
                     if (amount >= minOverflowCount && amount > maxAmount)
                     {
@@ -1640,7 +1640,7 @@ public class CBQuestManager : PlayerStored
         {
             if(currentTrainTimer > 0)
                 SummonTrain();
-            StartCoroutine(UpdateTrainTime());
+            StartCoroutine("UpdateTrainTime");
         }
 		if (ShipIsRepaired) {
 			StartCoroutine(UpdateShipTime());
@@ -2190,7 +2190,10 @@ public class CBQuestManager : PlayerStored
             }
 
             active.Clear();
+            queued.Clear();
             __savegames.Clear();
+            // The owner stopped its coroutines before the load, the timeout timer among them.
+            timer = null;
 
             comp = JSONHelper.Get<JsonArray>(_data, "s");
 

@@ -81,8 +81,8 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
         {
             MyAnimatror.CrossFade(GoAnimName, 0);
         }
-        // Rewards go out before the carriages are rebuilt, and InitCarriages can give this
-        // carriage new rewards, which the last line then clears.
+        // Rewards go out before the carriages are rebuilt; the check passes only once no rewards
+        // are left, so InitCarriages then gives the carriages tasks, not rewards.
         Player.Active.Quests.GiveReward(_myRewards, Index);
         Clear();
         if (Player.Active.Quests.CheckTrainReward())
@@ -146,7 +146,8 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
             return;
         }
         InitTask();
-        // Each call subscribes again, and Clear only removes one subscription.
+        // Subscribed once, however often the task is given again; Clear removes it.
+        Mimenia.SDK.Player.Active.Items.ItemsUpdatedEvent -= ItemUpdate;
         Mimenia.SDK.Player.Active.Items.ItemsUpdatedEvent += ItemUpdate;
     }
 
@@ -212,6 +213,7 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
 
 	private void OnDestroy()
 	{
+		Player.OnBeforeLoad -= Reset;
 		Mimenia.SDK.Player.Active.Items.ItemsUpdatedEvent -= ItemUpdate;
 	}
 

@@ -74,9 +74,9 @@ public class FireBaseMimenia:MonoBehaviour
 	// Callback for MessageReceived event
 	public void OnMessageReceived(object sender, MessageReceivedEventArgs e)
 	{
-		// Shows the notification body as floating text; this reads the Notification field
-		// directly.
-		SoaringText.instance.Init(e.Message.Notification.Body);
+		// Shows the notification body as floating text; a message of data alone has none.
+		if (e.Message.Notification != null)
+			SoaringText.instance.Init(e.Message.Notification.Body);
 		Debug.Log("Received a new message from: " + e.Message.From);
     }
 

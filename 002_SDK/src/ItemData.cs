@@ -55,7 +55,9 @@ public class ItemData : DatabaseEntry
             {
                 return _descriptionPrefix;
             }
-            string categoryPrefix = ItemDatabase.instance.categorySettings.Find(e => e.category == Category).defaultPrefix;
+            // A category without settings has no default.
+            ItemDatabase.CategorySettings categorySettings = ItemDatabase.instance.categorySettings.Find(e => e.category == Category);
+            string categoryPrefix = categorySettings != null ? categorySettings.defaultPrefix : null;
             if (!String.IsNullOrEmpty(categoryPrefix))
             {
                 return categoryPrefix;
@@ -66,10 +68,11 @@ public class ItemData : DatabaseEntry
         set
         {
             
-            var categoryPrefix = ItemDatabase.instance.categorySettings.Find(e => e.category == Category).defaultPrefix;
-            // A value equal to the category default is stored as empty, so the getter keeps
-            // following the category setting.
-            if (value == categoryPrefix)
+            var categorySettings = ItemDatabase.instance.categorySettings.Find(e => e.category == Category);
+            var categoryPrefix = categorySettings != null ? categorySettings.defaultPrefix : null;
+            // A value equal to the category default, or to the name where there is no default, is
+            // stored as empty, so the getter keeps following the category setting and the name.
+            if (value == categoryPrefix || (value == name && String.IsNullOrEmpty(categoryPrefix)))
             {
                 _descriptionPrefix = string.Empty;
             }

@@ -248,7 +248,7 @@ public class MimeniaAnalytics : MonoBehaviour
         }
     }
 
-    public static readonly string serverURL = "http://stats.example/analytics3/";
+    public static readonly string serverURL = "https://stats.example/analytics3/";
 
     #endregion
 
@@ -284,7 +284,7 @@ public class MimeniaAnalytics : MonoBehaviour
 
     void OnDestroy()
     {
-        if (startSessionTime > 1)
+        if (startSessionTime > 1 && instance == this)
             EndSession();
     }
 
@@ -423,6 +423,7 @@ public class MimeniaAnalytics : MonoBehaviour
             {
                 RemovePocket(pocket);
                 pocket.Destroy();
+                i--;
             }
             if (!sendAll)
                 break;

@@ -90,6 +90,12 @@ public class Steamship : Vehicle
 		// Base Start is not called here.
     }
 
+	void OnDestroy()
+	{
+		Wharf.OnWharfLoad -= PathDone;
+		Player.OnLoaded -= OnLoad;
+	}
+
 	/// <summary>
 	/// Команда отправки корабля
 	/// </summary>

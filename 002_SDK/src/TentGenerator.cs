@@ -158,10 +158,11 @@ public class TentGenerator : MonoBehaviour {
 				}
 				break;
 			case 1:
-				TweenScaleMulti.Begin(this.Trans3D.gameObject, 1, Vector3.one, Vector3.one, new Vector3(0.98f, 1.1f, 0.98f), new Vector3(0.97f, 1.12f, 0.97f), new Vector3(1.02f, 0.93f, 1.02f), Vector3.one);				
+				var t = TweenScaleMulti.Begin(this.Trans3D.gameObject, 1, Vector3.one, Vector3.one, new Vector3(0.98f, 1.1f, 0.98f), new Vector3(0.97f, 1.12f, 0.97f), new Vector3(1.02f, 0.93f, 1.02f), Vector3.one);				
+				while (t.enabled) yield return null;
 				break;
 			case 2:
-                var t = TweenScaleMulti.Begin(this.Trans3D.gameObject, 0.15f, Vector3.one, Vector3.one, new Vector3(1.05f, 0.95f, 1.05f));
+                t = TweenScaleMulti.Begin(this.Trans3D.gameObject, 0.15f, Vector3.one, Vector3.one, new Vector3(1.05f, 0.95f, 1.05f));
                 while (t.enabled) yield return null;
                 TweenScaleMulti.Begin(this.Trans3D.gameObject, 0.3f, Vector3.one, new Vector3(1.05f, 0.95f, 1.05f), new Vector3(0.9f, 1.15f, 0.9f), new Vector3(0.95f, 1.1f, 0.95f));
 				time = 0;
@@ -290,9 +291,10 @@ public class TentGenerator : MonoBehaviour {
     }
 
     void Regenerate() {
-		// The shine is parked outside the old holder so DestroyImmediate does not destroy it with
-		// the previous tent.
+		// The shine and the tent box are parked outside the old holder so DestroyImmediate does not
+		// destroy them with the previous tent.
 		Shine.transform.SetParent(null, false);
+		TentBox.transform.SetParent(null, false);
         if (Trans != null) DestroyImmediate(Trans.gameObject);
 		GameObject holder = new GameObject("holder");
 		Trans = holder.transform;
@@ -317,7 +319,7 @@ public class TentGenerator : MonoBehaviour {
         // Ribbons are pushed one unit toward the camera so they draw in front of the tent faces.
         part.Translate(-Camera.main.transform.forward * RibbonFWD, Space.World);
 		RibbonParts[0] = part.GetComponent<SpriteRenderer>();
-		RibbonParts[0].color = new Color(182,157,131);
+		RibbonParts[0].color = new Color(182/255f,157/255f,131/255f);
         
 		part = MakePart(RibbonRight, Size.x*0.95f, Size.z*0.45f, Size.y*0.6f);
 		part.Rotate(0,90,0);

@@ -56,8 +56,18 @@ public class TouristSpawner : MonoBehaviour
         Instance = this;
         // Loading a player clears all tourists first, so only those restored from the save
         // reappear.
-        Mimenia.SDK.Player.OnBeforeLoad += (_player, _b) => { CleanupMobs(); };
+        Mimenia.SDK.Player.OnBeforeLoad += OnBeforeLoad;
         AllOnTheBoat += Mimenia.SDK.Player.Current.Quests.SendShip;
+    }
+
+    private void OnBeforeLoad(Mimenia.SDK.Player _player, bool _b)
+    {
+        CleanupMobs();
+    }
+
+    private void OnDestroy()
+    {
+        Mimenia.SDK.Player.OnBeforeLoad -= OnBeforeLoad;
     }
 
     private void CleanupMobs()
@@ -81,13 +91,12 @@ public class TouristSpawner : MonoBehaviour
     private EntityBase CreateMob(MobKind mobType, Mimenia.SDK.Player _player, Vector3 point)
     {
         if (mobType == null) return null;
-        // A kind already at MaxCount yields null, so a MaxCount of 0 means that kind never spawns.
-        if (mobType.Existing != null && mobType.Existing.Count >= mobType.MaxCount) return null;
-
-        var mob = EntityBase.Create(mobType.Entity, point, player: _player.Entities);
-
         if (mobType.Existing == null)
             mobType.Existing = new List<EntityBase>(mobType.MaxCount);
+        // A kind already at MaxCount yields null, so a MaxCount of 0 means that kind never spawns.
+        if (mobType.Existing.Count >= mobType.MaxCount) return null;
+
+        var mob = EntityBase.Create(mobType.Entity, point, player: _player.Entities);
 
         mobType.Existing.Add(mob);
         existing.Add(mob);

@@ -348,10 +348,13 @@ public class Train : Vehicle
 	private void LoadCarriages()
 	{
         // Rebuilding happens only when the length differs, and the array is always new, so slots
-        // after the first are always created again.
+        // after the first are always created again, and the old ones destroyed.
         var count = Player.Active.Quests.trainCarriageCount;
         if (Carriages != null && Carriages.Length != count)
 		{
+            foreach (Carriage old in Carriages)
+                if (old != defaultCarriage)
+                    Destroy(old.gameObject);
             Carriages = new Carriage[count];
 
             Carriages[0] = defaultCarriage;

@@ -64,22 +64,12 @@ public class UIMoveBuildingsInStorage : WindowBase
     }
 
     /// <summary>
-    /// Removing every listener here also drops the ones added in Init and OnOpen.
+    /// Removing every listener here also drops the ones added in Init.
     /// </summary>
     public override void OnClose()
     {
         this.noButton.onClick.RemoveAllListeners();
         this.okButton.onClick.RemoveAllListeners();
         base.OnClose();
-    }
-
-    public override void OnOpen()
-    {
-        this.noButton.onClick.AddListener(() => 
-        {
-            StartCoroutine(UIMainInterface.MainInterface.ResetObject(true));
-            Close();
-        });
-        base.OnOpen();
     }
 }

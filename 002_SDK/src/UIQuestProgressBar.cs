@@ -30,10 +30,10 @@ public class UIQuestProgressBar : MonoBehaviour {
 		SetProgress(questInfo.time);
 		speedUpButton.onClick.RemoveAllListeners();
 		speedUpButton.onClick.AddListener(SpeedUp);
-		StopCoroutine(UpdateProgress());
+		StopCoroutine("UpdateProgress");
 		// Init ticks once immediately, then the coroutine refreshes every second until the
 		// remaining time reaches zero.
-		StartCoroutine(UpdateProgress());
+		StartCoroutine("UpdateProgress");
 	}
 
 	void SpeedUp() {

@@ -151,7 +151,7 @@ public class UIShopInTouristZoneInterface : WindowBase {
         // Scales the parent by the inverse of the animated child's scale, e.g. a child at 2 gets a
         // parent at 0.5, so it appears at scale 1.
         mobPrefab.transform.localScale = Vector3.one * (1.0f / mob.transform.localScale.x);
-		mobPrefab.transform.rotation = new Quaternion(0, 0, 0, 0);
+		mobPrefab.transform.rotation = Quaternion.identity;
 		StartAnim(mob.GetComponent<Animator>());
     }
 

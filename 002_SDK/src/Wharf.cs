@@ -86,7 +86,7 @@ public class Wharf : MonoBehaviour
 
         // Instance is assigned before OnWharfLoad fires, so handlers can already use it.
         Instance = this;
-        OnWharfLoad.Invoke();
+        OnWharfLoad.Execute();
         // The bubble is considered only when the ship is repaired and the wait time has passed
         // since the timer. ShowBubble also requires a pending reward.
         if (Player.Current.Quests.ShipIsRepaired && Player.Current.Quests.currentShipTimer + Player.Current.Quests.ShipWaitTime < Clocks.time)
@@ -111,5 +111,10 @@ public class Wharf : MonoBehaviour
     private void Quests_OnShipRepaired()
     {
         animator.CrossFade("on", 0f);
+    }
+
+    void OnDestroy()
+    {
+        CBQuestManager.OnShipRepaired -= Quests_OnShipRepaired;
     }
 }

@@ -48,13 +48,13 @@ namespace Firebase.Messaging
             MessageReceived = null;
         }
 
-        /// <summary>Host hook: a push message arrives from the sender with the notification's text.</summary>
+        /// <summary>Host hook: a push message arrives from the sender with the notification's text, or with data alone (no notification) when there is no text.</summary>
         public static void Receive(string _from, string _body)
         {
             if (MessageReceived != null)
                 MessageReceived(null, new MessageReceivedEventArgs
                 {
-                    Message = new FirebaseMessage { From = _from, Notification = new FirebaseNotification { Body = _body } }
+                    Message = new FirebaseMessage { From = _from, Notification = string.IsNullOrEmpty(_body) ? null : new FirebaseNotification { Body = _body } }
                 });
         }
     }

@@ -4,14 +4,19 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 
 /// <summary>
 /// Answers requests for any address (absolute-URI request lines, as a proxy gets them): a form posted to the analytics
 /// address is kept as a pocket and answered "OK"; a post to a router's ".../index2.php" is kept and answered with the banner
-/// list file; any other request gets the file at the URL's path under the banner list's folder.
+/// list file; any other request gets the file at the URL's path under the banner list's folder. An https address is
+/// reached through a tunnel (CONNECT), where this server answers over TLS with a certificate for that host, issued by
+/// its own authority (<see cref="Root"/>).
 /// </summary>
 public class StandInServer : IDisposable
 {
@@ -27,10 +32,16 @@ public class StandInServer : IDisposable
 
     /// <summary>This server as a proxy address, "http://127.0.0.1:port/".</summary>
     public string Address { get; private set; }
+    /// <summary>The authority of the certificates this server answers https addresses with.</summary>
+    public readonly X509Certificate2 Root;
+    private readonly Dictionary<string, X509Certificate2> certificates = new Dictionary<string, X509Certificate2>();
 
     public StandInServer(string _analyticsUrl)
     {
         analyticsUrl = _analyticsUrl;
+        var request = new CertificateRequest("CN=Stand-in server", ECDsa.Create(ECCurve.NamedCurves.nistP256), HashAlgorithmName.SHA256);
+        request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+        Root = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(1));
         listener.Start();
         Address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
         new Thread(Listen) { IsBackground = true }.Start();
@@ -64,11 +75,15 @@ public class StandInServer : IDisposable
                 {
                     // The client went away mid-request.
                 }
+                catch (System.Security.Authentication.AuthenticationException)
+                {
+                    // The client did not trust the certificate.
+                }
             }
         }
     }
 
-    private void Answer(NetworkStream _stream)
+    private void Answer(Stream _stream, string _scheme = "http")
     {
         var head = new StringBuilder();
         while (!head.ToString().EndsWith("\r\n\r\n"))
@@ -81,7 +96,18 @@ public class StandInServer : IDisposable
         string[] lines = head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
         string[] request = lines[0].Split(' ');
         var headers = lines.Skip(1).Select(l => l.Split(new[] { ':' }, 2)).ToDictionary(h => h[0].Trim().ToLower(), h => h[1].Trim());
-        var url = new Uri(new Uri("http://" + headers["host"]), request[1]);
+        if (request[0] == "CONNECT")
+        {
+            var established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+            _stream.Write(established, 0, established.Length);
+            using (var tls = new SslStream(_stream))
+            {
+                tls.AuthenticateAsServer(Certificate(request[1].Split(':')[0]));
+                Answer(tls, "https");
+            }
+            return;
+        }
+        var url = new Uri(new Uri(_scheme + "://" + headers["host"]), request[1]);
         var body = new byte[headers.ContainsKey("content-length") ? int.Parse(headers["content-length"]) : 0];
         for (int read = 0; read < body.Length; )
             read += _stream.Read(body, read, body.Length - read);
@@ -109,12 +135,33 @@ public class StandInServer : IDisposable
             Respond(_stream, "404 Not Found", Encoding.UTF8.GetBytes("Not found: " + url));
     }
 
+    /// <summary>
+    /// This host's certificate, issued by <see cref="Root"/>.
+    /// </summary>
+    private X509Certificate2 Certificate(string _host)
+    {
+        lock (certificates)
+        {
+            X509Certificate2 certificate;
+            if (certificates.TryGetValue(_host, out certificate))
+                return certificate;
+            ECDsa key = ECDsa.Create(ECCurve.NamedCurves.nistP256);
+            var request = new CertificateRequest("CN=" + _host, key, HashAlgorithmName.SHA256);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddDnsName(_host);
+            request.CertificateExtensions.Add(names.Build());
+            certificate = request.Create(Root, DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(30), Guid.NewGuid().ToByteArray()).CopyWithPrivateKey(key);
+            certificates[_host] = certificate;
+            return certificate;
+        }
+    }
+
     private static string Unescape(string _text)
     {
         return Uri.UnescapeDataString(_text.Replace('+', ' '));
     }
 
-    private static void Respond(NetworkStream _stream, string _status, byte[] _body)
+    private static void Respond(Stream _stream, string _status, byte[] _body)
     {
         var head = Encoding.ASCII.GetBytes("HTTP/1.1 " + _status + "\r\nContent-Length: " + _body.Length + "\r\nConnection: close\r\n\r\n");
         _stream.Write(head, 0, head.Length);

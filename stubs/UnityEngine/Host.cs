@@ -31,6 +31,8 @@ namespace UnityEngine
         public static string PlayerPrefsPath { get; set; }
         /// <summary>When set (e.g. "http://127.0.0.1:5123"), every WWW request goes through this HTTP proxy.</summary>
         public static string Proxy { get; set; }
+        /// <summary>When set, WWW trusts the certificates this authority issued, beside the system's (the stand-in server's).</summary>
+        public static System.Security.Cryptography.X509Certificates.X509Certificate2 TrustedRoot { get; set; }
         /// <summary>What Application.platform answers; default the desktop player of this machine.</summary>
         public static RuntimePlatform Platform { get; set; }
         /// <summary>What Application.bundleIdentifier answers.</summary>

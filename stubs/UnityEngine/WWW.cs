@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -49,6 +51,21 @@ namespace UnityEngine
         public string text { get { return isDone ? Encoding.UTF8.GetString(m_Bytes) : string.Empty; } }
         public byte[] bytes { get { return isDone ? m_Bytes : new byte[0]; } }
 
+        /// <summary>
+        /// A certificate the system trusts, or one that Host.TrustedRoot issued; the host name is checked either way.
+        /// </summary>
+        static bool Trusted(HttpRequestMessage _request, X509Certificate2 _certificate, X509Chain _chain, SslPolicyErrors _errors)
+        {
+            if (_errors == SslPolicyErrors.None)
+                return true;
+            if (Host.TrustedRoot == null || _errors != SslPolicyErrors.RemoteCertificateChainErrors)
+                return false;
+            _chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+            _chain.ChainPolicy.CustomTrustStore.Add(Host.TrustedRoot);
+            _chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            return _chain.Build(_certificate);
+        }
+
         static HttpClient Client(string _proxy)
         {
             HttpClient c;
@@ -58,6 +75,7 @@ namespace UnityEngine
             h.UseProxy = _proxy != null;
             if (_proxy != null)
                 h.Proxy = new WebProxy(_proxy);
+            h.ServerCertificateCustomValidationCallback = Trusted;
             c = new HttpClient(h);
             c.Timeout = TimeSpan.FromSeconds(10);
             clients[_proxy ?? string.Empty] = c;

@@ -45,6 +45,7 @@ namespace Mimenia.SDK.BannerRouter
         }
 
         static Dictionary<RouterEvent, string> _events = new Dictionary<RouterEvent, string>();
+        static Dictionary<RouterEvent, string> _sent = new Dictionary<RouterEvent, string>();
         static float waitTime = 10;
 
 
@@ -209,7 +210,8 @@ namespace Mimenia.SDK.BannerRouter
 
         void CheckChangesWhenLoaded(bool isFinished)
         {
-            bool changed = false;
+            // Banners whose files the refreshed config dropped go too.
+            bool changed = _banners.RemoveAll(f => !files.files.Contains(f)) > 0;
             foreach(var file in files.files)
             {
                 if(file.type == FileType.PICTURE && file.loaded && !_banners.Contains(file))
@@ -286,7 +288,10 @@ namespace Mimenia.SDK.BannerRouter
                 {
                     if (string.IsNullOrEmpty(www.error))
                     {
-                        _events.Clear();
+                        // Only the events it carried; those set while it ran wait for the next.
+                        foreach (var pair in _sent)
+                            if (_events.ContainsKey(pair.Key) && _events[pair.Key] == pair.Value)
+                                _events.Remove(pair.Key);
                         if (!string.IsNullOrEmpty(www.text) && www.text.Length > 5)
                         {
                             instance.config.asString = www.text;
@@ -311,6 +316,7 @@ namespace Mimenia.SDK.BannerRouter
                     {
                         
                         www = makeRequest();
+                        _sent = new Dictionary<RouterEvent, string>(_events);
                     }
                     else
                     {

@@ -336,6 +336,8 @@ namespace Mimenia.SDK.Plugins
 
                 ItemsLib.OnGlobalStorageUp += (arg1, arg2) =>
                 {
+                    if (!IsLogEvent())
+                        return;
                     // Example: storage "Barn" at 3 gives "STORAGE_UP_3_BARN". A null storage gives
                     // "STORAGE_UP_3_STORAGE".
                     var l_Name = FireBaseName(string.Format("STORAGE_UP_{1}_{0}", arg1 == null ? "STORAGE" : arg1.name, arg2));

@@ -51,6 +51,9 @@ namespace Mimenia.SDK.Plugins
             Tapjoy.OnGetCurrencyBalanceResponse -= OnGetCurrencyBalanceResponseHandler;
             Tapjoy.OnGetCurrencyBalanceResponseFailure -= OnGetCurrencyBalanceResponseFailureHandler;
             Tapjoy.OnEarnedCurrency -= OnGetCurrencyEarnedHandler;
+
+            Player.OnAfterLoaded -= this.OnGameLoaded;
+            Player.OnLevelUp -= this.OnLevelUp;
         }
 
 

@@ -116,6 +116,7 @@ public class QuestTests
         World.New();
         World.Type("wait 1", "tap UIQuestNotification.claimButton");
         Assert.Null(Quests.GetActive(Quest(Harbor)));
+        // the load stops Story's timeout with the other timers, so it no longer holds the list back
         Player.Current.Save();
         Player.Current.Load();
         World.Type("wait 60");

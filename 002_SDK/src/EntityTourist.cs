@@ -66,7 +66,7 @@ public class EntityTourist : EntityCustomer
     protected override void OnStop(Unit _unit)
     {
         // Arrival is handled only once movement has really stopped.
-        if (aba.IsMoving) return;
+        if (unit.IsMoving) return;
 
         if (Wharf.Instance.EntityWharf == null)
         {
@@ -85,7 +85,7 @@ public class EntityTourist : EntityCustomer
             else
             {
                 Target = null;
-                PlayHello(aba.appearance.IdleAnimationStates.GetRandom());
+                PlayHello(unit.appearance.IdleAnimationStates.GetRandom());
             }
         }
     }

@@ -145,17 +145,17 @@ public class Steamship : Vehicle
 	{
 		iTween.Stop(gameObject);
 		PathBegin();
-		float num = 0f;
+		float pathLength = 0f;
 		// The last segment is left out of the total. For example, nodes 0,5,10,15 on a line with
 		// speed 1 give a time of 10, not 15.
 		for (int i = 1; i < currentPath.Length - 1; i++)
 		{
-			num += Vector3.Distance(currentPath[i].position, currentPath[i - 1].position);
+			pathLength += Vector3.Distance(currentPath[i].position, currentPath[i - 1].position);
 		}
         iTween.MoveTo(gameObject, iTween.Hash(new object[]
         { 
             "path", currentPath,
-            "time", num / speed, 
+            "time", pathLength / speed, 
             "looktime", 0.5f, 
             "easetype", "easeInOutSine", 
             "oncomplete", "PathDone"

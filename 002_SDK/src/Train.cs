@@ -199,17 +199,17 @@ public class Train : Vehicle
     {
         iTween.Stop(gameObject);
         PathBegin();
-        float num = 0f;
+        float pathLength = 0f;
         // The last segment is left out here too, and the train moves at constant speed, unlike the
         // ship.
         for (int i = 1; i < currentPath.Length - 1; i++)
         {
-            num += Vector3.Distance(currentPath[i].position, currentPath[i - 1].position);
+            pathLength += Vector3.Distance(currentPath[i].position, currentPath[i - 1].position);
         }
         iTween.MoveTo(gameObject, iTween.Hash(new object[]
         {
             "path", currentPath,
-            "time", num / speed,
+            "time", pathLength / speed,
             "looktime", 0.5f,
             "easetype", iTween.EaseType.linear,
             "oncomplete", "PathDone"
@@ -250,9 +250,9 @@ public class Train : Vehicle
 	private Mimenia.SDK.Items.Item[] allRewards(List<Mimenia.SDK.Items.Item[]> rewards)
 	{
 		List<Mimenia.SDK.Items.Item> list = new List<Mimenia.SDK.Items.Item>();
-		foreach (Mimenia.SDK.Items.Item[] rewards2 in rewards)
+		foreach (Mimenia.SDK.Items.Item[] rewardSet in rewards)
 		{
-			foreach (Mimenia.SDK.Items.Item item in rewards2)
+			foreach (Mimenia.SDK.Items.Item item in rewardSet)
 			{
 				list.Add(item);
 			}
@@ -275,46 +275,46 @@ public class Train : Vehicle
 			}
 			return;
 		}
-		int num = 0;
-		int num2 = Carriages.Length;
+		int index = 0;
+		int carriageCount = Carriages.Length;
 		// Rewards come before tasks. With more reward sets than carriages, all of them go into the
 		// first carriage and the list is emptied. Otherwise each carriage holds one set and the
 		// rest are cleared.
 		if (questManager.TrainBonus.Count > 0)
 		{
-			if (num2 < questManager.TrainBonus.Count)
+			if (carriageCount < questManager.TrainBonus.Count)
 			{
                 Carriages[0].HaveReward(allRewards(questManager.TrainBonus));
                 questManager.TrainBonus.Clear();
-				num = 1;
-				while (num < num2)
+				index = 1;
+				while (index < carriageCount)
 				{
-					Carriages[num].Clear();
-					num++;
+					Carriages[index].Clear();
+					index++;
 				}
 			}
-			else if (num2 > questManager.TrainBonus.Count)
+			else if (carriageCount > questManager.TrainBonus.Count)
 			{
-				while (num < questManager.TrainBonus.Count)
+				while (index < questManager.TrainBonus.Count)
 				{
-					Carriages[num].HaveReward(questManager.TrainBonus[num]);
-					num++;
+					Carriages[index].HaveReward(questManager.TrainBonus[index]);
+					index++;
 				}
-				if (num < num2)
+				if (index < carriageCount)
 				{
-					while (num < num2)
+					while (index < carriageCount)
 					{
-						Carriages[num].Clear();
-						num++;
+						Carriages[index].Clear();
+						index++;
 					}
 				}
 			}
 			else
 			{
-				while (num < questManager.TrainBonus.Count)
+				while (index < questManager.TrainBonus.Count)
 				{
-					Carriages[num].HaveReward(questManager.TrainBonus[num]);
-					num++;
+					Carriages[index].HaveReward(questManager.TrainBonus[index]);
+					index++;
 				}
 			}
 		}
@@ -325,18 +325,18 @@ public class Train : Vehicle
 			var trainQuest = questManager.TrainQuest;
 			foreach (OtherQuestTask task in trainQuest.tasks)
 			{
-				if (num < num2)
+				if (index < carriageCount)
 				{
-					Carriages[num].NeedItem(task);
-					num++;
+					Carriages[index].NeedItem(task);
+					index++;
 				}
 			}
-			if (num < num2)
+			if (index < carriageCount)
 			{
-				while (num < num2)
+				while (index < carriageCount)
 				{
-					Carriages[num].Clear();
-					num++;
+					Carriages[index].Clear();
+					index++;
 				}
 			}
 		}

@@ -77,7 +77,7 @@ public class UIRoulette : WindowBase
             }
         }
     }
-    float f = 0;
+    float blinkTimer = 0;
     int strt;
     bool _roll;
     /// <summary>
@@ -86,10 +86,10 @@ public class UIRoulette : WindowBase
     /// </summary>
     void Update()
     {
-        f -= Time.deltaTime;
+        blinkTimer -= Time.deltaTime;
 
-        if (f < 0)
-            f = 0.25f;
+        if (blinkTimer < 0)
+            blinkTimer = 0.25f;
         else
             return;
 

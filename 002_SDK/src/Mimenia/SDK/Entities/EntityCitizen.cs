@@ -13,7 +13,7 @@ namespace Mimenia.SDK.Entities
     {
         public event Action<EntityCitizen, QuestInfo> OnSold;
         public EntityBase Target { get; set; }
-        protected Unit aba;
+        protected Unit unit;
         EntityState entityState;
         public QuestInfo Quest { get; protected set; }
         public EntityState CurrentEntityState { get { return entityState; } }
@@ -21,7 +21,7 @@ namespace Mimenia.SDK.Entities
         protected override void Init()
         {
             base.Init();
-            aba = ViewObject.GetComponent<Unit>();
+            unit = ViewObject.GetComponent<Unit>();
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Mimenia.SDK.Entities
         {
             Target = target;
             entityState = EntityState.MOVE;
-            aba.MoveTo(target.ViewObjectPosition, _unit =>
+            unit.MoveTo(target.ViewObjectPosition, _unit =>
             {
                 entityState = EntityState.WAIT;
                 OnStop(_unit);
@@ -40,7 +40,7 @@ namespace Mimenia.SDK.Entities
 
         public void MoveStop()
         {
-            aba.Stop();
+            unit.Stop();
             entityState = EntityState.IDLE;
         }
 

@@ -23,10 +23,10 @@ namespace Mimenia.SDK.Fences
         }
 
         /// <summary>
-        /// The house (current player's entity with that id) has a fence; x: the side asked for, -1
-        /// any.
+        /// The house (current player's entity with that id) has a fence; side: the side asked for,
+        /// -1 any.
         /// </summary>
-        public bool FenceExists(ushort entityId, int x)
+        public bool FenceExists(ushort entityId, int side)
         {
             return Fence(entityId) != null;
         }

@@ -53,7 +53,7 @@ namespace Mimenia.SDK.IAP
             }
         }
 
-        private void OnPlayerLoad(Player pPlayer, bool arg2)
+        private void OnPlayerLoad(Player pPlayer, bool firstLoad)
         {
             RefreshOffers(pPlayer.IsCurrent());
         }

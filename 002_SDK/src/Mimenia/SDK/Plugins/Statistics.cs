@@ -334,13 +334,13 @@ namespace Mimenia.SDK.Plugins
                     LevelUp(pPlayer.level);
                 };
 
-                ItemsLib.OnGlobalStorageUp += (arg1, arg2) =>
+                ItemsLib.OnGlobalStorageUp += (pStorage, pLevel) =>
                 {
                     if (!IsLogEvent())
                         return;
                     // Example: storage "Barn" at 3 gives "STORAGE_UP_3_BARN". A null storage gives
                     // "STORAGE_UP_3_STORAGE".
-                    var l_Name = FireBaseName(string.Format("STORAGE_UP_{1}_{0}", arg1 == null ? "STORAGE" : arg1.name, arg2));
+                    var l_Name = FireBaseName(string.Format("STORAGE_UP_{1}_{0}", pStorage == null ? "STORAGE" : pStorage.name, pLevel));
 
                     FirebaseAnalytics.LogEvent(l_Name,
                         new Parameter(FirebaseAnalytics.ParameterLevel, Player.Current.level.ToString()),
@@ -348,16 +348,16 @@ namespace Mimenia.SDK.Plugins
                         new Parameter(Player.Current.Items.Gems.name, Player.Current.Items.Gems.Count.ToString())
                         );
                 };
-                Tutorial.TutorialBase.OnGlobalContinueEvent += (arg1, arg2) =>
+                Tutorial.TutorialBase.OnGlobalContinueEvent += (pTutorial, pStageNum) =>
                 {
                     // Tutorial steps are logged only up to tutorialMaxLevel.
                     if (!IsLogEvent() || !this.isTutorial)
                         return;
                     string l_Name = string.Empty;
-                    if (arg1.Stage == null || string.IsNullOrEmpty(arg1.Stage.name))
-                        l_Name = FireBaseName("t_" + arg1.name);
+                    if (pTutorial.Stage == null || string.IsNullOrEmpty(pTutorial.Stage.name))
+                        l_Name = FireBaseName("t_" + pTutorial.name);
                     else
-                        l_Name = FireBaseName("t_" + arg1.name + " " + arg2 + "_" + arg1.Stage.name);
+                        l_Name = FireBaseName("t_" + pTutorial.name + " " + pStageNum + "_" + pTutorial.Stage.name);
 
                     FirebaseAnalytics.LogEvent(l_Name);
                     if (FirstSession)

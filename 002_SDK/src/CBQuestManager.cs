@@ -777,11 +777,11 @@ public class CBQuestManager : PlayerStored
             {
                 if (itemsIndex.ContainsKey(task.id))
                 {
-                    itemsIndex[task.id] += (int)task.Count;
+                    itemsIndex[task.id] += task.Count;
                 }
                 else
                 {
-                    itemsIndex.Add(task.id, (int)(task.Count));
+                    itemsIndex.Add(task.id, task.Count);
                 }
             }
         }
@@ -1465,17 +1465,17 @@ public class CBQuestManager : PlayerStored
                 }
 
                 JsonArray jsnItem = new JsonArray();
-                foreach (Mimenia.SDK.Items.Item item2 in item)
+                foreach (Mimenia.SDK.Items.Item rewardItem in item)
                 {    
              
-                    if (item2 == null)
+                    if (rewardItem == null)
                     {
                         continue;
                     }
 
                     JsonObject j_item = new JsonObject();
-                    j_item.Add("iR", item2.id);
-                    j_item.Add("cR", (int)item2.Count);
+                    j_item.Add("iR", rewardItem.id);
+                    j_item.Add("cR", rewardItem.Count);
                     jsnItem.Add(j_item);
 
                 }
@@ -1572,11 +1572,11 @@ public class CBQuestManager : PlayerStored
                 }
                 else
                 {
-                    JsonArray rew2 = (JsonArray)rew[i];
-                    ribB = new Mimenia.SDK.Items.Item[rew2.Count];
-                    for (int j = rew2.Count - 1; j >= 0 ; j--)
+                    JsonArray groupItems = (JsonArray)rew[i];
+                    ribB = new Mimenia.SDK.Items.Item[groupItems.Count];
+                    for (int j = groupItems.Count - 1; j >= 0 ; j--)
                     {
-                        var rib = (JsonObject)rew2[j];
+                        var rib = (JsonObject)groupItems[j];
                         int index = JSONHelper.Get<int>(rib, "iR");
                         int amount = JSONHelper.Get<int>(rib, "cR");
                         ribB[j] = new Mimenia.SDK.Items.Item(index, amount);

@@ -115,15 +115,15 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
 			// The marquee must exist here; it is fetched without a null check.
 			if (haveRewards && entityMarquee.Chest != null)
 			{
-				Animator myAnimatror = entityMarquee.Chest.GetComponentInChildren<Animator>();
-				myAnimatror.Play("wait");
+				Animator chestAnimator = entityMarquee.Chest.GetComponentInChildren<Animator>();
+				chestAnimator.Play("wait");
 			}
 			if (entityMarquee.ViewObject != null)
 			{
-				Animator componentInChildren = entityMarquee.ViewObject.GetComponentInChildren<Animator>();
-				if (componentInChildren != null)
+				Animator viewAnimator = entityMarquee.ViewObject.GetComponentInChildren<Animator>();
+				if (viewAnimator != null)
 				{
-					componentInChildren.Play("off");
+					viewAnimator.Play("off");
 				}
             }
         }
@@ -160,7 +160,7 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
             return;
         Item item = _myTask.Item;
         // The display reads "have/need" and turns good once have reaches need.
-        int needItemCount = (int)item.Count;
+        int needItemCount = item.Count;
         int haveItemCount = Mimenia.SDK.Player.Active.Items.ItemCount(item.id);
         Icon.transform.parent.gameObject.SetActive(true);
         Icon.sprite = item.Data.icon;
@@ -254,7 +254,7 @@ public class Carriage : MonoBehaviour, IClickable, IEventSystemHandler
     private void LoadItemClick()
 	{
 		// The warehouse drop is used with a negative count equal to the task amount.
-		DropContainer.Instance.Use(_myTask.Item.id, -(int)_myTask.Item.Count);
+		DropContainer.Instance.Use(_myTask.Item.id, -_myTask.Item.Count);
 		// The carriage closes when the check reports false.
 		if (!Mimenia.SDK.Player.Active.Quests.CheckCarriegesTasks(_myTask))
 			Close();

@@ -54,7 +54,7 @@ public class ShipTests
         Assert.Equal(Quaternion.identity, Part("UIShopInTouristZoneInterface/myPrefab").GetChild(0).rotation);
         World.Type(Recipe);
         Assert.False(Shown("UIShopInTouristZoneInterface"));
-        Assert.Equal(1, (int)Quests.ShipRewardItem.Count);
+        Assert.Equal(1, Quests.ShipRewardItem.Count);
         Assert.InRange(Player.Current.Items.ItemCount(Wood) + Player.Current.Items.ItemCount(Plank), 17, 19);
 
         // the dock time runs out: the tourists board, the ship leaves and the wharf shows the reward
@@ -93,7 +93,7 @@ public class ShipTests
             Assert.Null(tourist.Quest);
             Assert.Same(Wharf.Instance.EntityWharf, tourist.Target);
         }
-        Assert.Equal(sales, (int)Quests.ShipRewardItem.Count);
+        Assert.Equal(sales, Quests.ShipRewardItem.Count);
 
         World.Type("wait 60");
         Assert.Empty(Tourists);
@@ -158,7 +158,7 @@ public class ShipTests
         World.Type("tap UIShopInTouristZoneInterface.cancelButton");
         Assert.False(Shown("UIShopInTouristZoneInterface"));
         Assert.Null(first.Quest);
-        Assert.Equal(1, (int)Quests.ShipRewardItem.Count);
+        Assert.Equal(1, Quests.ShipRewardItem.Count);
 
         int[] counters = Tourists.Select(t => t.ItemCounter).OrderBy(c => c).ToArray();
         World.Restart();
@@ -166,7 +166,7 @@ public class ShipTests
         Assert.True(Steamship.instance.available);
         Assert.Equal(counters, Tourists.Select(t => t.ItemCounter).OrderBy(c => c).ToArray());
         Assert.All(Tourists, t => Assert.NotNull(t.Quest));
-        Assert.Equal(1, (int)Quests.ShipRewardItem.Count);
+        Assert.Equal(1, Quests.ShipRewardItem.Count);
     }
 
     [Fact]

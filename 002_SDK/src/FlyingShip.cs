@@ -97,7 +97,7 @@ public class FlyingShip : Vehicle
     {
         if (Player.Active.IsCurrent())
         {
-            var entPort = (EntityPort)Player.Active.Entities.GetEntity<EntityPort>();
+            var entPort = Player.Active.Entities.GetEntity<EntityPort>();
             if (entPort != null)
             {
                 // Clicks reach every listener, so anything other than this ship, or the ship while
@@ -144,7 +144,7 @@ public class FlyingShip : Vehicle
 
         base.PathDone();
 
-        if (@available)
+        if (available)
         {
             Player.Active.BoardQuests.ShowSafe();
         }

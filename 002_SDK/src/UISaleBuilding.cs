@@ -56,9 +56,9 @@ public class UISaleBuilding : UIMoveBuildingsInStorage
         // The payout is always in coins at 75%, truncated by the casts. A coin price is cut
         // directly; other items are first converted with BasicPrice. For example, 10 items with
         // BasicPrice 30 give (int)(300 * 0.75) = 225 coins, and 7 coins give 5.
-        priceItem = (objPrice.id != coinsId)? new Item(coinsId, (int)(objPrice.Data.BasicPrice * (int)objPrice.Count *0.75f)) : new Item(coinsId, (int)((int)objPrice.Count * 0.75f));
+        priceItem = (objPrice.id != coinsId)? new Item(coinsId, (int)(objPrice.Data.BasicPrice * objPrice.Count *0.75f)) : new Item(coinsId, (int)(objPrice.Count * 0.75f));
         if (fencePrice != null)
-            priceItem += fencePrice.id != coinsId ? new Item(coinsId, (int)(fencePrice.Data.BasicPrice * (int)fencePrice.Count * 0.75f)) : new Item(coinsId, (int)((int)fencePrice.Count * 0.75f));
+            priceItem += fencePrice.id != coinsId ? new Item(coinsId, (int)(fencePrice.Data.BasicPrice * fencePrice.Count * 0.75f)) : new Item(coinsId, (int)(fencePrice.Count * 0.75f));
 
         priceIcon.sprite = priceItem.Data.icon;
         priceText.text = priceItem.Count.ToString();

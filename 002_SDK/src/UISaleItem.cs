@@ -83,10 +83,10 @@ public class UISaleItem : WindowBase
         // Animals sell for 75% of their sell price in coins; a non-coin price is converted at its
         // BasicPrice first. Example: 4 units at BasicPrice 10 give (int)(40 * .75) = 30 coins.
         priceItem = price.id != coinsId
-            ? new Item(coinsId, (int) (price.Data.BasicPrice * (int) price.Count * .75f))
-            : new Item(coinsId, (int) ((int) price.Count * .75f));
+            ? new Item(coinsId, (int) (price.Data.BasicPrice * price.Count * .75f))
+            : new Item(coinsId, (int) (price.Count * .75f));
         
-        priceText.text = (saleCount * (int) priceItem.Count).ToString();
+        priceText.text = (saleCount * priceItem.Count).ToString();
 
         selectedItem = null;
         selectedEntity = entity;
@@ -113,7 +113,7 @@ public class UISaleItem : WindowBase
             {
                 entityCount++;
                 itemForLoadText.text = $"{entityCount}/{plCount}";
-                priceText.text = (entityCount * (int) priceItem.Count).ToString();
+                priceText.text = (entityCount * priceItem.Count).ToString();
             }
         }
     }
@@ -137,7 +137,7 @@ public class UISaleItem : WindowBase
             {
                 entityCount--;
                 itemForLoadText.text = $"{entityCount}/{plCount}";
-                priceText.text = (entityCount * (int) priceItem.Count).ToString();
+                priceText.text = (entityCount * priceItem.Count).ToString();
             }
         }
     }
@@ -148,7 +148,7 @@ public class UISaleItem : WindowBase
         {
             // Goods are removed before coins are added, both tagged as sales experience.
             Player.Current.Items.RemoveItem(selectedItem, gameObject, StatisticTag.SalesExperience);
-            Player.Current.Items.AddItem(Player.Current.Items.Coins.id, (int) selectedItem.Count * selectedItem.Data.BasicPrice,
+            Player.Current.Items.AddItem(Player.Current.Items.Coins.id, selectedItem.Count * selectedItem.Data.BasicPrice,
                 gameObject, StatisticTag.SalesExperience, ProcessMethod.MaximumAddition, DisplayType.Normal);
         }
         else if (selectedEntity != null)
@@ -159,7 +159,7 @@ public class UISaleItem : WindowBase
                 Player.Current.Entities.RemoveEntityFromStorage(selectedEntity);
             }
 
-            Player.Current.Items.AddItem(Player.Current.Items.Coins.id, entityCount * (int) priceItem.Count, gameObject,
+            Player.Current.Items.AddItem(Player.Current.Items.Coins.id, entityCount * priceItem.Count, gameObject,
                 StatisticTag.SalesExperience, ProcessMethod.MaximumAddition, DisplayType.Normal);
         }
 

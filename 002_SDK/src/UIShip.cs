@@ -35,7 +35,7 @@ public class UIShip : WindowBase
             return false;
 
         // Collecting the reward takes precedence over the timer message.
-        if ((int)Player.Current.Quests.ShipRewardItem.Count > 0)
+        if (Player.Current.Quests.ShipRewardItem.Count > 0)
         {
             Player.Current.Quests.TakeShipReward(Player.Current.Quests.ShipRewardItem);
             return false;

@@ -97,7 +97,7 @@ public class Wharf : MonoBehaviour
 
     public void ShowBubble()
     {
-        if ((int)Player.Current.Quests.ShipRewardItem.Count > 0)
+        if (Player.Current.Quests.ShipRewardItem.Count > 0)
         {
             bubble.gameObject.SetActive(true);
         }

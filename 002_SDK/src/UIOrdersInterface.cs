@@ -118,14 +118,12 @@ public class UIOrdersInterface : WindowBase {
 	/// Returns the first ready order whose wait has ended, otherwise 0.
 	/// </summary>
 	int CurrentOrder() {
-		int current = 0;
 		foreach (var order in questList) {
 			if (order.ready && order.time <= 0) {
-				current = questList.IndexOf(order);
-				return current;
+				return questList.IndexOf(order);
 			}
 		}
-		return current;
+		return 0;
 	}
 
 	void SetAnimation(int index) {
@@ -153,8 +151,7 @@ public class UIOrdersInterface : WindowBase {
 		selected = index;
 		// Quests still waiting show the timer with a speed-up; finished ones show the delivery
 		// details.
-		var flag = currentQuest.time <= 0;
-		if (flag) {
+		if (currentQuest.time <= 0) {
 			ShowDetail(currentQuest);
 		} else {
 			ShowTimer(currentQuest, index);

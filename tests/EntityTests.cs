@@ -81,7 +81,7 @@ public class EntityTests
         World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton");
         Assert.Equal("storage_medium", sprite.sprite.name);
         Assert.Equal(0, Player.Current.Items.Gems.Count);
-        Player.Current.Items.AddItem(new Item(2, 10), null, StatisticTag.QUEST);
+        Player.Current.Items.AddItem(new Item(Gems, 10), null, StatisticTag.QUEST);
         World.Type("open UIExtendStorageInterface", "tap UIExtendStorageInterface.extendButton", "open UIExtendStorageInterface");
         Assert.False(Shown("UIExtendStorageInterface/extendButton"));
         World.Type("tap UIExtendStorageInterface.closeButton");

@@ -13,7 +13,7 @@ using static World;
 
 public class WindowsTests
 {
-    const int Gems = 2, Xp = 3, Wood = 10;
+    const int Gems = 2, Xp = 3;
 
     public WindowsTests()
     {

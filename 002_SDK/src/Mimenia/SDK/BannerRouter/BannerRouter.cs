@@ -46,7 +46,7 @@ namespace Mimenia.SDK.BannerRouter
 
         static Dictionary<RouterEvent, string> _events = new Dictionary<RouterEvent, string>();
         static Dictionary<RouterEvent, string> _sent = new Dictionary<RouterEvent, string>();
-        static float waitTime = 10;
+        static float waitTime = waitTimeDef;
 
 
         WWW www;

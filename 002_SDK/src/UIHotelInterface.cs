@@ -4,7 +4,7 @@ using Mimenia.SDK.GUI;
 
 
 /// <summary>
-/// Hotel window: close button closes it, upgrade button does nothing yet.
+/// Hotel window: close button closes it, upgrade button does nothing.
 /// </summary>
 public class UIHotelInterface : WindowBase {
 [SerializeField] private Button closeButton;

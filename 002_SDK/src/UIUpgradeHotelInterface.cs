@@ -3,7 +3,7 @@ using UnityEngine;
 using Mimenia.SDK.GUI;
 
 /// <summary>
-/// Hotel upgrade window: close button closes it, upgrade button does nothing yet.
+/// Hotel upgrade window: close button closes it, upgrade button does nothing.
 /// </summary>
 public class UIUpgradeHotelInterface : WindowBase {
 [SerializeField] private Button closeButton;

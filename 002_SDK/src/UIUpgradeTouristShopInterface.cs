@@ -3,7 +3,7 @@ using UnityEngine;
 using Mimenia.SDK.GUI;
 
 /// <summary>
-/// Tourist shop upgrade window; only the close button does anything so far.
+/// Tourist shop upgrade window; only the close button does anything.
 /// </summary>
 public class UIUpgradeTouristShopInterface : WindowBase {
 [SerializeField] private Button closeButton;

@@ -19,7 +19,7 @@ public class QuestLogicClearGarbage : QuestLogic<QuestLogicClearGarbage_Objectiv
     public override bool ShouldAbandon()
     {
         // The cast truncates, so a count of 2.9 is treated as 2 and the quest is abandoned.
-        return (int)base.Obj.GarbageCount < 3;
+        return (int)Obj.GarbageCount < 3;
     }
 
     protected override void OnStart()

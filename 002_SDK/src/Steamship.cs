@@ -152,14 +152,13 @@ public class Steamship : Vehicle
 		{
 			pathLength += Vector3.Distance(currentPath[i].position, currentPath[i - 1].position);
 		}
-        iTween.MoveTo(gameObject, iTween.Hash(new object[]
-        { 
+        iTween.MoveTo(gameObject, iTween.Hash(
             "path", currentPath,
             "time", pathLength / speed, 
             "looktime", 0.5f, 
             "easetype", "easeInOutSine", 
             "oncomplete", "PathDone"
-        }));
+        ));
     }
 
 	protected override void PathDone()

@@ -34,7 +34,7 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
         /// <summary>Approximate, as in Unity: equal when closer than 1e-5.</summary>
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
     }
 }

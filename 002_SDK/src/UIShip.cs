@@ -6,8 +6,6 @@ using Mimenia.SDK.Plugins;
 
 public class UIShip : WindowBase
 {
-
-    private static System.Action cki;
     /// <summary>
     /// Always returns false, so this window never opens itself; the click is routed instead. If the
     /// player is not current, nothing happens. An unrepaired ship gets either a level notice or the
